@@ -93,8 +93,8 @@ namespace MiriRen
 
                             float v3x = item.Nodes[i].Points[1, 1];
                             float v3y = item.Nodes[i].Points[1, 2];
-                            double ag = TelvaRo.Angle(v1x, v1y, v2x, v2y);
-                            double angle = TelvaRo.Angle(v2x, v2y, v3x, v3y);
+                            double ag = YHMath.Angle(v1x, v1y, v2x, v2y);
+                            double angle = YHMath.Angle(v2x, v2y, v3x, v3y);
                             // A difference under 5 or over 355 counts as the same heading, so a
                             // run whose direction sits near the wrap point of the angle range
                             // still stays one run.

@@ -12,7 +12,7 @@ namespace MiriRen
     using _02BLL;
     using _03MyClass;
     using MiriRen.UI;
-    using MyAssembly;
+    using static MiriRen.MyAssembly;
     using System.Text;
 
     public  partial class MiriRenRibbon

@@ -119,7 +119,7 @@ namespace MiriRen
             return versionStr;
         }
 
-        public static void ShowError(Exception ex)
+        public static void ShowError(this Exception ex)
         {
             // Shows a modal box with the message and stack trace, and blocks until it is closed.
             MessageBox.Show(ex.Message + "\n\n\n" + ex.StackTrace);

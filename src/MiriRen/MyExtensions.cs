@@ -108,7 +108,7 @@ namespace MiriRen
         /// <param name="withLine">是否读取线条</param>
         /// <param name="convertAutoShape2Freeform">true:将AutoShape变为Freeform</param>
         /// <returns></returns>
-        public static List<Shape> SelectionVecShapeRange(Selection sel, bool judgeChild = true, bool withLine = false, bool convertAutoShape2Freeform = false)
+        public static List<Shape> SelectionVecShapeRange(this Selection sel, bool judgeChild = true, bool withLine = false, bool convertAutoShape2Freeform = false)
         {
             List<Shape> shapeList = new List<Shape>();
             // Any selection other than shapes, such as text or slides, gives an empty list.

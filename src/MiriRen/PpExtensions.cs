@@ -308,7 +308,7 @@ namespace MiriRen
         /// 以列表中的第一个形状为主形状进行合并
         /// </summary>　　
         /// <returns>返回合并后的形状</returns>
-        public static Shape MergeShapesEx(List<Shape> shapes, MsoMergeCmd cmd)
+        public static Shape MergeShapesEx(this List<Shape> shapes, MsoMergeCmd cmd)
         {
             // This check uses "<= 15", unlike the ">= 15" of the ShapeRange overload, so version
             // 15 itself returns null here. A list with fewer than two shapes also returns null.

@@ -2,7 +2,6 @@ using System ;
 using System.Collections.Generic ;
 using System.Linq ;
 using System. Text ;
-using PowerPointLabs ;
 using PPt = Microsoft . Office . Interop . PowerPoint ;
 using Microsoft . Office . Interop . PowerPoint ;
 using System . IO ;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Microsoft.VisualStudio.Tools.Applications.Runtime;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using Microsoft.Office.Interop.PowerPoint;
 using Melvinia.Libs;
 using System.Xml.Linq;
 using Ionic.Zip;
-using GifRecoder;
 
 namespace MiriRen
 {

@@ -7,7 +7,7 @@ using MiriRen._03MyClass;
 
 namespace MiriRen
 {
-    public static class ShapeMethod
+    public static partial class ShapeMethod
     {
         /// <summary>
         /// Builds and returns a new shape; the outline passed in is left in place, though an auto

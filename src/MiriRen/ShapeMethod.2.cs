@@ -6,7 +6,7 @@ namespace MiriRen
     /// <summary>
     /// 对Shape类的拓展方法
     /// </summary>
-    public static class ShapeMethod
+    public static partial class ShapeMethod
     {
         /// <summary>
         /// 获取线段指定顶点的坐标

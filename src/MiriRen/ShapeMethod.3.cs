@@ -7,8 +7,6 @@ using System.Resources;
 using Microsoft.CSharp;
 using System.Security.Cryptography;
 using log4net;
-using Excel=Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.PowerPoint;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

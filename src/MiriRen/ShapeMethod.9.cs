@@ -6,8 +6,6 @@ using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
 using Office = Microsoft.Office.Core;
 using Interop = Microsoft.Office.Interop;
-using MiriRen.office;
-using MiriRen.Powerpoint;
 
 namespace MiriRen
 {

@@ -1,14 +1,11 @@
 using MiriRen._02BLL;
-using MiriRen._07PPT.PPTMethod;
-using MiriRen._07PPT.PPTShape;
-using MiriRen._07PPT.PPTShape.ShapeMethod;
 using Microsoft.Office.Core;
 using System;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen
 {
-    public static class ShapeMethod
+    public static partial class ShapeMethod
     {
         /// <summary>
         /// 获取一个形状的克隆（如果它不是 Freeform类 型，则复制它并转换它到 Freeform）

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MiriRen._01AD;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen._02BLL

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Ionic.Zip;
-using MiriRen._01AD;
 using System.Xml.Linq;
 using System.Linq;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;

@@ -4,15 +4,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Word = Microsoft.Office.Interop.Word;
-using Excel = Microsoft.Office.Interop.Excel;
 using PPT = Microsoft.Office.Interop.PowerPoint;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.IO;
 using Ionic.Zip;
 using System.Collections;
-using GifRecoder;
 
 namespace MiriRen._02BLL
 {
