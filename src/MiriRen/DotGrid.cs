@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Lvyh图形;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Win32;
@@ -38,8 +37,9 @@ namespace MiriRen
         int pRowsCount, pColumnsCount;
         List<float> lefts = null;
         List<float> tops = null;
+        RibbonControl _button;
 
-        public DotGrid(Microsoft.Office.Tools.Ribbon.RibbonButton button, Microsoft.Office.Interop.PowerPoint.Application app)
+        public DotGrid(Microsoft.Office.Tools.Ribbon.RibbonControl button, Microsoft.Office.Interop.PowerPoint.Application app)
         {
             InitializeComponent();
             app1 = app;

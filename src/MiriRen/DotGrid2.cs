@@ -36,6 +36,7 @@ namespace MiriRen
         //每颗dot的位置
         List<float> lefts = null;
         List<float> tops = null;
+        RibbonButton button;
 
         public DotGrid2(RibbonButton btn)
         {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Melvinia.Winform;
 using MsoTriState = Microsoft.Office.Core.MsoTriState;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
@@ -20,6 +19,7 @@ namespace MiriRen
         private readonly List<PointF> _iniLefttops;
         private readonly List<float> _iniRotations;
         private List<int> indexList = new List<int>();
+        private Microsoft.Office.Tools.Ribbon.RibbonButton ribbonBtn;
 
         public FrmDisplayShape(Microsoft.Office.Tools.Ribbon.RibbonButton button, PowerPoint.Application application, bool isClose,
             List<PowerPoint.Shape> shapes, List<float> distance, List<PointF> pathPoints, List<float> slopDegree,

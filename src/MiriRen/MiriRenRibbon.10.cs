@@ -8,7 +8,6 @@ using System.Xml.Linq;
 using System.Linq;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using System.Collections.Generic;
-using MiriRen.Model;
 using Ionic.Zip;
 using Newtonsoft.Json;
 using log4net;

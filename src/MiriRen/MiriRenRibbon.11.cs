@@ -8,12 +8,10 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 using Vml = Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
 using MelviniaGifRecoder.Encoding;
-using MelviniaGifRecoder.IO;
 using MelviniaGifRecoder;
 using MelviniaGifRecoder.Util;
 using Ionic.Zip;
 using MiriRen._02BLL;
-using MiriRen._01UI.CommonForm;
 using MiriRen._01UI;
 using MiriRen._01UI.MiriRenPages;
 

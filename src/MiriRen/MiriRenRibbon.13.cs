@@ -1,11 +1,5 @@
-using MiriRen._01Model;
 using MiriRen._02BLL;
-using MiriRen._03UI.ActivePane;
-using MiriRen._03UI.Frm;
-using MiriRen._03UI.TaskPane;
 using MiriRen.Properties;
-using GalriniaOfficeLib;
-using GalriniaOfficeLib.Model;
 using Microsoft.CSharp;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
@@ -15,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using log4net;
-using MiriRen._03UI.Frm.Pexels;
 using RibbonControl = Microsoft.Office.Tools.Ribbon.RibbonControl;
 
 namespace MiriRen {

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Drawing.Imaging;
-using MyWindow;
 using MiriRen._02BLL;
 using System.Diagnostics;
 using System.Xml;
@@ -572,7 +571,7 @@ namespace MiriRen
             DotGrid dotGrid = null;
             if (dotGrid == null || dotGrid.IsDisposed)
             {
-                dotGrid = new DotGrid((RibbonButton)sender, app);
+                dotGrid = new DotGrid((RibbonControl)sender, app);
                 // PowerPoint's main window is made the owner, so the tool window stays above it
                 // and closes with it.
                 NativeWindow temp = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);

@@ -1,5 +1,3 @@
-using Melvinia.Helper;
-using Melvinia.Utilities;
 using Microsoft.Office.Tools.Ribbon;
 using System;
 using System.Diagnostics;

@@ -9,9 +9,7 @@ namespace MiriRen
     using PowerPoint = Microsoft.Office.Interop.PowerPoint;
     using Microsoft.Office.Tools.Ribbon;
     using System.Windows.Forms;
-    using MiriRen._01Common.Comparer;
     using MiriRen._02BLL;
-    using MiriRen._04Entity;
     using System.Drawing;
     using System.Diagnostics.CodeAnalysis;
     using MiriRen._03DAL;

@@ -7,22 +7,6 @@ using Office = Microsoft.Office.Core;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 //----Office tool end
 
-using MiriRen.Utils;
-using MiriRen.ShapeFunctions;
-using MiriRen.ColorCreator;
-using MiriRen.DataGenerate;
-using MiriRen.Develop;
-using MiriRen.Main;
-using MiriRen.SvgConverter;
-using MiriRen.SVGCreater;
-using MiriRen.AnimationCreater;
-using MiriRen.GifCreater;
-using MiriRen.Navigation;
-using MiriRen.ContextMenuButton;
-using MiriRen.ImageAPI;
-using MiriRen.LayoutCreater;
-using MiriRen.Main.Login;
-using MiriRen.AnimationCreater.AnimationScale1;
 
 
 namespace MiriRen
@@ -1365,7 +1349,7 @@ namespace MiriRen
         /// Second tab, holding five groups. Unlike the first tab it is private, so it is reachable
         /// only inside this class.
         /// </summary>
-        private Microsoft.Office.Tools.Ribbon.RibbonTab Melvinia_tab2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab Melvinia_tab2;
         private Microsoft.Office.Tools.Ribbon.RibbonGroup grpColor;
         private Microsoft.Office.Tools.Ribbon.RibbonGroup group10;
         private Microsoft.Office.Tools.Ribbon.RibbonGroup grpMyAnim2;

@@ -4,14 +4,11 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
-using Melvinia.Helper;
 using Melvinia;
 using Microsoft.Office.Tools;
 using Melvinia.Libs;
 using System.Xml.XPath;
 using log4net;
-using Microsoft.Office.Interop.PowerPoint.Extensions;
-using Melvinia.Communicate;
 using Newtonsoft.Json;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
@@ -23,7 +20,7 @@ namespace MiriRen
         /// Static, so every ribbon instance shares this list.
         /// </summary>
         public static List<Microsoft.Office.Interop.PowerPoint.Shape> markList = new List<Microsoft.Office.Interop.PowerPoint.Shape>();
-        private void OnAppSelectionChange(PowerPoint.Selection sel)
+        internal void OnAppSelectionChange(PowerPoint.Selection sel)
         {
             ShowSelFontInFav(sel);
         }

@@ -11,13 +11,11 @@ namespace MiriRen
 {
     using _02BLL;
     using _03MyClass;
-    using MiriRen.UI;
     using static MiriRen.MyAssembly;
     using System.Text;
 
     public  partial class MiriRenRibbon
     {
-        private Ppt.Application app;
 
         /// <summary>
         /// 线条测量

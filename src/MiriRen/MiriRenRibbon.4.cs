@@ -10,13 +10,11 @@ using Melvinia;
 using Microsoft.Office.Core;
 using Newtonsoft.Json;
 using Ionic.Zip;
-using GifRecoder;
 
 namespace MiriRen
 {
     public partial class MiriRenRibbon
     {
-        PowerPoint.Application app;
 
 
         /// <summary>

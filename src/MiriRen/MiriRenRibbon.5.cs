@@ -12,7 +12,6 @@ namespace MiriRen
     using Melvinia.Libs;
     using System.Windows;
     using System.Resources;
-    using GifRecoder;
     using System.Windows.Interop;
     using Ionic.Zip;
     using System.Linq;

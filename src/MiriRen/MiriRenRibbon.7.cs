@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
-using Melvinia.ExceIO;
 using Melvinia;
-using Melvinia.Icon;
-using MelviniaApiClient;
-using MelviniaApiClient.Models.Messages;
 using Microsoft.Office.Interop.PowerPoint;
 using System.Linq;
 

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
 using System.Drawing;
-using Melvinia.Libs.Log4net;
-using Melvinia.Core;
 namespace MiriRen
 {
     public partial class MiriRenRibbon

@@ -19,43 +19,6 @@ namespace MiriRen
     public partial class MiriRenRibbon : RibbonBase
     {
         PowerPoint.Application app;
-        internal Microsoft.Office.Tools.Ribbon.RibbonTab Melvinia_tab1;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpCutPicture;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpShapes;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpAbout;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpFile;
-        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cmboxFavFonts;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpFont;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group10;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator19;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator17;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator18;
-        internal Microsoft.Office.Tools.Ribbon.RibbonTab Melvinia_tab2;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator2;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator4;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator6;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator7;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator3;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpLayout;
-        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cmbRows;
-        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cmbColumns;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpAnimations;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator10;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator15;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator16;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator22;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator24;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpColor;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator20;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator26;
-        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox cbAlignByHistory;
-        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox cbAlignBySelection;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator23;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpOther;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpLayoutMain;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpTest;
-        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator9;
-        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpMyAnim2;
 
         void MiriRenRibbon_Load(object sender, RibbonUIEventArgs e)
         {
@@ -66,6 +29,21 @@ namespace MiriRen
             action.BeginInvoke(null, null);
             w.Stop();
             Logger.Instance.Info("初始化用时：" + w.Elapsed);
+        }
+        /// <summary>
+        /// 功能区加载后的初始化（在线程池线程上运行）：取得PowerPoint，加载收藏字体，
+        /// 按设置显示第二个选项卡、加入用户体验计划、检测新版本。
+        /// </summary>
+        void RibbonLoad()
+        {
+            app = Globals.ThisAddIn.Application;
+            var setting = MyAssembly.AddinSetting;
+            LoadFavFonts();
+            Melvinia_tab2.Visible = setting.showTab2;
+            if (setting.joinUserPlan)
+                JoinUserPlan();
+            if (setting.autoUpdateAddin && setting.allowInternet)
+                DetectNewVersion();
         }
         /// <summary>
         /// Each call adds another Click handler to every button, so calling it twice reports each
@@ -321,6 +299,11 @@ namespace MiriRen
         private void btnWebsite_Click(object sender, RibbonControlEventArgs e)
         {
             Process.Start(ApiService.ServerRoot);
+        }
+
+        private void button23_Click(object sender, RibbonControlEventArgs e)
+        {
+            MessageBox.Show("功能未写");
         }
 
         private void btnFolder_Click(object sender, RibbonControlEventArgs e)

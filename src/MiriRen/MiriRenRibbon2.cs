@@ -260,6 +260,7 @@ namespace MiriRen
         }
         #endregion
         #region 动画
+        private FormAnimSerlz _formAnimSerlz;
         private void btnAnimSerialize_Click(object sender, RibbonControlEventArgs e)//序列化动画
         {
             // A single form is reused until it has been closed and disposed.

@@ -136,7 +136,7 @@ namespace MiriRen
             {
                 Assembly assem = Assembly.GetExecutingAssembly();
                 AssemblyName assemName = assem.GetName();
-                string location = assemName.CodeBase.Substring(8);
+                string location = new Uri(assemName.CodeBase).LocalPath;
                 string assFolder = System.IO.Path.GetDirectoryName(location);
                 return assFolder;
             }

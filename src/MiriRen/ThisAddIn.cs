@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Office.Tools;
 using Microsoft.Office.Tools.PowerPoint;
+using Microsoft.Office.Tools.Ribbon;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen
@@ -23,10 +24,26 @@ namespace MiriRen
 
         private void ThisAddIn_Startup(object sender, EventArgs e)
         {
+            Application.WindowSelectionChange += Application_WindowSelectionChange;
         }
 
         private void ThisAddIn_Shutdown(object sender, EventArgs e)
         {
+            Application.WindowSelectionChange -= Application_WindowSelectionChange;
+        }
+
+        /// <summary>
+        /// 选择改变时：记录选择历史（按历史对齐用），并让功能区显示所选文字的收藏字体。
+        /// </summary>
+        private void Application_WindowSelectionChange(PowerPoint.Selection Sel)
+        {
+            MiriRenRibbon.RecordSelectionHistory(Sel);
+            Globals.Ribbons.MiriRenRibbon.OnAppSelectionChange(Sel);
+        }
+
+        protected override IRibbonExtension[] CreateRibbonObjects()
+        {
+            return new IRibbonExtension[] { new MiriRenRibbon() };
         }
 
         private void InternalStartup()

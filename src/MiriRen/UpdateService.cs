@@ -153,7 +153,7 @@ namespace MiriRen
             return rev;
         }
 
-        public void UpdateAsnyc( AsyncCallback callback, object @object)
+        public void UpdateAsnyc( AsyncCallback callback, object @object = null)
         {
             new Action(Default.Update).BeginInvoke(callback,@object);
             }

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using PowerPointStandIn;
@@ -32,6 +33,8 @@ namespace PowerPointHost
         private readonly List<Tuple<RibbonComponent, PropertyChangedEventHandler>> watched = new List<Tuple<RibbonComponent, PropertyChangedEventHandler>>();
         private ContextMenuStrip openMenu;
         private bool syncing, rebuildPosted;
+        private readonly int uiThreadId = Thread.CurrentThread.ManagedThreadId;
+        private readonly List<Action> beforeHandle = new List<Action>();   // worker changes made before the window had a handle
 
         public HostForm(PpApplication app, RibbonBase[] ribbons)
         {
@@ -284,8 +287,25 @@ namespace PowerPointHost
         private void OnUiThread(Action a)
         {
             if (IsDisposed) return;
-            if (!IsHandleCreated) { if (!InvokeRequired) a(); return; }
-            BeginInvoke(a);
+            if (IsHandleCreated) { BeginInvoke(a); return; }
+            // No handle yet (InvokeRequired is then false on every thread): run here only on the
+            // window's own thread; a change from a worker (the ribbon's Load work) waits for the handle.
+            if (Thread.CurrentThread.ManagedThreadId == uiThreadId) { a(); return; }
+            lock (beforeHandle)
+            {
+                if (IsHandleCreated) BeginInvoke(a);
+                else beforeHandle.Add(a);
+            }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            lock (beforeHandle)
+            {
+                foreach (Action a in beforeHandle) BeginInvoke(a);
+                beforeHandle.Clear();
+            }
         }
 
         // ---- the slide ----

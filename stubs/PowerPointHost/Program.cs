@@ -17,6 +17,8 @@ using MiriRen;
 using PowerPointStandIn;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("MiriRen.Tests")]   // tests walk the ribbon and answer boxes as the host does
+
 namespace PowerPointHost
 {
     internal static class Program

@@ -40,7 +40,7 @@ namespace MiriRen.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("50")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0.5")]
         public double addShapeNodePercent {
             get {
                 return ((double)(this["addShapeNodePercent"]));
@@ -51,7 +51,7 @@ namespace MiriRen.Properties {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
         public bool addShapeNodePreview {
             get {
                 return ((bool)(this["addShapeNodePreview"]));

@@ -51,6 +51,7 @@ namespace MiriRen._01UI
         private List<Shape> _marks;
         private List<Shape> _nodeMarks;
         private float markRadius = 16f;
+        private Microsoft.Office.Tools.Ribbon.RibbonButton _button;
 
         public AddShapeNodes(Microsoft.Office.Tools.Ribbon.RibbonButton button)
         {
@@ -1062,6 +1063,14 @@ namespace MiriRen._01UI
         private void button2_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        /// <summary>
+        /// 点击“选择的形状列表”：按当前选择重新读取形状列表
+        /// </summary>
+        private void label1_Click(object sender, EventArgs e)
+        {
+            GetSelectedShapes(app.ActiveWindow.Selection);
         }
 
         

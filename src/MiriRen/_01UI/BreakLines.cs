@@ -19,6 +19,7 @@ namespace MiriRen._01UI {
         public Effect effectInSeq { get; set; }
     }
     public partial class BreakLines : Form {
+        private RibbonButton _button;
         /// <summary>
         /// Disables the ribbon button that opened this window so only one instance can be open;
         /// FormClosing turns it back on.

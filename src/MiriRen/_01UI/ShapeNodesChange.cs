@@ -30,10 +30,21 @@ namespace MiriRen._01UI
         }
 
         /// <summary>
+        /// 窗体加载：获取PowerPoint，跟踪选择的变化，并显示当前选择的形状
+        /// </summary>
+        private void ShapeNodesChange_Load(object sender, EventArgs e)
+        {
+            app = Globals.ThisAddIn.Application;
+            app.WindowSelectionChange += app_WindowSelectionChange;
+            ShowSel(app.ActiveWindow.Selection);
+        }
+
+        /// <summary>
         /// 点击x按钮关闭窗口时的功能
         /// </summary>
         private void ShapeNodesChange_FormClosed(object sender, FormClosedEventArgs e)
         {
+            app.WindowSelectionChange -= app_WindowSelectionChange;
             var ribbonControl = Globals.Ribbons.MiriRenRibbon.button8 as Microsoft.Office.Tools.Ribbon.RibbonControl;
             ribbonControl.Enabled = true;
             Globals.ThisAddIn.Application.Activate();

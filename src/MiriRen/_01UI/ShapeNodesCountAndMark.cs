@@ -44,8 +44,21 @@ namespace MiriRen._01UI
             ShowSel(Sel);
         }
 
+        /// <summary>
+        /// 窗体加载：获取PowerPoint，恢复上次的标记大小，跟踪选择的变化，并显示当前选择的形状
+        /// </summary>
+        private void ShapeNodesChange_Load(object sender, EventArgs e)
+        {
+            app = Globals.ThisAddIn.Application;
+            numMarkShapeWidth.Value = (decimal)MiriRen.Properties.Settings.Default.markShapeWidth;
+            numMarkFontSize.Value = (decimal)MiriRen.Properties.Settings.Default.markShapeFontSize;
+            app.WindowSelectionChange += app_WindowSelectionChange;
+            ShowSel(app.ActiveWindow.Selection);
+        }
+
         private void ShapeNodesChange_FormClosed(object sender, FormClosedEventArgs e)
         {
+            app.WindowSelectionChange -= app_WindowSelectionChange;
             // Closing the dialog turns the ribbon button back on and saves the mark size and font
             // size so the next session starts with them.
             Globals.Ribbons.MiriRenRibbon.button8.Enabled = true;

@@ -22,6 +22,8 @@ namespace PowerPointStandIn
         [JsonProperty] public float TintAndShade { get; set; }
         /// <summary>The shape or slide the colour belongs to (for the theme of its presentation).</summary>
         internal object owner;
+        /// <summary>Called when the colour is set (a line's colour turns the line on, as Office does).</summary>
+        internal Action onSet;
 
         internal PpColorFormat() { }
         internal PpColorFormat(int rgb) { this.rgb = rgb; }
@@ -30,7 +32,7 @@ namespace PowerPointStandIn
         public int RGB
         {
             get => rgb;
-            set { rgb = value; themeColor = MsoThemeColorIndex.msoNotThemeColor; }
+            set { rgb = value; themeColor = MsoThemeColorIndex.msoNotThemeColor; onSet?.Invoke(); }
         }
 
         /// <summary>Setting a theme colour takes its RGB from the presentation's theme.</summary>
@@ -42,6 +44,7 @@ namespace PowerPointStandIn
                 themeColor = value;
                 var scheme = Presentation()?.master.theme.scheme ?? new PpThemeColorScheme();
                 if ((int)value > 0) rgb = scheme.RgbOf(value);
+                onSet?.Invoke();
             }
         }
 
@@ -232,7 +235,11 @@ namespace PowerPointStandIn
     public partial class PpLineFormat : LineFormat
     {
         [JsonProperty, DefaultValue(MsoTriState.msoTrue)] public MsoTriState Visible { get; set; } = MsoTriState.msoTrue;
-        [JsonProperty, DefaultValue(1f)] public float Weight { get; set; } = 1f;
+        [JsonProperty("Weight"), DefaultValue(1f)] float weight = 1f;
+        /// <summary>DrawingML's line cap ("flat", "rnd", "sq") and join ("miter", "bevel", "round"), kept in the
+        /// shape's XML as Office keeps them; null when not set.</summary>
+        [JsonProperty("Cap")] internal string cap;
+        [JsonProperty("Join")] internal string join;
         [JsonProperty("ForeColor")] internal PpColorFormat fore = new PpColorFormat();
         [JsonProperty, DefaultValue(MsoLineDashStyle.msoLineSolid)] public MsoLineDashStyle DashStyle { get; set; } = MsoLineDashStyle.msoLineSolid;
 
@@ -244,7 +251,11 @@ namespace PowerPointStandIn
         {
             this.shape = shape;
             fore.owner = shape;
+            fore.onSet = () => Visible = MsoTriState.msoTrue;
         }
+
+        /// <summary>Setting the weight or the colour turns the line on, as Office does.</summary>
+        public float Weight { get => weight; set { weight = value; Visible = MsoTriState.msoTrue; } }
 
         /// <summary>The shape the line belongs to.</summary>
         public dynamic Parent => shape;

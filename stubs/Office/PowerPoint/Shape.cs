@@ -466,7 +466,9 @@ namespace PowerPointStandIn
         public void Delete()
         {
             var list = Container;
-            if (!list.Remove(this)) return;
+            if (!list.Contains(this)) return;
+            DeleteEffects();
+            list.Remove(this);
             var g = group;
             if (g != null && g.items.Count == 0) g.Delete();
             Window?.Forget(this);

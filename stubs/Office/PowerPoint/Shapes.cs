@@ -141,9 +141,10 @@ namespace PowerPointStandIn
             var list = host.ShapeList;
             var ordered = items.Distinct().OrderBy(s => list.IndexOf(s)).ToList();
             int pos = list.IndexOf(ordered.Last()) - (ordered.Count - 1);
+            int id = PpShape.NewId(host); // before the items leave the list: a new id, not one of theirs
             foreach (var s in ordered) list.Remove(s);
             var g = PpShape.NewGroup(ordered);
-            g.Id = PpShape.NewId(host);
+            g.Id = id;
             g.Name = "Group " + (g.Id - 1);
             list.Insert(pos, g);
             g.Bind(host, null);

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Melvinia.Shapes;
-using Melvinia.Comman;
 using MiriRen._03MyClass;
 using Microsoft.Office.Interop.PowerPoint;
 
@@ -165,6 +163,44 @@ namespace MiriRen._01UI.MiriRenPages
         private void btnSave_Click(object sender, EventArgs e)
         {
             MessageBox.Show("功能未写");
+        }
+
+        /// <summary>
+        /// 保存并退出：把窗体显示的各项设置写回配置，保存后关闭。
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (radioCutPicture_Hide.Checked) setting.cutPicBackupOption = (int)BackupOption.Hide;
+            else if (radioCutPicture_Delete.Checked) setting.cutPicBackupOption = (int)BackupOption.Delete;
+
+            if (radioBreakLine_Keep.Checked) setting.breaklineBackupOption = (int)BackupOption.Show;
+            else if (radioBreakLine_Hide.Checked) setting.breaklineBackupOption = (int)BackupOption.Hide;
+            else setting.breaklineBackupOption = (int)BackupOption.Delete;
+
+            setting.newThemeColorBackupOption = (int)(radioThemeColor_Keep.Checked ? BackupOption.Show : BackupOption.Delete);
+            setting.longImageWidth = (int)numLongImageWidth.Value;
+
+            setting.showTab2 = cbShowTab2.Checked;
+            setting.recordSelectionHistory = cbRecordSelectionHistory.Checked;
+            setting.alignToHistory = cbAlignToHistory.Checked;
+
+            setting.splitLineEqualityCount = (int)numSplitCurveCount.Value;
+            setting.splitCurveShowForm = cbSplitCurveShowForm.Checked;
+
+            setting.roundCornerShowForm = cbRoundCornerShowForm.Checked;
+            setting.roundCornerRadiusCM = (double)numRoundCornerRadiumCM.Value;
+
+            setting.customTab = cbCustomTab.Checked;
+            setting.customTabText = txtCustomTabText.Text;
+
+            setting.allowInternet = cbAllowInternet.Checked;
+            setting.autoUpdateAddin = cbAutoUpdate.Checked;
+            setting.joinUserPlan = cbJoinUserPlan.Checked;
+
+            setting.deleteAfterGetSketch = cbDeleteAfterSketch.Checked;
+
+            setting.Save();
+            this.Close();
         }
 
         private void cbShowTab2_CheckedChanged(object sender, EventArgs e)
