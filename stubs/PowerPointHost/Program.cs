@@ -128,7 +128,7 @@ namespace PowerPointHost
         }
 
         /// <summary>Raises the control's event as Office does when the user acts on it.</summary>
-        private static void Raise(RibbonComponent target, string text)
+        internal static void Raise(RibbonComponent target, string text)
         {
             switch (target)
             {
