@@ -63,7 +63,7 @@ namespace MiriRen
             {
                 numSpace.Value = (int)(_distances.Last() / (_shapes.Count - 1));
             }
-            barSpace.Value = (int)numSpace.Value;
+            barSpace.Value = Math.Min((int)numSpace.Value, barSpace.Maximum);
         }
         private void FrmDisplayShape_FormClosing(object sender, FormClosingEventArgs e)
         {

@@ -578,8 +578,8 @@ namespace MiriRen {
             }
 
             try {
-                double precent = 1;
                 foreach (PowerPoint.Shape shape in shapes) {
+                    double precent = 1;
 
                     // A number typed as the freeform's text sets the value passed to SmoothShape,
                     // and text that does not parse falls back to 1.
@@ -599,7 +599,7 @@ namespace MiriRen {
 
         }
 
-        private void button13_Click(object sender, RibbonControlEventArgs e) {
+        internal void button13_Click(object sender, RibbonControlEventArgs e) {
 
 
             PowerPoint.Selection selection = app.ActiveWindow.Selection;

@@ -108,7 +108,7 @@ namespace MiriRen {
                                 x = item.Nodes[i].Points[1, 1];
                                 y = item.Nodes[i].Points[1, 2];
                                 builder = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, x, y);
-                            } else if (i == count) {
+                            } else if (i == count && types[i] != MelviniaSegmentType.Close) {
                                 x = item.Nodes[i].Points[1, 1];
                                 y = item.Nodes[i].Points[1, 2];
                                 builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, x, y);
@@ -119,7 +119,7 @@ namespace MiriRen {
 
                         for (int i = 0; i < subShapeList.Count; i++) {
                             var shape1 = subShapeList[i];
-                            shape1.Nodes.SetPosition(2, shape1.Nodes[2].Points[1, 1] + 0.001, shape1.Nodes[2].Points[1, 2]);
+                            shape1.Nodes.SetPosition(2, shape1.Nodes[2].Points[1, 1] + 0.001f, shape1.Nodes[2].Points[1, 2]);
                             shape1.Fill.Visible = MsoTriState.msoFalse;
                             shape1.Line.DashStyle = MsoLineDashStyle.msoLineDash;
                             shape1.Line.ForeColor.RGB = MyConvert.GetRGB(91, 155, 213);

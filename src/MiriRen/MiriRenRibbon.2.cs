@@ -101,13 +101,16 @@ namespace MiriRen
                             if (Math.Abs(ag - angle) < 5 || Math.Abs(ag - angle) > 355) tempNodes.Add(item.Nodes[i]);
                             else
                             {
-                                // The bend ends the straight run, and the bending node starts a
-                                // new one.
+                                // The bend ends the straight run, and the corner before the
+                                // bending node starts a new one with it.
+                                var corner = tempNodes[tempNodes.Count - 1];
                                 UniformLinenode(item, i - tempNodes.Count, tempNodes);
+                                tempNodes.Add(corner);
                                 tempNodes.Add(item.Nodes[i]);
                             }
                         }
                     }
+                    UniformLinenode(item, item.Nodes.Count + 1 - tempNodes.Count, tempNodes);
                 }
                 MessageBox.Show("完成");
             }

@@ -88,6 +88,12 @@ public partial class MiriRenRibbon
                         sx = ax1;
                         sy = ay1;
                     }
+                    else
+                    {
+                        // The first two outlines do not touch: the path starts where the first one starts.
+                        sx = ax1;
+                        sy = ay1;
+                    }
                     Slide sSlide = app.ActiveWindow.View.Slide;
                     FreeformBuilder fs = sSlide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, sx, sy);
                     Shape sss1 = null;

@@ -126,7 +126,26 @@ namespace MiriRen
         /// <param name="toSlide"></param>
         private void ConvertPlaceholderPictureToNormal(Microsoft.Office.Interop.PowerPoint.Shape pPicture, Slide toSlide, bool deleteSource = true)
         {
-
+            // An empty picture placeholder holds no picture to keep.
+            if (pPicture.PlaceholderFormat.ContainedType != Microsoft.Office.Core.MsoShapeType.msoPicture) return;
+            // The placeholder is exported as it looks and inserted as a picture in its box, as
+            // ExportSlideContainedGradentShape does for gradient shapes.
+            string path = System.IO.Path.GetTempPath() + Guid.NewGuid().ToString() + ".png";
+            pPicture.Export(path, PpShapeFormat.ppShapeFormatPNG, 0, 0, PpExportMode.ppRelativeToSlide);
+            Microsoft.Office.Interop.PowerPoint.Shape picture = toSlide.Shapes.AddPicture(path, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue, pPicture.Left, pPicture.Top, pPicture.Width, pPicture.Height);
+            System.IO.File.Delete(path);
+            // Like the text box in ConvertPlaceholderTextToNormal, the picture goes directly above
+            // the source placeholder.
+            while (picture.ZOrderPosition - 1 > pPicture.ZOrderPosition)
+            {
+                picture.ZOrder(Microsoft.Office.Core.MsoZOrderCmd.msoSendBackward);
+            }
+            if (deleteSource)
+            {
+                pPicture.Delete();
+                // Deleting a placeholder that holds a picture leaves it empty, last on the slide.
+                toSlide.Shapes[toSlide.Shapes.Count].Delete();
+            }
         }
 
         private void button26_Click(object sender, RibbonControlEventArgs e)
@@ -534,7 +553,7 @@ namespace MiriRen
             MiriRen._01UI.JoinSlides2Pic frm = null;
             if (frm == null || frm.IsDisposed)
             {
-                frm = new MiriRen._01UI.JoinSlides2Pic(this.btnAlignMidLR);
+                frm = new MiriRen._01UI.JoinSlides2Pic((RibbonButton)sender);
                 IWin32Window wind = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 frm.Show(wind);
             }

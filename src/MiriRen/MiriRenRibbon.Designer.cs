@@ -74,6 +74,8 @@ namespace MiriRen
             int num15 = 0;
             string[] array2 = new string[oShapes.Count];
             System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Shape> nShapes = new System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Shape>();
+            // The copy lists the shapes in z-order, so the originals are paired with the pasted shapes in that order.
+            oShapes.Sort((a, b) => a.ZOrderPosition.CompareTo(b.ZOrderPosition));
             app.ActiveWindow.Selection.Unselect();
             oShapes.ForEach((Microsoft.Office.Interop.PowerPoint.Shape s) => s.Select(Microsoft.Office.Core.MsoTriState.msoFalse));
             app.ActiveWindow.Selection.Copy();

@@ -32,7 +32,7 @@ namespace MiriRen
         }
         /// <summary>
         /// 功能区加载后的初始化（在线程池线程上运行）：取得PowerPoint，加载收藏字体，
-        /// 按设置显示第二个选项卡、加入用户体验计划、检测新版本。
+        /// 按设置显示第二个选项卡、填入裁切的行数列数、加入用户体验计划、检测新版本。
         /// </summary>
         void RibbonLoad()
         {
@@ -40,6 +40,9 @@ namespace MiriRen
             var setting = MyAssembly.AddinSetting;
             LoadFavFonts();
             Melvinia_tab2.Visible = setting.showTab2;
+            // The cut counts saved by cmbRows/cmbColumns_TextChanged are what btnCutPic_Click reads from the boxes.
+            cmbRows.Text = setting.cutRowsCount.ToString();
+            cmbColumns.Text = setting.cutColumnsCount.ToString();
             if (setting.joinUserPlan)
                 JoinUserPlan();
             if (setting.autoUpdateAddin && setting.allowInternet)

@@ -1013,11 +1013,13 @@ namespace MiriRen
                 //添加路径元素
                 XElement pathElement = new XElement(ns + "path");
                 pathElement.Add(new XAttribute("d", path));
-                // Fill and stroke attributes are written only when they are visible on the shape.
+                // Fill and stroke colours are written only when they are visible on the shape; a
+                // hidden fill is written as "none", because SVG fills a path black by default.
                 if (shape.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {
                     pathElement.Add(new XAttribute("fill", MyConvert.RGB2HTML(shape.Fill.ForeColor.RGB)));
                 }
+                else pathElement.Add(new XAttribute("fill", "none"));
                 if (shape.Line.Visible == Microsoft.Office.Core.MsoTriState.msoTrue)
                 {
                     pathElement.Add(new XAttribute("stroke", MyConvert.RGB2HTML(shape.Line.ForeColor.RGB)));

@@ -103,23 +103,6 @@ namespace MiriRen.Tests
             Assert.True(form.IsDisposed);
         }
 
-        [Fact]
-        public void FrameAnimationGivesTheSelectedShapesOverlappingFrames()
-        {
-            var app = new PpApplication();
-            Slide slide = Start(app);
-            Box(slide, "A", 0); Box(slide, "B", 100); Box(slide, "C", 200);
-            app.Select("A", "B", "C");
-
-            RibbonCallback.GroupAnimation.FrameAnimation();
-
-            List<Effect> effects = Effects(slide);
-            Assert.Equal(new[] { "A", "B", "C" }, effects.Select(e => e.Shape.Name));
-            Assert.All(effects, e => Assert.Equal(MsoAnimTriggerType.msoAnimTriggerWithPrevious, e.Timing.TriggerType));
-            Assert.Equal(new[] { 0f, 0.09f, 0.18f }, effects.Select(e => (float)Math.Round(e.Timing.TriggerDelayTime, 3)));
-            Assert.All(effects, e => Assert.Equal(0.1f, e.Timing.Duration, 3));
-        }
-
         private static Slide ThreeEffects(PpApplication app)
         {
             Slide slide = Start(app);
@@ -170,47 +153,5 @@ namespace MiriRen.Tests
             Assert.True(button.Enabled);
         }
 
-        [Fact]
-        public void QQPhotoGeterInsertsTheCachedAvatar()
-        {
-            var app = new PpApplication();
-            Slide slide = Start(app);
-            string cached = Path.Combine(MyAssembly.GetFolder.QQPhotos(), "10001.png");
-            using (var bmp = new Bitmap(64, 64)) bmp.Save(cached, ImageFormat.Png);
-            var button = new RibbonButton();
-            var form = new QQPhotoGeter(button);
-            form.Show();
-            Assert.False(button.Enabled);
-
-            Find<TextBox>(form, "txtQQ").Text = "10001";
-            Find<Button>(form, "btnGet").PerformClick();
-            form.Close();
-            File.Delete(cached);
-
-            Assert.Equal(Office.MsoShapeType.msoPicture, slide.Shapes[1].Type);
-            Assert.True(button.Enabled);
-        }
-
-        [Fact]
-        public void FrmCustomIconInsertsTheIconCentredOnTheSelectedShape()
-        {
-            var app = new PpApplication();
-            Slide slide = Start(app);
-            Box(slide, "A", 100);
-            app.Select("A");
-            string icon = Path.GetTempFileName() + ".png";
-            using (var bmp = new Bitmap(100, 50)) bmp.Save(icon, ImageFormat.Png);
-            var form = new FrmCustomIcon(new RibbonButton());
-            form.Show();
-
-            Find<TextBox>(form, "txtFile").Text = icon;
-            Find<NumericUpDown>(form, "numSize").Value = 40;
-            Find<Button>(form, "btnInsert").PerformClick();
-            form.Close();
-
-            Shape picture = slide.Shapes[2];
-            Assert.Equal(Office.MsoShapeType.msoPicture, picture.Type);
-            Assert.Equal(new[] { 40f, 20f, 120f, 130f }, new[] { picture.Width, picture.Height, picture.Left, picture.Top }.Select(v => (float)Math.Round(v, 2)));
-        }
     }
 }

@@ -23,6 +23,7 @@ namespace MiriRen.Tests
     {
         private static PpApplication app;
         private static RibbonBase[] ribbons;
+        private static ThisAddIn addIn;
         private readonly StringWriter output = new StringWriter();
         private readonly ModalCatcher catcher;
 
@@ -31,7 +32,7 @@ namespace MiriRen.Tests
             if (app == null)
             {
                 app = new PpApplication();
-                var addIn = new ThisAddIn(new ApplicationFactory(), app);
+                addIn = new ThisAddIn(new ApplicationFactory(), app);
                 addIn.OnStartup();
                 ribbons = addIn.GetRibbons().OfType<RibbonBase>().ToArray();
                 foreach (RibbonBase ribbon in ribbons) ribbon.OnLoad();
@@ -40,6 +41,7 @@ namespace MiriRen.Tests
                 var clock = Stopwatch.StartNew();
                 while (appField.GetValue(ribbons[0]) == null && clock.ElapsedMilliseconds < 5000) Thread.Sleep(10);
             }
+            Globals.ThisAddIn = addIn;   // other test classes start add-ins on stand-ins of their own
             if (deckFile != null)
             {
                 app.Open(deckFile);

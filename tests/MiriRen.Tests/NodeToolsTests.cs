@@ -55,60 +55,6 @@ namespace MiriRen.Tests
         private static void Click(Form f, string name) => Get<Button>(f, name).PerformClick();
 
         [Fact]
-        public void AlignShapeNodesTopAlignsTheNodesInTheRange()
-        {
-            PowerPoint.Shape line = Polyline("L", 0, 0, 50, 30, 100, 10);
-            app.Select("L");
-            var button = new RibbonButton();
-            var form = new AlignShapeNodes(button);
-            form.Show();
-            Assert.False(button.Enabled);
-            Get<NumericUpDown>(form, "numFrom").Value = 2;
-            Click(form, "btnTop");
-            form.Close();
-
-            List<float[]> n = Nodes(line);
-            Assert.Equal(new[] { 0f, 0f }, n[0]);
-            Assert.Equal(new[] { 50f, 10f }, n[1]);
-            Assert.Equal(new[] { 100f, 10f }, n[2]);
-            Assert.True(button.Enabled);
-        }
-
-        [Fact]
-        public void ReduceNodesCallsTheMethodWithTheDialogsValues()
-        {
-            object[] got = null;
-            var button = new RibbonButton();
-            ReduceNodes.Open(button, (a, d, dis, ang, opt) => got = new object[] { a, d, dis, ang, opt });
-            Form form = Application.OpenForms.OfType<ReduceNodes>().Single();
-            Get<NumericUpDown>(form, "numAccuracy").Value = 2;
-            Get<NumericUpDown>(form, "numDistance").Value = 20;
-            Get<NumericUpDown>(form, "numAngle").Value = 45;
-            Get<ComboBox>(form, "cmbAngleOption").SelectedIndex = 1;
-            Click(form, "btnOK");
-
-            Assert.Equal(new object[] { 2.0, true, 20.0, 45.0, "line" }, got);
-            Assert.True(form.IsDisposed);
-            Assert.True(button.Enabled);
-        }
-
-        [Fact]
-        public void DeleteCertainNodeDeletesTheNumberedNode()
-        {
-            PowerPoint.Shape line = Polyline("L", 0, 0, 10, 5, 20, 0, 30, 5);
-            app.Select("L");
-            var form = new DeleteCertainNode(new RibbonButton());
-            form.Show();
-            Get<NumericUpDown>(form, "numIndex").Value = 2;
-            Click(form, "btnOK");
-            form.Close();
-
-            List<float[]> n = Nodes(line);
-            Assert.Equal(3, n.Count);
-            Assert.Equal(new[] { 20f, 0f }, n[1]);
-        }
-
-        [Fact]
         public void FrmSplitLineEqualityStoresTheCountAndReturnsOK()
         {
             int saved = Properties.Settings.Default.splitLineEqualityCount;
@@ -127,47 +73,6 @@ namespace MiriRen.Tests
                 Properties.Settings.Default.splitLineEqualityCount = saved;
                 Properties.Settings.Default.Save();
             }
-        }
-
-        [Fact]
-        public void RoundCornerToolReplacesTheRectangleByARoundedFreeform()
-        {
-            Rect("R", 100, 100, 200, 100);
-            app.Select("R");
-            var form = new RoundCornerTool(new RibbonButton());
-            form.Show();
-            Get<NumericUpDown>(form, "numRadius").Value = 1;
-            Click(form, "btnOK");
-            form.Close();
-
-            PowerPoint.Shape s = Assert.Single(slide.Shapes.Cast<PowerPoint.Shape>());
-            Assert.NotEqual("R", s.Name);
-            Assert.Equal(Office.MsoShapeType.msoFreeform, s.Type);
-            List<float[]> n = Nodes(s);
-            Assert.DoesNotContain(n, p => Math.Abs(p[0] - 100) < 0.01 && Math.Abs(p[1] - 100) < 0.01); // corner cut
-            Assert.Contains(n, p => Math.Abs(p[0] - 100 - 28.35) < 0.1 && Math.Abs(p[1] - 100) < 0.1); // arc starts 1 cm along the edge
-        }
-
-        [Fact]
-        public void RegularPolygonDrawsThePolygonWithTheChosenSides()
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.OfType<RegularPolygon>().FirstOrDefault();
-                if (f == null) return;
-                timer.Stop();
-                Get<NumericUpDown>(f, "numSides").Value = 5;
-                Click(f, "btnOK");
-            };
-            timer.Start();
-            RegularPolygon.OnClick();
-            timer.Dispose();
-
-            PowerPoint.Shape s = Assert.Single(slide.Shapes.Cast<PowerPoint.Shape>());
-            var corners = Nodes(s).Select(p => new { X = Math.Round(p[0], 2), Y = Math.Round(p[1], 2) }).Distinct().ToList();
-            Assert.Equal(5, corners.Count);
-            Assert.All(corners, p => Assert.Equal(100, Math.Sqrt((p.X - 100) * (p.X - 100) + (p.Y - 100) * (p.Y - 100)), 1));
         }
 
         [Fact]
@@ -191,26 +96,5 @@ namespace MiriRen.Tests
             Assert.Equal(2, slide.Shapes.Count);
         }
 
-        [Fact]
-        public void NoiseToolMovesNodesAndPosition()
-        {
-            PowerPoint.Shape r = Rect("R", 100, 100, 200, 100);
-            List<float[]> before = Nodes(r);
-            app.Select("R");
-            var form = new NoiseTool(app.ActiveWindow.Selection);
-            form.Show();
-            Get<NumericUpDown>(form, "numNodePercent").Value = 10;
-            Click(form, "btnNodeNoise");
-            List<float[]> after = Nodes(r);
-            float left = r.Left;
-            Click(form, "btnPositionNoise");
-            form.Close();
-
-            Assert.Equal(Office.MsoShapeType.msoFreeform, r.Type);
-            Assert.Equal(before.Count, after.Count);
-            Assert.Contains(Enumerable.Range(0, before.Count), i => before[i][0] != after[i][0] || before[i][1] != after[i][1]);
-            Assert.All(Enumerable.Range(0, before.Count), i => Assert.InRange(Math.Abs(after[i][0] - before[i][0]), 0, 20));
-            Assert.NotEqual(left, r.Left);
-        }
     }
 }

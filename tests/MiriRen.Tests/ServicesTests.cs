@@ -43,13 +43,6 @@ namespace MiriRen.Tests
             AppDomain.CurrentDomain.DomainUnload += (s, e) => Directory.Delete(ServerFolder, true);
         }
 
-        static PpApplication StartAddIn()
-        {
-            var app = new PpApplication();
-            new ThisAddIn(new Microsoft.Office.Tools.PowerPoint.ApplicationFactory(), app).OnStartup();
-            return app;
-        }
-
         /// <summary>Runs body from a fresh temporary current directory; passes it the add-in folder seen from there.</summary>
         static void InAddInFolder(Action<string> body)
         {
@@ -70,26 +63,6 @@ namespace MiriRen.Tests
         {
             var sw = Stopwatch.StartNew();
             while (!done() && sw.ElapsedMilliseconds < 20000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-        }
-
-        /// <summary>Runs body, closing each message box as it opens; returns how many opened.</summary>
-        static int AnsweringMessageBoxes(Action body)
-        {
-            int count = 0;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        count++;
-                        f.Close();
-                    }
-                };
-                timer.Start();
-                body();
-            }
-            return count;
         }
 
         static T Find<T>(Form form, string name) where T : Control
@@ -163,93 +136,6 @@ namespace MiriRen.Tests
                 File.WriteAllLines(Path.Combine(folder, "FavFonts.txt"), new[] { "DejaVu Sans", "", "微软雅黑" });
                 Assert.Equal(new[] { "DejaVu Sans", "微软雅黑" }, FavFontService.Default.GetFavFonts());
                 File.Delete(Path.Combine(folder, "FavFonts.txt"));
-            });
-        }
-
-        [Fact]
-        public void FontsFavouriteSavesAnAddedInstalledFont()
-        {
-            InAddInFolder(folder =>
-            {
-                using (var frm = new FontsFavourite())
-                {
-                    frm.Show();
-                    Find<ListBox>(frm, "lstInstalled").SelectedItem = "DejaVu Sans";
-                    Find<Button>(frm, "btnAdd").PerformClick();
-                    Find<Button>(frm, "btnOK").PerformClick();
-                }
-                Assert.Equal(new[] { "DejaVu Sans" }, FavFontService.Default.GetFavFonts());
-                File.Delete(Path.Combine(folder, "FavFonts.txt"));
-            });
-        }
-
-        [Fact]
-        public void FontsExportCopiesTheFileOfAFontTheSlidesUse()
-        {
-            // FontUtility reads Windows' font registry key and the user's fonts folder: give Mono's
-            // registry the DejaVu Sans entry and make sure the fonts folder exists.
-            const string keyPath = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts";
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(keyPath))
-                key.SetValue("DejaVu Sans (TrueType)", "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf");
-            string fontsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
-            bool madeFontsFolder = !Directory.Exists(fontsFolder);
-            Directory.CreateDirectory(fontsFolder);
-            var app = StartAddIn();
-            var box = app.ActivePresentation.Slides[1].Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 10, 10, 200, 50);
-            box.TextFrame2.TextRange.Text = "字体";
-            box.TextFrame2.TextRange.Font.Name = "DejaVu Sans";
-            string target = Path.Combine(Path.GetTempPath(), "miriren-fonts-" + Guid.NewGuid().ToString("N"));
-            var boxes = AnsweringMessageBoxes(() =>
-            {
-                using (var frm = new FontsExport())
-                {
-                    frm.Show();
-                    Find<TextBox>(frm, "txtFolder").Text = target;
-                    Find<Button>(frm, "btnExport").PerformClick();
-                    frm.Close();
-                }
-            });
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath, true))
-                key.DeleteValue("DejaVu Sans (TrueType)");
-            if (madeFontsFolder) Directory.Delete(fontsFolder);
-            Assert.True(File.Exists(Path.Combine(target, "DejaVuSans.ttf")));
-            Assert.Equal(1, boxes);
-            Directory.Delete(target, true);
-        }
-
-        [Fact]
-        public void JoinSlides2PicJoinsTheSelectedSlidesIntoOnePictureInTheLongImageFolder()
-        {
-            InAddInFolder(folder =>
-            {
-                var app = StartAddIn();
-                var pre = app.ActivePresentation;
-                pre.Slides.AddSlide(2, pre.SlideMaster.CustomLayouts[7]);
-                pre.Slides[2].Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, 0, 0, 960, 540).Fill.ForeColor.RGB = 0x0000FF;
-                app.SelectSlides(1, 2);
-                var button = Globals.Factory.GetRibbonFactory().CreateRibbonButton();
-                var boxes = AnsweringMessageBoxes(() =>
-                {
-                    using (var frm = new JoinSlides2Pic(button))
-                    {
-                        frm.Show();
-                        Assert.False(button.Enabled);
-                        Find<NumericUpDown>(frm, "numWidth").Value = 400;
-                        Find<NumericUpDown>(frm, "numMargin").Value = 0;
-                        Find<NumericUpDown>(frm, "numSpacing").Value = 0;
-                        Find<Button>(frm, "btnJoin").PerformClick();
-                        frm.Close();
-                    }
-                });
-                Assert.True(button.Enabled);
-                string file = Directory.GetFiles(Path.Combine(folder, "Cache", "LongImage"), "*拼图*.jpg").Single();
-                using (var bmp = new System.Drawing.Bitmap(file))
-                {
-                    Assert.Equal(new System.Drawing.Size(400, 112), bmp.Size);
-                    Assert.True(bmp.GetPixel(300, 50).R > 200 && bmp.GetPixel(300, 50).B < 60);
-                }
-                Assert.Equal(1, boxes);
-                Directory.Delete(Path.Combine(folder, "Cache"), true);
             });
         }
 

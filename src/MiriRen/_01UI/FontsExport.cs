@@ -53,6 +53,8 @@ namespace MiriRen._01UI
             Button btnExport = new Button { Name = "btnExport", Text = "导出", Location = new Point(375, 295) };
             btnExport.Click += (s, e) => Export();
             this.Controls.AddRange(new Control[] { lvFonts, txtFolder, btnBrowse, btnExport });
+            // button54_Click disables its button while the form is open.
+            this.FormClosed += (s, e) => Globals.Ribbons.MiriRenRibbon.button54.Enabled = true;
         }
 
         private void Export()

@@ -53,7 +53,7 @@ namespace MiriRen._01UI
             btnOK.Click += (s, e) =>
             {
                 FavFontService.Default.SaveFavFonts(lstFav.Items.Cast<string>().ToList());
-                // 保存后还要重新加载功能区的收藏字体下拉框：MiriRenRibbon.LoadFavFonts()，功能区编译后在此调用。
+                MiriRenRibbon.LoadFavFonts();
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             };

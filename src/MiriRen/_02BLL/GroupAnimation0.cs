@@ -353,8 +353,8 @@ namespace MiriRen._02BLL
 
 
 
-            // Only the first timing element is used; if the slide has none, timing stays null and
-            // the query below throws.
+            // Only the first timing element is used; a slide without animations has none, and
+            // then no target is rewritten (only the names below).
             XElement timing = null;
             foreach (var elem in xdoc.Descendants())
             {
@@ -365,7 +365,7 @@ namespace MiriRen._02BLL
                 }
             }
 
-            IEnumerable<XElement> anim = from a in timing.Descendants() where a.Name.LocalName == "spTgt" select a;
+            IEnumerable<XElement> anim = from a in timing?.Descendants() ?? Enumerable.Empty<XElement>() where a.Name.LocalName == "spTgt" select a;
 
             string Sid = "";
             int shapeId = 0;

@@ -238,6 +238,8 @@ namespace MiriRen._02BLL
                     double y1 = shpCopy.Nodes[1].Points[1, 2];
                     double x2 = shpCopy.Nodes[nodesCount].Points[1, 1];
                     double y2 = shpCopy.Nodes[nodesCount].Points[1, 2];
+                    // The copy has been read: it leaves the slide.
+                    if (shpCopy != shape) shpCopy.Delete();
                     // The outline counts as closed when the first and last node lie within 0.005
                     // points on both axes; for example (10.000, 20.000) and (10.004, 19.998)
                     // match, while (10.000, 20.000) and (10.010, 20.000) do not.

@@ -388,6 +388,18 @@ namespace MiriRen._02BLL
                 arr[i, 0] = shape.Nodes[i + 1].Points[p1, p1];
                 arr[i, 1] = shape.Nodes[i + 1].Points[p1, p2];
             }
+            // Nodes are read in the unrotated frame (see PpExtensions.SetPosition2), so a rotated
+            // shape's path is turned by its rotation about its centre, as the shape is seen.
+            if (shape.Rotation != 0)
+            {
+                double a = shape.Rotation * Math.PI / 180, cx = shape.Left + shape.Width / 2, cy = shape.Top + shape.Height / 2;
+                for (int i = 0; i < shape.Nodes.Count; i++)
+                {
+                    double x = arr[i, 0] - cx, y = arr[i, 1] - cy;
+                    arr[i, 0] = cx + x * Math.Cos(a) - y * Math.Sin(a);
+                    arr[i, 1] = cy + x * Math.Sin(a) + y * Math.Cos(a);
+                }
+            }
 
             // All nodes are shifted so that the first one sits at (0, 0); the path is then
             // relative to the shape's current position rather than to the slide corner.

@@ -279,6 +279,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public interface PlaceholderFormat
     {
         PpPlaceholderType Type { get; }
+        MsoShapeType ContainedType { get; }
     }
 
     /// <summary>Text frame of a shape (Shape.TextFrame).</summary>

@@ -265,12 +265,23 @@ namespace PowerPointStandIn
     [JsonObject(MemberSerialization.OptIn)]
     public partial class PpPictureFormat : PictureFormat
     {
-        [JsonProperty] public float CropLeft { get; set; }
-        [JsonProperty] public float CropRight { get; set; }
-        [JsonProperty] public float CropTop { get; set; }
-        [JsonProperty] public float CropBottom { get; set; }
+        float cropLeft, cropRight, cropTop, cropBottom;
+        /// <summary>Set when reached through Shape.PictureFormat: a crop set then moves that edge of the box, as Office does.</summary>
+        internal PpShape shape;
+
+        [JsonProperty] public float CropLeft { get => cropLeft; set { Edge(value - cropLeft, true, false); cropLeft = value; } }
+        [JsonProperty] public float CropRight { get => cropRight; set { Edge(value - cropRight, false, false); cropRight = value; } }
+        [JsonProperty] public float CropTop { get => cropTop; set { Edge(value - cropTop, true, true); cropTop = value; } }
+        [JsonProperty] public float CropBottom { get => cropBottom; set { Edge(value - cropBottom, false, true); cropBottom = value; } }
 
         internal PpPictureFormat() { }
+
+        void Edge(float more, bool near, bool vertical)
+        {
+            if (shape == null) return;
+            if (vertical) { shape.height -= more; if (near) shape.top += more; }
+            else { shape.width -= more; if (near) shape.left += more; }
+        }
     }
 
     public partial class PpPlaceholderFormat : PlaceholderFormat
@@ -279,5 +290,7 @@ namespace PowerPointStandIn
         internal PpPlaceholderFormat(PpShape shape) { this.shape = shape; }
 
         public PpPlaceholderType Type => shape.placeholderType;
+        /// <summary>msoPicture for a placeholder holding a picture, else msoAutoShape.</summary>
+        public MsoShapeType ContainedType => shape.PictureBytes() != null ? MsoShapeType.msoPicture : MsoShapeType.msoAutoShape;
     }
 }

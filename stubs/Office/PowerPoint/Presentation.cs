@@ -268,7 +268,8 @@ namespace PowerPointStandIn
 
         public void Load(string FileName)
         {
-            var doc = XDocument.Load(FileName);
+            XDocument doc;
+            using (var file = File.OpenRead(FileName)) doc = XDocument.Load(file);   // a file path, not a URI (which reads \ as /)
             var root = doc.Root;
             Name = (string)root.Attribute("name") ?? Name;
             for (int i = 0; i < Slots.Length; i++)

@@ -424,7 +424,15 @@ namespace PowerPointStandIn
             }
         }
 
-        public PictureFormat PictureFormat => picture ?? (picture = new PpPictureFormat());
+        public PictureFormat PictureFormat
+        {
+            get
+            {
+                if (picture == null) picture = new PpPictureFormat();
+                picture.shape = this;
+                return picture;
+            }
+        }
 
         public PlaceholderFormat PlaceholderFormat
         {
@@ -469,6 +477,13 @@ namespace PowerPointStandIn
             if (!list.Contains(this)) return;
             DeleteEffects();
             list.Remove(this);
+            // As in Office, a slide placeholder holding text or a picture leaves itself empty, last on the slide.
+            if (type == MsoShapeType.msoPlaceholder && group == null && host is PpSlide && !IsEmptyPlaceholder)
+            {
+                var empty = NewPlaceholder(host, placeholderType, left, top, width, height);
+                list.Add(empty);
+                empty.Bind(host, null);
+            }
             var g = group;
             if (g != null && g.items.Count == 0) g.Delete();
             Window?.Forget(this);
