@@ -85,16 +85,22 @@ namespace MiriRen.Tests
         {
             host.Dispose();
             if (select.Length > 0) host.App.Select(select);
+            var answered = new Dictionary<Form, int>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 20 })
             {
+                // Answers are posted, not run in the tick, so a box the dialog opens is answered by a later
+                // tick (with its default button, as the host does); a form still open a second later is answered again.
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
                     {
+                        answered.TryGetValue(f, out int ticks);
+                        answered[f] = ticks + 1;
+                        if (ticks % 50 != 0) continue;
                         var dialog = f.GetType().GetField("owner", Private)?.GetValue(f) as FileDialog;
-                        if (dialog == null) { f.Close(); continue; }
+                        if (dialog == null) { f.BeginInvoke((Action)(() => ModalCatcher.Answer(f))); continue; }
                         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = file;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick();
+                        f.BeginInvoke((Action)((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick);
                     }
                 };
                 timer.Start();
