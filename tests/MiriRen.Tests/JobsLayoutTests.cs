@@ -183,6 +183,7 @@ namespace MiriRen.Tests
                         Assert.True(host.Ribbon.Melvinia_tab2.Visible);
                         Find<Button>(form, "btnOK").PerformClick();
                     }
+                    Settings.Default.Reload();   // saved: it reads back from the user's settings file
                     Assert.True(Settings.Default.showTab2);
                 }
                 finally
