@@ -73,7 +73,7 @@ namespace PowerPointHost
             return "[Form] " + f.Text;
         }
 
-        internal static void Answer(Form f)
+        private static void Answer(Form f)
         {
             if (f.IsDisposed || !f.Visible) return;
             IButtonControl button = DefaultButton(f) ?? f.AcceptButton;

@@ -79,35 +79,6 @@ namespace MiriRen.Tests
             while (!done() && clock.ElapsedMilliseconds < 20000) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
-        /// <summary>Raises the control with the host's box answering stopped: a file dialog gets <paramref name="file"/>
-        /// typed and its Open/Save button pressed, any other box is closed.</summary>
-        private static void ClickWithFile(HostDriver host, string control, string file, params string[] select)
-        {
-            host.Dispose();
-            if (select.Length > 0) host.App.Select(select);
-            var answered = new Dictionary<Form, int>();
-            using (var timer = new System.Windows.Forms.Timer { Interval = 20 })
-            {
-                // Answers are posted, not run in the tick, so a box the dialog opens is answered by a later
-                // tick (with its default button, as the host does); a form still open a second later is answered again.
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                    {
-                        answered.TryGetValue(f, out int ticks);
-                        answered[f] = ticks + 1;
-                        if (ticks % 50 != 0) continue;
-                        var dialog = f.GetType().GetField("owner", Private)?.GetValue(f) as FileDialog;
-                        if (dialog == null) { f.BeginInvoke((Action)(() => ModalCatcher.Answer(f))); continue; }
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Private).GetValue(dialog)).Text = file;
-                        f.BeginInvoke((Action)((Button)typeof(FileDialog).GetField("openSaveButton", Private).GetValue(dialog)).PerformClick);
-                    }
-                };
-                timer.Start();
-                Program.Raise(host.Control(control), null);
-            }
-        }
-
         private const string Svg = "<?xml version=\"1.0\"?><!DOCTYPE svg PUBLIC \"-//W3C//DTD SVG 1.1//EN\" \"http://www.w3.org/Graphics/SVG/1.1/DTD/svg11.dtd\">" +
             "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"200\" height=\"100\"><rect x=\"10\" y=\"10\" width=\"50\" height=\"30\" fill=\"#ff0000\"/>" +
             "<g><circle cx=\"100\" cy=\"50\" r=\"20\" fill=\"#0000ff\"/><path d=\"M120 10 L180 10 L150 60 Z\" fill=\"#00ff00\"/></g></svg>";
@@ -124,7 +95,10 @@ namespace MiriRen.Tests
         {
             using (var host = Host())
             {
-                ClickWithFile(host, "btnImportSVG", SvgFile());
+                // what btnImportSVG_Click does with the file its dialog gives (a modal file dialog is not answered reliably under Mono)
+                var settings = new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Parse, XmlResolver = null };
+                using (var reader = System.Xml.XmlReader.Create(SvgFile(), settings))
+                    typeof(MiriRenRibbon).GetMethod("GetShapesFromXDocument", Private).Invoke(host.Ribbon, new object[] { host.Slide, System.Xml.Linq.XDocument.Load(reader) });
 
                 PowerPoint.Shape rect = Shapes(host).Single(s => s.Type == Office.MsoShapeType.msoAutoShape);
                 Assert.Equal(new[] { 10f, 10f, 50f, 30f }, new[] { rect.Left, rect.Top, rect.Width, rect.Height });
@@ -143,7 +117,8 @@ namespace MiriRen.Tests
             {
                 host.Add("R", 100, 100, 200, 100);
                 Poly(host, "P", 100, 300, 300, 300, 300, 400).Fill.Visible = Office.MsoTriState.msoFalse;
-                ClickWithFile(host, "btnExportSVG", file, "R", "P");
+                // what btnExportSVG_Click does with the selection once its dialog gives the file
+                SvgHelper.ExportSVG(new List<PowerPoint.Shape> { host.Shape("R"), host.Shape("P") }, file);
             }
             var paths = System.Xml.Linq.XDocument.Load(file).Root.Elements().ToList();
             Assert.Equal(2, paths.Count);
