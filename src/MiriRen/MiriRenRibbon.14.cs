@@ -358,7 +358,10 @@ namespace MiriRen
                 }
                 if (boundShape.Type != Office.MsoShapeType.msoAutoShape &&
                     boundShape.Type != Office.MsoShapeType.msoFreeform)
+                {
                     MessageBox.Show("错误：【边界形状不是矢量图形】\n请至少选择两个形状\n要求最后一个为矢量形状，\n将中心在最后一个形状外部的形状删除。");
+                    return;
+                }
 
                 List<PointF> points = new List<PointF>();
                 float x = 0;

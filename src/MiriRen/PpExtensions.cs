@@ -122,9 +122,7 @@ namespace MiriRen
             //生成列表
             if (endIndex == 0) endIndex = group.Count;
             List<Shape> shapes = new List<Shape>();
-            // This uses "<" where the ShapeRange overload uses "<=", so the default copies items 1
-            // to Count-1 and leaves out the last group item.
-            for (int i = startIndex; i < endIndex; i++)
+            for (int i = startIndex; i <= endIndex; i++)
             {
                 shapes.Add(group[i]);
             }

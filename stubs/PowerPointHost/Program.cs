@@ -70,6 +70,7 @@ namespace PowerPointHost
             addIn.OnStartup();
             RibbonBase[] ribbons = addIn.GetRibbons().OfType<RibbonBase>().ToArray();
             foreach (RibbonBase ribbon in ribbons) ribbon.OnLoad();
+            WaitForLoad();
 
             if (select != null)
             {
@@ -125,6 +126,20 @@ namespace PowerPointHost
             Console.Out.Flush();
             Environment.Exit(code);   // worker threads the add-in left running do not keep the process
             return code;
+        }
+
+        /// <summary>Waits, at most 10 s, until the work the ribbon's Load queued on the thread pool is done
+        /// (the pool's busy threads are back to none), so it does not race the job or the window.</summary>
+        internal static void WaitForLoad()
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 10000)
+            {
+                System.Threading.ThreadPool.GetMaxThreads(out int max, out _);
+                System.Threading.ThreadPool.GetAvailableThreads(out int available, out _);
+                if (available == max) return;
+                System.Threading.Thread.Sleep(10);
+            }
         }
 
         /// <summary>Raises the control's event as Office does when the user acts on it.</summary>

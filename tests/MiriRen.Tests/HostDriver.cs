@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using Microsoft.Office.Tools.PowerPoint;
 using Microsoft.Office.Tools.Ribbon;
 using PowerPointHost;
@@ -36,10 +33,7 @@ namespace MiriRen.Tests
                 addIn.OnStartup();
                 ribbons = addIn.GetRibbons().OfType<RibbonBase>().ToArray();
                 foreach (RibbonBase ribbon in ribbons) ribbon.OnLoad();
-                // RibbonLoad runs on a pool thread and sets the ribbon's app first.
-                FieldInfo appField = typeof(MiriRenRibbon).GetField("app", BindingFlags.Instance | BindingFlags.NonPublic);
-                var clock = Stopwatch.StartNew();
-                while (appField.GetValue(ribbons[0]) == null && clock.ElapsedMilliseconds < 5000) Thread.Sleep(10);
+                Program.WaitForLoad();   // RibbonLoad runs on a pool thread
             }
             Globals.ThisAddIn = addIn;   // other test classes start add-ins on stand-ins of their own
             if (deckFile != null)

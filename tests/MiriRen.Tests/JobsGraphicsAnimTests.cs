@@ -117,13 +117,17 @@ namespace MiriRen.Tests
             {
                 host.Add("R", 100, 100, 200, 100);
                 Poly(host, "P", 100, 300, 300, 300, 300, 400).Fill.Visible = Office.MsoTriState.msoFalse;
+                host.Add("G1", 400, 100, 50, 50);
+                host.Add("G2", 500, 100, 50, 50);
+                host.Slide.Shapes.Range(new[] { "G1", "G2" }).Group().Name = "G";
                 // what btnExportSVG_Click does with the selection once its dialog gives the file
-                SvgHelper.ExportSVG(new List<PowerPoint.Shape> { host.Shape("R"), host.Shape("P") }, file);
+                SvgHelper.ExportSVG(new List<PowerPoint.Shape> { host.Shape("R"), host.Shape("P"), host.Shape("G") }, file);
             }
             var paths = System.Xml.Linq.XDocument.Load(file).Root.Elements().ToList();
-            Assert.Equal(2, paths.Count);
+            Assert.Equal(3, paths.Count);
             Assert.Equal("M 21 21 L 221 21 L 221 121 L 21 121 L 21 21 Z", paths[0].Attribute("d").Value.Trim());
             Assert.Equal("none", paths[1].Attribute("fill").Value);   // SVG would fill it black
+            Assert.Equal(2, paths[2].Elements().Count());   // both members of the group
         }
 
         [Fact]
@@ -196,8 +200,11 @@ namespace MiriRen.Tests
             {
                 Region(host);
                 host.Click("btnDeleteOuterShape", null, "In1", "OutCorner", "OutFar", "Bound");
+                host.Slide.Shapes.AddTextbox(Office.MsoTextOrientation.msoTextOrientationHorizontal, 0, 0, 200, 50).Name = "T";
+                host.Click("btnDeleteOuterShape", null, "In1", "T");
 
-                Assert.Equal(new[] { "Bound", "In1", "In2" }, Shapes(host).Select(s => s.Name));
+                Assert.Equal(new[] { "Bound", "In1", "In2", "T" }, Shapes(host).Select(s => s.Name));   // a text box boundary stops at its message
+                Assert.Contains("边界形状不是矢量图形", host.Messages);
             }
         }
 
@@ -521,6 +528,13 @@ namespace MiriRen.Tests
                 Assert.Equal(new[] { "F1", "F2", "F3" }, effects.Select(e => e.Shape.Name));
                 Assert.Equal(new[] { 0f, 0.09f, 0.18f }, effects.Select(e => (float)Math.Round(e.Timing.TriggerDelayTime, 3)));
                 Assert.Equal(new[] { 2, 2, 1 }, effects.Select(e => e.Behaviors.Count));   // the last frame is not hidden
+                foreach (PowerPoint.Effect frame in effects.Take(2))
+                {
+                    PowerPoint.AnimationBehavior hide = frame.Behaviors[2];
+                    Assert.Equal(PowerPoint.MsoAnimProperty.msoAnimVisibility, hide.SetEffect.Property);
+                    Assert.Equal("hidden", hide.SetEffect.To);
+                    Assert.Equal(0.099f, hide.Timing.TriggerDelayTime, 3);
+                }
             }
         }
 

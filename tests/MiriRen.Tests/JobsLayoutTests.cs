@@ -318,13 +318,15 @@ namespace MiriRen.Tests
                 host.Add("B", 100, 0, 60, 30);
                 host.Click("btnEditGifShape", null, "A");
                 host.Click("btnGifRecorder", null, "A", "B");
+                Assert.Equal(Office.MsoShapeType.msoPicture, host.Slide.Shapes[3].Type);
+                host.Click("btnEditGifShape", null, host.Slide.Shapes[3].Name);   // the editor opens the inserted GIF and saves it again
                 host.Click("btnEditGifFile");
 
-                Assert.Equal(Office.MsoShapeType.msoPicture, host.Slide.Shapes[3].Type);
+                Assert.Equal(Office.MsoShapeType.msoPicture, host.Slide.Shapes[4].Type);
                 Assert.True(host.Control("btnGifRecorder").Enabled);
                 string gif = Directory.GetFiles(MyAssembly.GetFolder.GetCacheSubFolder("Gif"), "*.gif").OrderBy(File.GetLastWriteTimeUtc).Last();
                 using (Image image = Image.FromFile(gif)) Assert.Equal(2, image.GetFrameCount(FrameDimension.Time));
-                Assert.Equal("[MessageBox] : 请选择一个图片对象\n[Form] Gif录制\n[Form] 请选择一个Gif文件\n", host.Messages.Replace("\r", ""));
+                Assert.Matches("^\\[MessageBox\\] : 请选择一个图片对象\n\\[Form\\] Gif录制\n\\[Form\\] Gif编辑器 - [^\n]+\\.gif\n\\[Form\\] 请选择一个Gif文件\n$", host.Messages.Replace("\r", ""));
             }
         }
 

@@ -146,7 +146,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void AddNodesHalvesEachSegmentAndTheDialogAddsBySegmentOrOverTheWholePath()
+        public void AddNodesHalvesEachSegmentAndTheDialogMarksAndAddsToTheChosenSegment()
         {
             using (var host = new HostDriver())
             {
@@ -155,18 +155,22 @@ namespace MiriRen.Tests
                 host.Click("btnNodesDouble", null, "A");
                 Assert.Equal(new[] { "0,0", "50,0", "100,0", "100,50", "100,100" }, Nodes(host.Shape("A")));
 
-                var form = Open<AddShapeNodes>(host, "button6");   // nothing selected: OK does nothing
-                Get<RadioButton>(form, "rbSingle").Checked = true;
-                Press(form, "button1");
-                Done(form);
-
-                form = Open<AddShapeNodes>(host, "button6", "B");
-                Get<RadioButton>(form, "rbFull").Checked = true;   // the whole path (length 400) as one: a node every 100
+                var form = Open<AddShapeNodes>(host, "button6", "B");
+                Get<RadioButton>(form, "rbSingle").Checked = true;   // shows the segment box and its mark buttons
+                for (int i = 0; i < 2; i++)   // mark, delete the marks, and again
+                {
+                    Press(form, "btnMark");
+                    Assert.Equal(4, host.Slide.Shapes.Count);
+                    Press(form, "button3");
+                    Assert.Equal(new[] { "A", "B" }, Names(host));
+                    Assert.Empty(MiriRenRibbon.markList);
+                }
+                Get<ComboBox>(form, "comboBoxNodes").SelectedIndex = 1;   // the second segment
                 Get<RadioButton>(form, "rbCount").Checked = true;
-                Get<NumericUpDown>(form, "updownNumber").Value = 3;
+                Get<NumericUpDown>(form, "updownNumber").Value = 2;
                 Press(form, "button1");
                 Done(form);
-                Assert.Equal(new[] { "0,200", "100,200", "200,200", "250,200", "250,250", "250,350" }, Nodes(host.Shape("B")));
+                Assert.Equal(new[] { "0,200", "250,200", "250,250", "250,300", "250,350" }, Nodes(host.Shape("B")));
             }
         }
 

@@ -112,7 +112,8 @@ namespace MelviniaGifRecoder
         /// </summary>
         private void LoadGif(string file)
         {
-            using (Image gif = Image.FromFile(file))
+            using (Stream stream = File.OpenRead(file))
+            using (Image gif = Image.FromStream(stream))
             {
                 FrameDimension dimension = new FrameDimension(gif.FrameDimensionsList[0]);
                 int count = gif.GetFrameCount(dimension);

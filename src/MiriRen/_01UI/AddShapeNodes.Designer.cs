@@ -70,6 +70,7 @@ namespace MiriRen._01UI
             // rbFull
             // 
             this.rbFull.AutoSize = true;
+            this.rbFull.Enabled = false;
             this.rbFull.Location = new System.Drawing.Point(13, 89);
             this.rbFull.Name = "rbFull";
             this.rbFull.Size = new System.Drawing.Size(71, 16);

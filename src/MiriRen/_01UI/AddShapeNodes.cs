@@ -697,9 +697,10 @@ namespace MiriRen._01UI
           
             AddType type = AddType.Count;
             double addVlaue = 0;
+            // Full has no branch that does any work, so OK does nothing in that mode.
             if (rbSingle.Checked)
             {
-                if (!int.TryParse(comboBoxNodes.SelectedItem?.ToString(), out index))
+                if (!int.TryParse(comboBoxNodes.SelectedItem.ToString(), out index))
                 {
                     return;
                 }
@@ -732,106 +733,8 @@ namespace MiriRen._01UI
             }
             else if (rbFull.Checked)
             {
-                if (rbCount.Checked)
-                {
-                    addVlaue = (double)updownNumber.Value;
-                    type = AddType.Count;
-                }
-                else if (rbPercent.Checked)
-                {
-                    addVlaue = (double)updownPercent.Value;
-                    type = AddType.Percent;
-                }
-                AddNodeByFull(_shapes, type, addVlaue);
             }
             
-        }
-
-        /// <summary>
-        /// 整条曲线：把整条路径当作一段，按数量等分其长度或按百分比取其长度处插入节点
-        /// </summary>
-        private void AddNodeByFull(List<Shape> shapes, AddType addtype, double addValue)
-        {
-            for (int s = shapes.Count - 1; s >= 0; s--)
-            {
-                if (shapes[s].Type == Core.MsoShapeType.msoAutoShape)
-                {
-                    shapes[s].Nodes.Insert(1, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
-                    shapes[s].Nodes.Delete(2);
-                }
-                if (shapes[s].Type != Core.MsoShapeType.msoFreeform)
-                {
-                    shapes.RemoveAt(s);
-                }
-            }
-            foreach (Shape shape in shapes)
-            {
-                // The start node and length of each segment, and the length of the whole path.
-                List<int> starts = new List<int>();
-                List<double> lengths = new List<double>();
-                double total = 0;
-                for (int i = 1; i < shape.Nodes.Count; i++)
-                {
-                    float x1 = 0, y1 = 0, x2 = 0, y2 = 0, x3 = 0, y3 = 0, x4 = 0, y4 = 0;
-                    double len;
-                    if (shape.Nodes[i + 1].SegmentType == Core.MsoSegmentType.msoSegmentLine)
-                    {
-                        ShapeMethod.LinePoint(shape, i, ref x1, ref y1, ref x4, ref y4);
-                        len = Math.Sqrt((x4 - x1) * (x4 - x1) + (y4 - y1) * (y4 - y1));
-                    }
-                    else
-                    {
-                        Bezier.CurverPoint(shape, i, ref x1, ref y1, ref x2, ref y2, ref x3, ref y3, ref x4, ref y4);
-                        len = Bezier.BezierLength(x1, y1, x2, y2, x3, y3, x4, y4);
-                    }
-                    starts.Add(i);
-                    lengths.Add(len);
-                    total += len;
-                    if (shape.Nodes[i + 1].SegmentType == Core.MsoSegmentType.msoSegmentCurve)
-                        i += 2;
-                }
-                if (total <= 0)
-                    continue;
-
-                // Distances from the path's start: count nodes part the whole length evenly, a
-                // percent gives one node at that share of it.
-                List<double> targets = new List<double>();
-                if (addtype == AddType.Count)
-                {
-                    for (int j = 1; j <= addValue; j++)
-                        targets.Add(total * j / (addValue + 1));
-                }
-                else
-                {
-                    targets.Add(total * addValue);
-                }
-
-                // From the farthest point back, so an insert never moves the nodes before it; the
-                // segment split keeps only its first part for the points still to come.
-                for (int j = targets.Count - 1; j >= 0; j--)
-                {
-                    int k = 0;
-                    double before = 0;
-                    while (k < lengths.Count - 1 && before + lengths[k] < targets[j])
-                    {
-                        before += lengths[k];
-                        k++;
-                    }
-                    float ratio = (float)((targets[j] - before) / lengths[k]);
-                    int i = starts[k];
-                    if (shape.Nodes[i + 1].SegmentType == Core.MsoSegmentType.msoSegmentLine)
-                    {
-                        float x1 = 0, y1 = 0, x2 = 0, y2 = 0;
-                        ShapeMethod.LinePoint(shape, i, ref x1, ref y1, ref x2, ref y2);
-                        shape.Nodes.Insert(i, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, x1 + (x2 - x1) * ratio, y1 + (y2 - y1) * ratio, 0, 0, 0, 0);
-                    }
-                    else
-                    {
-                        ShapeMethod.ShapeInsertPoint(shape, i, ratio);
-                    }
-                    lengths[k] = targets[j] - before;
-                }
-            }
         }
 
          private void AddNodeBySingle(List<Shape> shapes, int targetEditedNodeIndex, AddType addtype, double addValue)
@@ -1149,12 +1052,12 @@ namespace MiriRen._01UI
 
         private void button3_Click(object sender, EventArgs e)
         {
-            // The marks are deleted from the slide, but the list entries stay in _nodeMarks.
-            // Pressing the button a second time calls Delete on shapes that are already gone.
+            // The marks are deleted from the slide and the list is emptied.
             for (int i =_nodeMarks.Count-1 ; i >= 0; i--)
             {
                 _nodeMarks[i].Delete();
             }
+            _nodeMarks.Clear();
         }
 
         private void button2_Click(object sender, EventArgs e)

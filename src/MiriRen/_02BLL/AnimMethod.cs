@@ -1274,6 +1274,7 @@ namespace MiriRen._02BLL
             {
                 effs[i].Behaviors.Add(Microsoft.Office.Interop.PowerPoint.MsoAnimType.msoAnimTypeSet, -1);
                 effs[i].Behaviors[2].SetEffect.Property = Microsoft.Office.Interop.PowerPoint.MsoAnimProperty.msoAnimVisibility;
+                effs[i].Behaviors[2].SetEffect.To = "hidden";
                 effs[i].Behaviors[2].Timing.Duration = 0.001f;
                 // The Set behavior is placed in the last millisecond of the frame, so each shape
                 // hides just as the next frame, which started 0.1 interval earlier, has already

@@ -16,9 +16,12 @@ namespace PowerPointStandIn
         /// <summary>What Shape.PickUp picked up, for Shape.Apply.</summary>
         internal PpShape pickedUp;
 
-        /// <summary>PowerPoint with one presentation of one blank slide (960 x 540 points) in the active window.</summary>
+        /// <summary>PowerPoint with one presentation of one blank slide (960 x 540 points) in the active window;
+        /// the user's custom theme colours folder is there, as Office's setup makes it.</summary>
         public PpApplication()
         {
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                "Microsoft", "Templates", "Document Themes", "Theme Colors"));
             var p = NewPresentation(true);
             p.Slides.AddSlide(1, p.master.layouts[6]);
             Show(p);
