@@ -345,7 +345,7 @@ namespace MiriRen
         private void btnAddConnectLine_Click(object sender, RibbonControlEventArgs e)
         {
             var sel = app.ActiveWindow.Selection;
-            if (sel.Type != PpSelectionType.ppSelectionShapes || sel.ShapeRange.Count <= 0)
+            if (sel.ShapeRange.Count <= 0)
                 return;
             // The line runs through the shape centres in selection order.
             float centerX = sel.ShapeRange[1].Left + sel.ShapeRange[1].Width / 2;

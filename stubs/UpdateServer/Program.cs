@@ -1,12 +1,11 @@
 // Stands in for the add-in maker's update server (ApiService.ServerRoot), so the add-in's update jobs
-// and usage reports run on this machine: an HttpListener on 127.0.0.1 that answers the URLs the
+// run on this machine: an HttpListener on 127.0.0.1 that answers the URLs the
 // add-in's own UpdateService and ApiService call, from the files of one folder:
 //   update/get-api.php      the URL of download.php (UpdateService's DownloadApi)
 //   update/get-version.php  the latest version: the text of version.txt, e.g. 3.8.0.0101
 //   update/description.php  descriptions.json: a JSON list of {"VersionCode": .., "Description": ..}
 //   update/download.php     the newest *.zip of the folder, with "Content-Disposition: attachment;
 //                           filename=NAME.zip" (UpdateService.Update takes Substring(21) of it)
-//   user/used-func.php      POST uid, func, time (ApiService.ApiUsedFunc): appended to usage.log, "ok"
 //   /                       a line of text, so ApiService.Connected sees the server answer
 // Usage: mono UpdateServer.exe PORT FOLDER   (then set the add-in's serverRoot to http://127.0.0.1:PORT/)
 using System;
@@ -80,16 +79,6 @@ namespace UpdateServer
                     response.ContentLength64 = bytes.Length;
                     response.OutputStream.Write(bytes, 0, bytes.Length);
                     response.Close();
-                    break;
-                case "/user/used-func.php":
-                    string body;
-                    using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                        body = reader.ReadToEnd();
-                    var form = body.Split('&').Select(p => p.Split(new[] { '=' }, 2))
-                        .ToDictionary(p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "");
-                    File.AppendAllText(Path.Combine(folder, "usage.log"),
-                        form["uid"] + "\t" + form["func"] + "\t" + form["time"] + Environment.NewLine, new UTF8Encoding(false));
-                    Send(response, 200, "ok");
                     break;
                 default:
                     Send(response, 404, "not found");

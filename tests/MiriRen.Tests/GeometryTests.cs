@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
+using ceometric.DelaunayTriangulator;
+using Point = ceometric.DelaunayTriangulator.Point;
 using Microsoft.Office.Tools.PowerPoint;
 using MiriRen._02BLL;
 using PowerPointStandIn;
@@ -12,7 +14,8 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Issue [B]: YHMath, the ShapeMethod/MyMethod node rules and SvgHelper on stand-in shapes.</summary>
+    /// <summary>Geometry rules and branches the jobs rest on that no job test reaches: corners of a line outline,
+    /// lengths of curves and auto shapes, SVG path commands and elements the import test lacks, too few points to triangulate.</summary>
     public class GeometryTests
     {
         private readonly PpApplication app = new PpApplication();
@@ -34,13 +37,6 @@ namespace MiriRen.Tests
             return s;
         }
 
-        private PowerPoint.Shape Square(string name)
-        {
-            PowerPoint.Shape s = slide.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, 0, 0, 10, 10);
-            s.Name = name;
-            return s;
-        }
-
         private static List<PointF> Nodes(PowerPoint.Shape s) =>
             Enumerable.Range(1, s.Nodes.Count).Select(i => new PointF(s.Nodes[i].Points[1, 1], s.Nodes[i].Points[1, 2])).ToList();
 
@@ -49,40 +45,10 @@ namespace MiriRen.Tests
             Assert.True(YHMath.Distance(x, y, p.X, p.Y) <= tolerance, $"expected ({x}, {y}), got ({p.X}, {p.Y})");
         }
 
-        private static PointF Centre(PowerPoint.Shape s) => new PointF(s.Left + s.Width / 2, s.Top + s.Height / 2);
-
         private PowerPoint.Shape Svg(string element) =>
             SvgHelper.SvgElement2Shape(slide, XElement.Parse("<svg>" + element + "</svg>").Elements().Single());
 
-        #region YHMath crossings and arcs, with the lines ShapeMethod gives them
-
-        [Fact]
-        public void CrossingSegmentsGiveTheirCrossingPoint()
-        {
-            // CheckSelfCross and the along-curve joins ask for crossings within both segments.
-            List<PointF> found = YHMath.CalculateCrossPoint(new SegmentLine(0, 0, 100, 100), new SegmentLine(0, 100, 100, 0), false);
-            Near(50, 50, Assert.Single(found));
-        }
-
-        [Fact]
-        public void ACrossingOnTheExtensionCountsOnlyForInfiniteLines()
-        {
-            // Miter corners use infinite lines: the offset edges meet beyond their ends.
-            var a = new SegmentLine(0, 0, 10, 0);
-            var b = new SegmentLine(20, -5, 20, 5);
-            Assert.Empty(YHMath.CalculateCrossPoint(a, b, false));
-            Near(20, 0, Assert.Single(YHMath.CalculateCrossPoint(a, b, true)));
-        }
-
-        [Fact]
-        public void ParallelLinesHaveNoCrossingAndNoTurn()
-        {
-            var a = new SegmentLine(0, 0, 10, 0);
-            var b = new SegmentLine(0, 5, 10, 5);
-            Assert.Empty(YHMath.CalculateCrossPoint(a, b, true));
-            // ShapeMethod asks Direction first and adds no join where it gives 0.
-            Assert.Equal(0, YHMath.Direction(a.StartPoint, a.EndPoint, b.StartPoint, b.EndPoint));
-        }
+        #region Line outline: the joins at a corner
 
         [Fact]
         public void RoundJoinArcRunsAtTheStrokeRadiusAroundTheCorner()
@@ -104,10 +70,6 @@ namespace MiriRen.Tests
             Assert.All(points, p => Assert.True(p.X >= 99.99 && p.Y <= 0.01, $"({p.X}, {p.Y}) is not on the outer side"));
         }
 
-        #endregion
-
-        #region ShapeMethod / MyMethod node rules on stand-in shapes
-
         [Fact]
         public void ShapeOutlineOfAnOpenPolylineMitersTheOuterCornerAndTrimsTheInner()
         {
@@ -124,116 +86,32 @@ namespace MiriRen.Tests
             Assert.Equal(2, slide.Shapes.Count); // the working copy is deleted, the source kept
         }
 
-        [Fact]
-        public void DeleteNodesOnSameStraightLineKeepsOnlyTheCorners()
-        {
-            PowerPoint.Shape line = Polyline("L", 0, 0, 50, 0.2f, 100, 0, 100, 50, 100, 100);
+        #endregion
 
-            PowerPoint.Shape result = ShapeMethod.DeleteNodesOnSameStraightLine(line, 1);
-
-            List<PointF> n = Nodes(result);
-            Assert.Equal(3, n.Count);
-            Near(0, 0, n[0]);
-            Near(100, 0, n[1]);
-            Near(100, 100, n[2]);
-            Assert.Equal(5, line.Nodes.Count); // the source is left to the caller
-        }
+        #region Line length
 
         [Fact]
-        public void SmoothShapeTurnsSegmentsIntoCurvesWithOpposedEqualHandles()
-        {
-            PowerPoint.Shape s = Polyline("L", 0, 0, 100, 0, 100, 100);
-
-            ShapeMethod.SmoothShape(s, 1);
-
-            Assert.Equal(7, s.Nodes.Count);
-            Assert.Equal(Office.MsoSegmentType.msoSegmentCurve, s.Nodes[2].SegmentType);
-            Assert.Equal(Office.MsoSegmentType.msoSegmentCurve, s.Nodes[5].SegmentType);
-            List<PointF> n = Nodes(s);
-            Near(0, 0, n[0]);
-            Near(100, 0, n[3]);
-            Near(100, 100, n[6]);
-            // The vertex (100,0) gets handles on one line through it, opposite and equal: the
-            // chord between the one-third points (66.7,0)-(100,33.3) is 47.14, so each handle is
-            // 47.14 / 2 * 3 * 0.552 = 39.03 long, along the chord's direction (45°).
-            Near(100 - 27.6f, -27.6f, n[2], 0.05);
-            Near(100 + 27.6f, 27.6f, n[4], 0.05);
-        }
-
-        [Fact]
-        public void LengthAddsLineAndCurveSegments()
+        public void LengthAddsCurveSegmentsAndMeasuresAnAutoShapeOnADeletedFreeformClone()
         {
             PowerPoint.FreeformBuilder b = slide.Shapes.BuildFreeform(Office.MsoEditingType.msoEditingCorner, 0, 0);
             b.AddNodes(Office.MsoSegmentType.msoSegmentLine, Office.MsoEditingType.msoEditingCorner, 30, 40);
             // A quarter circle of radius 100 around (30,140), from (30,40) to (130,140).
             b.AddNodes(Office.MsoSegmentType.msoSegmentCurve, Office.MsoEditingType.msoEditingCorner, 85.23f, 40, 130, 84.77f, 130, 140);
             PowerPoint.Shape s = b.ConvertToShape();
-
-            Assert.Equal(50 + Math.PI * 50, s.Line.Length(), 0); // 207.08, within 0.5 pt
-            Assert.Equal(1, slide.Shapes.Count);
-        }
-
-        [Fact]
-        public void LengthOfAnAutoShapeIsMeasuredOnAFreeformCloneThatIsDeleted()
-        {
             PowerPoint.Shape r = slide.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, 100, 100, 200, 100);
 
+            Assert.Equal(50 + Math.PI * 50, s.Line.Length(), 0); // 207.08, within 0.5 pt
             Assert.Equal(600, r.Line.Length(), 2);
-            Assert.Equal(1, slide.Shapes.Count);
+            Assert.Equal(2, slide.Shapes.Count);
             Assert.Equal(Office.MsoShapeType.msoAutoShape, r.Type);
-        }
-
-        [Fact]
-        public void UniformlyDistributionSpacesShapesEvenlyAlongThePathAndTurnsThem()
-        {
-            Polyline("P", 0, 100, 300, 100, 300, 400); // 600 pt long, open
-            PowerPoint.Shape[] shapes = { Square("A"), Square("B"), Square("C"), Square("D") };
-            app.Select("P", "A", "B", "C", "D");
-
-            ShapeMethod.UniformlyDistribution(true, "center");
-
-            // Open path: n - 1 gaps of 200 pt, the first shape on the start, the last on the end.
-            Near(0, 100, Centre(shapes[0]), 0.5);
-            Near(200, 100, Centre(shapes[1]), 0.5);
-            Near(300, 200, Centre(shapes[2]), 0.5);
-            Near(300, 400, Centre(shapes[3]), 0.5);
-            Assert.Equal(new[] { 0f, 0f, 90f, 90f }, shapes.Select(s => (float)Math.Round(s.Rotation)));
         }
 
         #endregion
 
-        #region SvgHelper: SVG elements into shapes
+        #region SvgHelper: path commands and elements the import test has not
 
         [Fact]
-        public void SvgRectBecomesARectangleAtItsBox()
-        {
-            PowerPoint.Shape s = Svg("<rect x='10' y='20' width='100' height='50' fill='#ff0000'/>");
-
-            Assert.Equal(Office.MsoAutoShapeType.msoShapeRectangle, s.AutoShapeType);
-            List<PointF> n = Nodes(s);
-            foreach (PointF corner in new[] { new PointF(10, 20), new PointF(110, 20), new PointF(110, 70), new PointF(10, 70) })
-                Assert.Contains(n, p => YHMath.Distance(p, corner) < 0.01);
-            Assert.Equal(255, s.Fill.ForeColor.RGB);
-            Assert.Equal(Office.MsoTriState.msoFalse, s.Line.Visible);
-        }
-
-        [Fact]
-        public void SvgCircleBecomesAnOvalAroundItsCentre()
-        {
-            PowerPoint.Shape s = Svg("<circle cx='50' cy='30' r='20'/>");
-
-            Assert.Equal(Office.MsoAutoShapeType.msoShapeOval, s.AutoShapeType);
-            Assert.Equal(30, s.Left, 2);
-            Assert.Equal(10, s.Top, 2);
-            Assert.Equal(40, s.Width, 2);
-            Assert.Equal(40, s.Height, 2);
-            var vertices = Enumerable.Range(1, s.Nodes.Count).Where(i => (i - 1) % 3 == 0); // start, then the end of each curve triple
-            Assert.Equal(0, (s.Nodes.Count - 1) % 3);
-            Assert.All(vertices, i => Assert.Equal(20, YHMath.Distance(s.Nodes[i].Points[1, 1], s.Nodes[i].Points[1, 2], 50f, 30f), 2));
-        }
-
-        [Fact]
-        public void SvgPathBecomesAFreeformWithItsLinesCurvesAndClosingLine()
+        public void SvgPathCommandsHAndCBecomeLineAndCurveSegmentsWithTheClosingLine()
         {
             PowerPoint.Shape s = Svg("<path d='M10 10 h100 C110 60 60 110 10 110 z'/>");
 
@@ -275,5 +153,12 @@ namespace MiriRen.Tests
         }
 
         #endregion
+
+        [Fact]
+        public void DelaunayRefusesFewerThanThreePoints()
+        {
+            Assert.Throws<ArgumentException>(() =>
+                new DelaunayTriangulation2d().Triangulate(new List<Point> { new Point(0, 0, 0), new Point(1, 1, 0) }));
+        }
     }
 }

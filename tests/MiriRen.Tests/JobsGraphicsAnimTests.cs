@@ -18,7 +18,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Jobs of tab 1, groups Shapes (SVG to dot grid), Cut picture, Animations and Other (JOBS.md J60-J83), raised as the host raises them.</summary>
+    /// <summary>Jobs of tab 1, groups Shapes (SVG to dot grid), Cut picture, Animations and Other, raised as the host raises them.</summary>
     public class JobsGraphicsAnimTests
     {
         private const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;

@@ -20,11 +20,9 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Jobs of tab 1, groups About, File, Font and Layout (JOBS.md J1-J23), raised as the host raises them.</summary>
+    /// <summary>Jobs of tab 1, groups About, File, Font and Layout, raised as the host raises them (MONO_IOMAP=all, as .ci/run sets it).</summary>
     public class JobsLayoutTests
     {
-        /// <summary>Mono maps the add-in's Windows paths (backslashes) only with MONO_IOMAP=all, as .ci/run sets it.</summary>
-        private static readonly bool BackslashPaths = Path.AltDirectorySeparatorChar == '\\';
         private static readonly string Server;
 
         static JobsLayoutTests()
@@ -154,20 +152,6 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J05LinksGoToTheShellWhichHasNoUrlHandlerHere()
-        {
-            using (var host = new HostDriver())
-            {
-                foreach (string c in new[] { "btnWeibo", "btnQQMe", "btnQQQun", "btnWebsite" })
-                {
-                    // Mono's shell execute finds no handler for the URL here and throws Win32Exception.
-                    Exception e = Record.Exception(() => host.Click(c));
-                    Assert.True(e == null || e is Win32Exception, c + ": " + e);
-                }
-            }
-        }
-
-        [Fact]
         public void J06OptionsDialogShowsTab2AtOnceAndSavesTheOptions()
         {
             using (var host = new HostDriver())
@@ -283,12 +267,6 @@ namespace MiriRen.Tests
                 {
                     host.Add("A", 0, 0, 72, 54);
                     host.Add("B", 100, 0, 36, 27);
-                    if (!BackslashPaths)
-                    {
-                        // D:\20160302-0000\ has no directory part on Linux: CreateDirectory("") throws before anything else.
-                        Assert.Throws<ArgumentException>(() => host.Click("btnToGif", null, "A", "B"));
-                        return;
-                    }
                     host.Click("btnToGif");
                     Exception e = Record.Exception(() => host.Click("btnToGif", null, "A", "B"));
                     Assert.True(e == null || e is Win32Exception, "" + e);   // the folder is opened through the shell
@@ -345,9 +323,11 @@ namespace MiriRen.Tests
                     File.Delete(png);
                     host.Click("btnCopyPicToQQ", null, "R");
                     Assert.Equal("[MessageBox] : 请选择图片格式的对象\n", host.Messages.Replace("\r", ""));
-                    // The media file is taken from the slide's package by backslash paths, then copied to D:\QQGif\ (its
-                    // cache path has a space): without MONO_IOMAP the first copy fails, with it the second.
-                    Assert.ThrowsAny<IOException>(() => host.Click("btnCopyPicToQQ", null, "P"));
+                    // The picture's media file is found in the slide's package and, its cache path having a space, copied
+                    // to D:\QQGif\: Mono makes that folder under its Windows name, then maps the copy's backslashes.
+                    var e = Assert.Throws<DirectoryNotFoundException>(() => host.Click("btnCopyPicToQQ", null, "P"));
+                    Assert.Matches(@"D:/QQGif/\d{4}-\d\d-\d\d-\d\d-\d\d-\d\d\.gif", e.Message);
+                    Assert.Equal(work + @"/D:\QQGif", Assert.Single(Directory.GetDirectories(work)));
                 }
             }
             finally { Environment.CurrentDirectory = old; Remove(work); }

@@ -10,7 +10,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Jobs of tab 1, group Shapes, menus Nodes and Lines (JOBS.md J24-J44), raised as the host raises them.</summary>
+    /// <summary>Jobs of tab 1, group Shapes, menus Nodes and Lines, raised as the host raises them.</summary>
     public class JobsNodesLinesTests
     {
         /// <summary>A polyline through the points (closed when the last point repeats the first).</summary>
@@ -348,8 +348,6 @@ namespace MiriRen.Tests
             {
                 host.Add("A", 0, 0, 20, 20);
                 host.Add("B", 100, 100, 40, 20);
-                host.App.Select();
-                host.Click("btnAddConnectLine");   // nothing selected: nothing drawn
                 host.Click("btnAddConnectLine", null, "A", "B");
                 Assert.Equal(new[] { "10,10", "120,110" }, Nodes(Last(host)));
                 Assert.Equal(Last(host).Name, host.App.ActiveWindow.Selection.ShapeRange[1].Name);

@@ -11,7 +11,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Jobs of tab 1, group Shapes, shape editor and layout menus (JOBS.md J45-J59), raised as the host raises them.</summary>
+    /// <summary>Jobs of tab 1, group Shapes, shape editor and layout menus, raised as the host raises them.</summary>
     public class JobsShapeEditorTests
     {
         private static PowerPoint.Shape Polyline(HostDriver host, string name, params float[] xy)

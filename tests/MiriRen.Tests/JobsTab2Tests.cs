@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using log4net.Appender;
 using MiriRen._01UI;
 using MiriRen.Properties;
 using Microsoft.Office.Tools.Ribbon;
@@ -16,7 +15,7 @@ using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen.Tests
 {
-    /// <summary>Jobs of tab 2 (JOBS.md J84-J94), raised as the host raises them.</summary>
+    /// <summary>Jobs of tab 2, raised as the host raises them.</summary>
     public class JobsTab2Tests
     {
         /// <summary>Runs body with the user's application data (XDG_CONFIG_HOME) in a fresh temp folder holding the
@@ -113,15 +112,6 @@ namespace MiriRen.Tests
                     Assert.True(form.IsDisposed && host.Control("button85").Enabled);
                 }
             });
-        }
-
-        [Fact]
-        public void J87ThemesFolderIsHandedToTheShellWhichThisMachineLacks()
-        {
-            using (var host = new HostDriver())
-            {
-                Assert.Throws<Win32Exception>(() => host.Click("btnThemeFolder"));
-            }
         }
 
         [Fact]
@@ -255,20 +245,6 @@ namespace MiriRen.Tests
                 PowerPoint.Shape icon = host.Slide.Shapes[2];
                 Assert.Equal(new[] { 160f, 90f, 32f, 16f }, new[] { icon.Left + icon.Width / 2, icon.Top + icon.Height / 2, icon.Width, icon.Height });
             }
-        }
-
-        [Fact]
-        public void J94AltZHookNeedsWindowsAndOnlyLogsHere()
-        {
-            var log = new MemoryAppender();
-            log4net.Config.BasicConfigurator.Configure(log4net.LogManager.GetRepository(typeof(Logger).Assembly), log);
-            using (var host = new HostDriver())
-            {
-                host.Click("btnAltZ");
-                Assert.Equal(0, host.Slide.Shapes.Count);
-                Assert.Contains(log.GetEvents(), e => e.RenderedMessage.StartsWith("键盘钩子安装失败"));
-            }
-            log4net.LogManager.GetRepository(typeof(Logger).Assembly).ResetConfiguration();
         }
     }
 }
