@@ -21,9 +21,9 @@ namespace MiriRen
 
         private readonly List<Shape> _shapes;
         private readonly FillTarget _target;
-        internal Panel panelColor;
-        internal Button btnMore;
-        internal Button btnOK;
+        private Panel panelColor;
+        private Button btnMore;
+        private Button btnOK;
 
         public ColorPicker(List<Shape> shapes, FillTarget target)
         {
