@@ -156,6 +156,8 @@ namespace MiriRen
             minBright = (float)numMinBright.Value;
             maxBright = (float)numMaxBright.Value;
 
+            try
+            {
             //在相同位置生成点矩阵(在当前页)
             Slide slide = app1.ActiveWindow.View.Slide;
             if (lbShapeName.Text == "圆形")
@@ -184,8 +186,6 @@ namespace MiriRen
                 dotShape.LockAspectRatio = MsoTriState.msoTrue;
             }
 
-            try
-            {
                 //启动计时
                 int dotCount = 0;
                 this.Invoke(new Action(() => lbCount.Text = "已生成的点的数量："));
@@ -302,12 +302,12 @@ namespace MiriRen
                             // Shape nodes are read from the template once per distinct brightness.
                             // Brightness is rounded to two decimals, so there are at most 101 keys
                             // and most cells reuse a cached node list.
+                            offsetRatio = (minRatio - maxRatio) / (maxBright - minBright) * (bright - minBright) + maxRatio;
                             if (!nodesDic.Keys.Contains(bright))
                             {
-                                offsetRatio = (minRatio - maxRatio) / (maxBright - minBright) * (bright - minBright) + maxRatio;
                                 // Resizes the shared template so GetShapeNodes reads node points
-                                // at this brightness's size. The lefts and tops below use the
-                                // width from the last resize.
+                                // at this brightness's size. The lefts and tops below use this
+                                // cell's own scale.
                                 dotShape.Width = offsetRatio * dotDiameter;
 
                                 float left = cx - dotShape.Width / 2 + selPicture.Left;
@@ -325,8 +325,8 @@ namespace MiriRen
                             float offsetY = (j - rowIndexList[index]) * dotDiameter;
 
                             nodesList.Add(CloneList(nodesDic[bright], offsetX, offsetY));
-                            lefts.Add(cx - dotShape.Width / 2 + selPicture.Left);
-                            tops.Add(cy - dotShape.Width / 2 + selPicture.Top);
+                            lefts.Add(cx - offsetRatio * dotDiameter / 2 + selPicture.Left);
+                            tops.Add(cy - offsetRatio * dotDiameter / 2 + selPicture.Top);
                             dotCount++;
                         }
                     }
