@@ -29,7 +29,21 @@ namespace MiriRen
 			lbTipAffirm.Visible = false;
 			// The polling loop runs on a thread-pool thread, so UI updates inside it go through
 			// Invoke.
-			new Action(ListenThread).BeginInvoke(null, null);
+			Action listen = ListenThread;
+			listen.BeginInvoke(ar =>
+			{
+				try
+				{
+					listen.EndInvoke(ar);
+				}
+				catch (Exception ex)
+				{
+					if (!IsDisposed && IsHandleCreated)
+					{
+						BeginInvoke(new Action(() => MessageBox.Show(this, ex.Message)));
+					}
+				}
+			}, null);
 		}
 
 		void Login()
@@ -52,7 +66,10 @@ namespace MiriRen
 		{
 			using (Image uuidImg = GetUuidImage())
 			{
-				pbQr.BackgroundImage = new Bitmap(uuidImg, pbQr.Width, pbQr.Height);
+				this.Invoke(new Action(() =>
+				{
+					pbQr.BackgroundImage = new Bitmap(uuidImg, pbQr.Width, pbQr.Height);
+				}));
 			}
 
 
