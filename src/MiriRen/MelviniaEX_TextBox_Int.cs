@@ -93,12 +93,16 @@ namespace MiriRen
             // This runs before the typed character reaches the text, so it normalizes the text as
             // it stood before the keystroke. For example, "007" becomes "7".
             double value;
+            string before = this.Text;
             if (double.TryParse(this.Text, out value))
             {
-                this.Text = value.ToString();
+                if (!this.Text.EndsWith("."))
+                    this.Text = value.ToString();
             }
             else
                 this.Text = this.Melvinia_DefaultValue.ToString();
+            if (this.Text != before)
+                this.SelectionStart = this.Text.Length;
         }
 
         /// <summary>
