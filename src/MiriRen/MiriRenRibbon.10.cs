@@ -104,7 +104,7 @@ namespace MiriRen
 								// 如果首尾节点的x和y坐标只有有一个不相同
 								if(Math.Abs((firstX - lastX)*(firstX - lastX) + (firstY - lastY)*(firstY - lastY)) > 1 )
 								{
-									s.Nodes.Insert(1, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, firstX, firstY);
+									s.Nodes.Insert(s.Nodes.Count, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, firstX, firstY);
 								}
 							}
 						}
