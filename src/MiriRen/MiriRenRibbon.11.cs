@@ -61,6 +61,7 @@ namespace MiriRen
                 {
                     ShapeMethod.LinePoint(shape, i, ref x1, ref y1, ref x4, ref y4);
                     distance = (float)YHMath.Distance(x1, y1, x4, y4);
+                    if ((int)(distance + 0.5) == 0) continue;
                     // The segment is cut into round(distance) equal steps of about one point each.
                     // For example, a length of 10.4 gives 10 steps, so tmpX = (x4 - x1) / 10.
                     tmpX = (x4 - x1) / (int)(distance + 0.5);
@@ -71,7 +72,7 @@ namespace MiriRen
                     angle = (float)YHMath.Degree(tmpX, tmpY);
                     xx1 = x1;
                     yy1 = y1;
-                    for (float len = 0f; len <= distance; len += tmpTotalDistance)
+                    for (float len = 0f; len < distance - tmpTotalDistance / 2; len += tmpTotalDistance)
                     {
                         xx2 = xx1 + tmpX;
                         yy2 = yy1 + tmpY;
@@ -211,7 +212,7 @@ namespace MiriRen
      
         private void btnToGif_Click(object sender, RibbonControlEventArgs e)
         {
-            string filePath = @"D:\20160302-0000\\" + MyMethod.GetDateTimeString() + ".gif";
+            string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\20160302-0000\" + MyMethod.GetDateTimeString() + ".gif";
             string filePathDirectory = Path.GetDirectoryName(filePath);
             if (!Directory.Exists(filePathDirectory))
             {

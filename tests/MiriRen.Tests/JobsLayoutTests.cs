@@ -257,10 +257,12 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J10ShapesToGifLandsBesideTheCurrentFolderUnderItsWindowsName()
+        public void J10ShapesToGifLandsInTheDesktopFolderUnderItsWindowsName()
         {
             string old = Environment.CurrentDirectory, work = TempDir();
             Environment.CurrentDirectory = work;
+            // A relative Desktop keeps the path free of '/', so Mono names the files as the add-in writes them.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", "Desktop");
             try
             {
                 using (var host = new HostDriver())
@@ -270,13 +272,11 @@ namespace MiriRen.Tests
                     host.Click("btnToGif");
                     Exception e = Record.Exception(() => host.Click("btnToGif", null, "A", "B"));
                     Assert.True(e == null || e is Win32Exception, "" + e);   // the folder is opened through the shell
-                    // The GIF is one file named D:\20160302-0000\\<time>.gif in the current folder; the frames are files
-                    // named 20160302-0000\<time>\1.png and 2.png in the folder D: there.
-                    string gif = Directory.GetFiles(work).Single();
-                    Assert.StartsWith(@"D:\20160302-0000\\", gif.Substring(work.Length + 1));
-                    Assert.Equal(2, Directory.GetFiles(Path.Combine(work, "D:"), "*.png").Length);
-                    Process.Start("cp", "'" + gif + "' " + work + "/out.gif").WaitForExit();   // a name Mono leaves as it is
-                    using (Image image = Image.FromFile(work + "/out.gif"))
+                    // The GIF is <time>.gif in Desktop/20160302-0000; the frames are files named 20160302-0000\<time>\1.png
+                    // and 2.png in Desktop.
+                    string gif = Directory.GetFiles(Path.Combine(work, "Desktop", "20160302-0000"), "*.gif").Single();
+                    Assert.Equal(2, Directory.GetFiles(Path.Combine(work, "Desktop"), "*.png").Length);
+                    using (Image image = Image.FromFile(gif))
                     {
                         Assert.Equal(2, image.GetFrameCount(FrameDimension.Time));
                         Assert.Equal(new Size(96, 72), image.Size);
@@ -284,7 +284,7 @@ namespace MiriRen.Tests
                     Assert.Equal("[MessageBox] : 请选择对象\n[MessageBox] : 成功\n", host.Messages.Replace("\r", ""));
                 }
             }
-            finally { Environment.CurrentDirectory = old; Remove(work); }
+            finally { Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null); Environment.CurrentDirectory = old; Remove(work); }
         }
 
         [Fact]
