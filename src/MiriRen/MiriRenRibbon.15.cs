@@ -71,6 +71,11 @@ namespace MiriRen
                 Shape origin = list[i];
 
                 Shape eneditable = EneditableSvg(origin, slide);
+                if (eneditable == null)
+                {
+                    list.RemoveAt(i--);
+                    continue;
+                }
                 resultList.Add(eneditable);
                 // Locking the aspect ratio before the width is set below lets the height follow
                 // the width, so only the width has to be fitted to the bitmap.
@@ -243,6 +248,8 @@ namespace MiriRen
                     if (!list2.Contains(ele) && SvgHelper.IsSuportedSvgElement(ele))
                     {
                         Shape s = SvgHelper.SvgElement2Shape(slide, ele);
+                        if (s == null)
+                            continue;
                         s.Name = PpXml.GetShapeName(s).Replace("任意多边形: 形状", "任意多边形");
                         result.Add(s);
                     }
@@ -312,6 +319,11 @@ namespace MiriRen
             // becomes the tool shape instead.
             if (!(shape.Type == MsoShapeType.msoAutoShape || shape.Type == MsoShapeType.msoFreeform || shape.Type == MsoShapeType.msoPicture))
             {
+                if (list.Count == 0)
+                {
+                    MessageBox.Show("请选择多个形状，前 N-1 个形状作为经典布尔运算中的第一个形状");
+                    return;
+                }
                 shape = list[list.Count - 1];
                 list.RemoveAt(list.Count - 1);
             }

@@ -254,6 +254,13 @@ namespace MiriRen.Tests
                     Assert.NotNull(host.Shape("T"));
                 }
             }
+            using (var host = Host())
+            {
+                host.Slide.Shapes.AddLine(0, 0, 100, 100).Name = "L1";
+                host.Slide.Shapes.AddLine(0, 100, 100, 0).Name = "L2";
+                host.Click("btnIntersect", null, "L1", "L2");   // nothing that merges
+                Assert.Equal("[MessageBox] : 请选择多个形状，前 N-1 个形状作为经典布尔运算中的第一个形状\n", host.Messages.Replace("\r", ""));
+            }
         }
 
         [Fact]
