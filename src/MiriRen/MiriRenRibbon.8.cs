@@ -533,9 +533,9 @@ namespace MiriRen
                 {
                     ls.Add(s);
                 }
-                // Sorts by section index. OrderBy is stable, so slides in the same section keep
-                // their SlideRange order.
-                ls = ls.OrderBy(s => s.sectionIndex).ToList();
+                // Sorts by section index, then by slide index, so slides in the same section keep
+                // their presentation order.
+                ls = ls.OrderBy(s => s.sectionIndex).ThenBy(s => s.SlideIndex).ToList();
             }
             else
                 ls.Add(app.ActiveWindow.View.Slide);
