@@ -128,6 +128,7 @@ namespace MiriRen
                                 // The position is clamped to the slide's shape count. pos is not
                                 // reset per slide, so a lower value from one slide also carries
                                 // over to every later slide.
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Left = leftMost;
                             }
@@ -135,6 +136,7 @@ namespace MiriRen
                         case "左右居中":
                             foreach (Microsoft.Office.Interop.PowerPoint.Slide item in selection.SlideRange)
                             {
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Left = centerHorizontal - item.Shapes[pos].Width / 2;
                             }
@@ -142,6 +144,7 @@ namespace MiriRen
                         case "右对齐":
                             foreach (Microsoft.Office.Interop.PowerPoint.Slide item in selection.SlideRange)
                             {
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Left = rightMost - item.Shapes[pos].Width;
                             }
@@ -149,6 +152,7 @@ namespace MiriRen
                         case "顶对齐":
                             foreach (Microsoft.Office.Interop.PowerPoint.Slide item in selection.SlideRange)
                             {
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Top = topMost;
                             }
@@ -156,6 +160,7 @@ namespace MiriRen
                         case "上下居中":
                             foreach (Microsoft.Office.Interop.PowerPoint.Slide item in selection.SlideRange)
                             {
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Top = centerVertical - item.Shapes[pos].Height / 2;
                             }
@@ -163,6 +168,7 @@ namespace MiriRen
                         case "底对齐":
                             foreach (Microsoft.Office.Interop.PowerPoint.Slide item in selection.SlideRange)
                             {
+                                if (item.Shapes.Count == 0) continue;
                                 pos = item.Shapes.Count < pos ? item.Shapes.Count : pos;
                                 item.Shapes[pos].Top = bottomMost - item.Shapes[pos].Height;
                             }

@@ -564,12 +564,14 @@ namespace MiriRen.Tests
                 host.Click("btnAlignMidUD", null, "A", "C");   // to the previous selection, B
                 Assert.Equal(new[] { 190f, 185f }, new[] { host.Shape("A").Top, host.Shape("C").Top });
 
-                // Slides selected: the recorded shape (A) gives its edge to the shape at its z-position on each slide.
+                // Slides selected: the recorded shape (A) gives its edge to the shape at its z-position on each slide;
+                // a slide without shapes is passed over.
                 PowerPoint.Presentation p = host.App.ActivePresentation;
-                for (int i = 2; i <= 3; i++) p.Slides.AddSlide(i, p.SlideMaster.CustomLayouts[7]).Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, 0, 0, 40, 40);
-                host.App.SelectSlides(2, 3);
+                p.Slides.AddSlide(2, p.SlideMaster.CustomLayouts[7]);
+                for (int i = 3; i <= 4; i++) p.Slides.AddSlide(i, p.SlideMaster.CustomLayouts[7]).Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, 0, 0, 40, 40);
+                host.App.SelectSlides(2, 3, 4);
                 host.Click("btnAlignRight");
-                Assert.Equal(new[] { 180f, 180f }, new[] { p.Slides[2].Shapes[1].Left, p.Slides[3].Shapes[1].Left });
+                Assert.Equal(new[] { 180f, 180f }, new[] { p.Slides[3].Shapes[1].Left, p.Slides[4].Shapes[1].Left });
             }
         }
 
