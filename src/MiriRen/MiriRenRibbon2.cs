@@ -413,12 +413,12 @@ namespace MiriRen
             {
                 //排序
                 string[] names = PpXml.GetShapesName(shapes);
-                Dictionary<string, ppt.Shape> shapesDict = new Dictionary<string, ppt.Shape>();
+                List<KeyValuePair<string, ppt.Shape>> shapesDict = new List<KeyValuePair<string, ppt.Shape>>();
                 for (int i = 0; i < shapes.Count; i++)
                 {
-                    // Dictionary keys must be unique, so two shapes with the same name make Add
-                    // throw.
-                    shapesDict.Add(names[i], shapes[i]); //反正key value是一一对应的  根据key的大小排序 shapesDict是无序的并不代表sapesList是无序的
+                    // Names need not be unique. Shapes that share a name keep their original
+                    // relative order after sorting.
+                    shapesDict.Add(new KeyValuePair<string, ppt.Shape>(names[i], shapes[i])); //反正key value是一一对应的  根据key的大小排序 shapesDict是无序的并不代表sapesList是无序的
                 }
                 // Shapes are ordered by name with the default string comparer, and the first name
                 // ends up lowest in the stack.

@@ -527,6 +527,10 @@ namespace MiriRen.Tests
                 Assert.Equal("c,b,a", Names(host.Slide));
                 host.Click("btnOrderShape", null, "a", "c");
                 Assert.Equal("a,b,c", Names(host.Slide));
+                host.Add("a", 0, 0, 10, 10);   // names need not be unique
+                host.App.ActiveWindow.Selection.Unselect();   // the whole slide
+                host.Click("btnOrderByName");
+                Assert.Equal("a,a,b,c", Names(host.Slide));
             }
         }
 
