@@ -430,6 +430,8 @@ namespace MiriRen {
                             cloudShape.Delete();
                         return typeList;
                     }
+                    if(cloudShape != shape)
+                        cloudShape.Delete();
             
                 } catch {
                     // Any failure while reading the XML still removes the temporary freeform, then
@@ -644,12 +646,14 @@ namespace MiriRen {
                 string embedId = blipNode.Attributes["r:embed"].Value;
                 string embedFile = GetEmbedFilename(slideFolder, embedId);
                 // The cache folder name is precise to the second. A second copy of the same file
-                // name into that folder in the same second makes File.Copy throw, because it is
-                // called without overwrite.
+                // name into that folder in the same second is given a unique name instead, so the
+                // first copy is kept.
                 string buffFolder = MyAssembly.GetFolder.GifCache() + "\\" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss");
                 if(!Directory.Exists(buffFolder))
                     Directory.CreateDirectory(buffFolder);
                 embedFilename = buffFolder + "\\" + Path.GetFileName(embedFile);
+                if(File.Exists(embedFilename))
+                    embedFilename = buffFolder + "\\" + Path.GetFileNameWithoutExtension(embedFile) + " " + Guid.NewGuid().ToString("N") + Path.GetExtension(embedFile);
                 File.Copy(embedFile, embedFilename);
                 if(File.Exists(embedFilename)) {
                     // The extracted slide folder is removed only after the media file has been
