@@ -63,9 +63,13 @@ namespace MiriRen.RibbonCallback
 				Shape newShp = shp.Duplicate()[1];
 				newShp.Left = shp.Left;
 				newShp.Top = shp.Top;
-				// A hidden or zero-weight line has no stroke to trace; the duplicate is left on
-				// the slide in that case.
-				if (newShp.Line.Visible == MsoTriState.msoFalse || newShp.Line.Weight == 0) continue;
+				// A hidden or zero-weight line has no stroke to trace; the duplicate is removed
+				// and the shape is skipped in that case.
+				if (newShp.Line.Visible == MsoTriState.msoFalse || newShp.Line.Weight == 0)
+				{
+					newShp.Delete();
+					continue;
+				}
 				// Half the stroke weight, e.g. a 4 pt line gives 2 pt offsets to each side.
 				double width = newShp.Line.Weight / 2;
 				if (newShp.Type == MsoShapeType.msoAutoShape)
