@@ -161,9 +161,19 @@ namespace MiriRen
                 Microsoft.Office.Interop.PowerPoint.ShapeRange rgs = slide.Shapes.Paste();//复制后，添加到该页幻灯片中
                 foreach (Microsoft.Office.Interop.PowerPoint.Shape tshape in rgs)
                 {
-                    //跳过组合形状
-                    if (tshape.Type == MsoShapeType.msoGroup) continue;
                     tshapes.Add(tshape);
+                }
+                //与 shapes 相同的方式展开组合形状
+                for (int i = tshapes.Count - 1; i >= 0; i--)
+                {
+                    if (tshapes[i].Type == MsoShapeType.msoGroup)
+                    {
+                        foreach (Microsoft.Office.Interop.PowerPoint.Shape subshape in tshapes[i].GroupItems)
+                        {
+                            tshapes.Add(subshape);
+                        }
+                        tshapes.RemoveAt(i);
+                    }
                 }
                 // Pairs pasted copies with originals by index, which assumes the paste yields
                 // non-group shapes in the same order as the flattened shapes list; a mismatch in
@@ -173,10 +183,7 @@ namespace MiriRen
                     tshapes[i].PickUp();
                     shapes[i].Apply();
                 }
-                for (int i = 0; i < tshapes.Count; i++)
-                {
-                    tshapes[i].Delete();//将删除复制出来的形状
-                }
+                rgs.Delete();//将删除复制出来的形状
             }
         }
 

@@ -102,6 +102,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         void MergeShapes(MsoMergeCmd MergeCmd, Shape PrimaryShape = null);
         void Align(MsoAlignCmd AlignCmd, MsoTriState RelativeTo);
         ShapeRange Duplicate();
+        void Delete();
     }
 
     /// <summary>The shapes of a slide or layout; 1-based.</summary>

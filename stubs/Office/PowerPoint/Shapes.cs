@@ -157,6 +157,11 @@ namespace PowerPointStandIn
             return new PpShapeRange(items.Select(s => s.DuplicateOne()).ToList());
         }
 
+        public void Delete()
+        {
+            foreach (var s in items.ToList()) s.Delete();
+        }
+
         /// <summary>Lines the shapes up on the range's bounds (msoFalse) or on the slide (msoTrue).</summary>
         public void Align(MsoAlignCmd AlignCmd, MsoTriState RelativeTo)
         {
