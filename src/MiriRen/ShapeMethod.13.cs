@@ -49,7 +49,7 @@ namespace MiriRen
                         // increment, and the last recorded point is retyped as Close instead of a
                         // new point being added.
                         currentNodeIndex--;
-                        path[currentNodeIndex].MelviniaSegmentType = MelviniaSegmentType.Close;
+                        path[currentNodeIndex - 1].MelviniaSegmentType = MelviniaSegmentType.Close;
                         break;
                 }
 
