@@ -610,6 +610,17 @@ namespace MiriRen
                 // separately below.
                 if (Math.Abs(1f - step) < 0.00001)
                 {
+                    angle111223 = YHMath.Angle(xLeft1, yLeft1, x4, y4);
+                    angle270 = angle111223 + 270;
+                    if (angle270 >= 360) angle270 -= 360;
+                    var point5 = YHMath.GetPoint(xLeft1, yLeft1, angle270, width);
+                    point5.Round();
+                    leftPoints.Add(new PointF(point5.X, point5.Y));
+                    angle90 = angle111223 + 90;
+                    if (angle90 >= 360) angle90 -= 360;
+                    var point6 = YHMath.GetPoint(xLeft1, yLeft1, angle90, width);
+                    point6.Round();
+                    rightPoints.Add(new PointF(point6.X, point6.Y));
                     break;
                 }
             }
