@@ -44,8 +44,8 @@ namespace MiriRen
                 int n = shr.Count - 1;
                 // The first shape is the guide, so n shapes share n-1 gaps from the line's start
                 // to its end; Left and Top are set directly, without centring.
-                float cx = (x2 - x1) / (n - 1);
-                float cy = (y2 - y1) / (n - 1);
+                float cx = n > 1 ? (x2 - x1) / (n - 1) : 0;
+                float cy = n > 1 ? (y2 - y1) / (n - 1) : 0;
 
                 for (int i = 2; i <= shr.Count; i++)
                 {
@@ -123,7 +123,7 @@ namespace MiriRen
                         bool sw = exIInterval > interpolationInterval;
                         // A shape is placed once the summed length reaches the next target; the
                         // tolerance catches an exact hit despite rounding.
-                        if (sw || Math.Abs(exIInterval - interpolationInterval) < 0.00001)
+                        if (interpolationIndex <= shr.Count && (sw || Math.Abs(exIInterval - interpolationInterval) < 0.00001))
                         {
                             angle = YHMath.Angle((float)A, (float)B, (float)Ax, (float)Ay);
                             // The first shape sits on the previous sample, close to the curve's
