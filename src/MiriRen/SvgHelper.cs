@@ -442,7 +442,7 @@ namespace MiriRen
                             bu = slide.Shapes.BuildFreeform(Microsoft.Office.Core.MsoEditingType.msoEditingCorner, x, y);
 
 
-                            lastSegType = curSegType;
+                            lastSegType = curSegType == "m" ? "l" : "L";
                             i += 2;
                             break;
                         case "L":
@@ -462,7 +462,7 @@ namespace MiriRen
                             x = (float)Convert.ToDouble(arrPath[i + 1]);
                             // H changes only x and keeps the current y. V does the same for y.
                             if (curSegType == "h") x += ox;
-                            bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
+                            if (bu != null) bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
                             Microsoft.Office.Core.MsoEditingType.msoEditingCorner, x, y, 0, 0, 0, 0);
                             lastSegType = curSegType;
                             i += 1;
@@ -470,7 +470,7 @@ namespace MiriRen
                         case "V":
                             y = (float)Convert.ToDouble(arrPath[i + 1]);
                             if (curSegType == "v") y += oy;
-                            bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
+                            if (bu != null) bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
                             Microsoft.Office.Core.MsoEditingType.msoEditingCorner, x, y, 0, 0, 0, 0);
                             lastSegType = curSegType;
                             i += 1;
@@ -580,7 +580,7 @@ namespace MiriRen
                                     x += ox;
                                     y += oy;
                                 }
-                                bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
+                                if (bu != null) bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
                                     Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
                                     x, y, 0, 0, 0, 0);
                             }
@@ -594,14 +594,10 @@ namespace MiriRen
                                 y = MyExtensions.ToFloat(arrPath[i + 2]);
                                 if (curSegType == "t")
                                 {
-                                    ctr2x += ox;
-                                    ctr2y += oy;
-                                    ctr3x += ox;
-                                    ctr3y += oy;
                                     x += ox;
                                     y += oy;
                                 }
-                                bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve,
+                                if (bu != null) bu.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve,
                                     Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
                                     ctr2x, ctr2y, ctr3x, ctr3y, x, y);
                             }
@@ -609,6 +605,8 @@ namespace MiriRen
                             i += 2;
                             break;
                         case "A":
+                            lastSegType = curSegType;
+                            i += 7;
                             break;
                         case "Z":
                             //需要两点坐标完全重合，否则ConvertToShape()方法会出错
@@ -622,6 +620,8 @@ namespace MiriRen
                             shape = shapes[shapes.Count - 1];
                             bu = null;
                             SetFillAndLine(shape, element);
+                            x = sx;
+                            y = sy;
                             break;
                         default:
                             // A bare number repeats the previous command with new values. The
@@ -901,6 +901,7 @@ namespace MiriRen
                 XAttribute stroke2 = element.Attribute("stroke");
                 if (stroke2 != null)
                 {
+                    shape.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
                     shape.Line.ForeColor.RGB = MyConvert.HtmlColor2Rgb(stroke2.Value);
                 }
                 XAttribute strokeWidth2 = element.Attribute("stroke-width");

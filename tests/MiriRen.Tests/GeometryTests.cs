@@ -138,18 +138,22 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void SvgPolylineBecomesAnOpenFreeformThroughItsPoints()
+        public void SvgPolylineAndAPathOfPairsAfterMBecomeOpenFreeformsThroughTheirPointsWithTheirStroke()
         {
-            PowerPoint.Shape s = Svg("<polyline points='0,0 50,50 100,0' stroke='#0000ff' stroke-width='2'/>");
+            foreach (string element in new[] { "<polyline points='0,0 50,50 100,0' stroke='#0000ff' stroke-width='2'/>", "<path d='M0 0 50 50 100 0' stroke='#0000ff' stroke-width='2'/>" })
+            {
+                PowerPoint.Shape s = Svg(element);
 
-            Assert.Equal(Office.MsoShapeType.msoFreeform, s.Type);
-            List<PointF> n = Nodes(s);
-            Assert.Equal(3, n.Count);
-            Near(0, 0, n[0]);
-            Near(50, 50, n[1]);
-            Near(100, 0, n[2]);
-            Assert.Equal(2, s.Line.Weight, 2);
-            Assert.Equal(0xFF0000, s.Line.ForeColor.RGB);
+                Assert.Equal(Office.MsoShapeType.msoFreeform, s.Type);
+                List<PointF> n = Nodes(s);
+                Assert.Equal(3, n.Count);
+                Near(0, 0, n[0]);
+                Near(50, 50, n[1]);
+                Near(100, 0, n[2]);
+                Assert.Equal(Office.MsoTriState.msoTrue, s.Line.Visible);
+                Assert.Equal(2, s.Line.Weight, 2);
+                Assert.Equal(0xFF0000, s.Line.ForeColor.RGB);
+            }
         }
 
         #endregion
