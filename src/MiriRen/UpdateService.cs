@@ -247,6 +247,13 @@ namespace MiriRen
 
                         }
                     }
+                    else
+                    {
+                        _isNewVersion = false;
+                        this._isUpdating = false;
+                        if (ZipProgress != null)
+                            ZipProgress("解压失败");
+                    }
                 }
 
             }
