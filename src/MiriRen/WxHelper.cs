@@ -76,7 +76,7 @@ namespace MiriRen
                             if (cs[i].Contains("="))
                             {
                                 string s = cs[i].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries)[0].Trim();
-                                string[] ss = s.Split(new char[] { '=' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] ss = s.Split(new char[] { '=' }, 2, StringSplitOptions.RemoveEmptyEntries);
                                 Cookie c = new Cookie(ss[0], ss.Length > 1 ? ss[1] : "");
                                 WxGlobalDB.AddCookie(c);
                             }
@@ -112,8 +112,10 @@ namespace MiriRen
                     {
                         response.GetResponseStream().CopyTo(ms);
                         ms.Seek(0, System.IO.SeekOrigin.Begin);
-                        System.Drawing.Image image = System.Drawing.Image.FromStream(ms);
-                        return image;
+                        using (System.Drawing.Image image = System.Drawing.Image.FromStream(ms))
+                        {
+                            return new System.Drawing.Bitmap(image);
+                        }
                     }
                 }
             }
