@@ -82,6 +82,22 @@ namespace MiriRen
             }
         }
 
+        /// <summary>
+        /// The host's window as the owner of a form, so the form stays above it (NativeWindow.FromHandle
+        /// finds nothing for PowerPoint's window, which is not a WinForms one). A handle of 0, where
+        /// there is no main window, gives null, and the form is shown without an owner.
+        /// </summary>
+        public static IWin32Window OwnerWindow(IntPtr handle)
+        {
+            return handle == IntPtr.Zero ? null : new HostWindow(handle);
+        }
+
+        private sealed class HostWindow : IWin32Window
+        {
+            private readonly IntPtr _handle;
+            public HostWindow(IntPtr handle) { _handle = handle; }
+            public IntPtr Handle { get { return _handle; } }
+        }
       
 		/// <summary>
         /// 返回PowerPoint版本号，

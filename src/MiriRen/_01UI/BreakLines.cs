@@ -33,7 +33,7 @@ namespace MiriRen._01UI {
             var configForm = new BreakLines(((RibbonButton)sender));
             // Owned by the host's main window so the dialog stays above it instead of falling
             // behind the presentation.
-            configForm.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            configForm.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
 
         }
         private void BreakLines_Load(object sender, EventArgs e) {
