@@ -87,6 +87,10 @@ namespace MiriRen.Tests
             {
                 Poly(host, "S", Square);
                 var form = Open<ShapeNodesChange>(host, "button8", "S");
+                Get<TextBox>(form, "textBox1").Text = "9";   // there are 4 vertices
+                Press(form, "btnChange");
+                Assert.Contains("输入的编号超出顶点数量", host.Messages);
+                Assert.Equal(1, host.Slide.Shapes.Count);
                 Get<TextBox>(form, "textBox1").Text = "3";
                 Press(form, "btnChange");
                 Done(form);

@@ -139,6 +139,16 @@ namespace MiriRen._01UI
             {
                 tempShape = sel.ChildShapeRange[1];
             }
+            // An AutoShape is read through a converted duplicate, as in ShowSel.
+            Microsoft.Office.Interop.PowerPoint.Shape sourceShape = tempShape;
+            if (sourceShape.Type == Microsoft.Office.Core.MsoShapeType.msoAutoShape)
+            {
+                tempShape = sourceShape.Duplicate()[1];
+                tempShape.Left = sourceShape.Left;
+                tempShape.Top = sourceShape.Top;
+                tempShape.Nodes.Insert(1, Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
+                tempShape.Nodes.Delete(2);
+            }
             parseResult = Judge.IsShapeClose(tempShape);
             if (!parseResult)
             {
@@ -150,11 +160,15 @@ namespace MiriRen._01UI
             if (!parseResult)
             {
                 MessageBox.Show("请输入要设置为起始的点的编号");
+                if (tempShape != sourceShape)
+                    tempShape.Delete();
                 return;
             }
             else if (newFirestVertice <= 0)
             {
                 MessageBox.Show("请输入一个正整数");
+                if (tempShape != sourceShape)
+                    tempShape.Delete();
                 return;
             }
 
@@ -170,18 +184,27 @@ namespace MiriRen._01UI
             // For example, with node 1 a line, nodes 2 to 4 a curve and node 5 a line, vertex 3
             // becomes node 5.
             int count = 0;
+            bool found = false;
             for (int i = 1; i <= tempShape.Nodes.Count; i++)
             {
                 count++;
                 if (count == newFirestVertice)
                 {
                     newFirestVertice = i;
+                    found = true;
                     break;
                 }
-                if (tempShape.Nodes[i + 1].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve)
+                if (i < tempShape.Nodes.Count && tempShape.Nodes[i + 1].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve)
                 {
                     i += 2;
                 }
+            }
+            if (!found)
+            {
+                MessageBox.Show("输入的编号超出顶点数量");
+                if (tempShape != sourceShape)
+                    tempShape.Delete();
+                return;
             }
 
             Microsoft.Office.Interop.PowerPoint.Slide currentSlide = app.ActiveWindow.View.Slide;
@@ -235,6 +258,8 @@ namespace MiriRen._01UI
             newShape.Apply();
             newShape.Left = tempShape.Left + tempShape.Width + 10;
             newShape.Top = tempShape.Top;
+            if (tempShape != sourceShape)
+                tempShape.Delete();
             MessageBox.Show("执行完毕");
         }
     }
