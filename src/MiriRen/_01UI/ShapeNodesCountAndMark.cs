@@ -209,11 +209,11 @@ namespace MiriRen._01UI
                     // 4 marks.
                     if (Judge.IsShapeClose(shape))
                     {
-                        nodesCount = shape.Nodes.Count - 1;
+                        nodesCount = points.Count - 1;
                     }
                     else
                     {
-                        nodesCount = shape.Nodes.Count;
+                        nodesCount = points.Count;
                     }
 
 
