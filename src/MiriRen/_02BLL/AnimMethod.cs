@@ -1221,7 +1221,7 @@ namespace MiriRen._02BLL
                         // The template's rotation is restored. A freeform built from a line is a
                         // new shape and is deleted.
                         baseShp.Rotation = rotation_old;
-                        if (baseShp != selection.ShapeRange[selection.ShapeRange.Count])
+                        if (baseShp.Id != range[range.Count].Id)
                         {
                             baseShp.Delete();
                         }
