@@ -31,9 +31,9 @@ namespace MiriRen._02BLL
                 {
                     foreach (Microsoft.Office.Interop.PowerPoint.Shape item in sldShapesList)
                     {
-                        // Shapes are compared as interop references here, while IsShpHasEff
-                        // compares shape ids.
-                        if (eff.Shape == item)
+                        // Shape ids are compared, as in IsShpHasEff, so separately obtained
+                        // interop references to one shape match.
+                        if (eff.Shape.Id == item.Id)
                         {
                             return true;
                         }
@@ -121,10 +121,10 @@ namespace MiriRen._02BLL
 
             foreach (XElement item in spTgts)
             {
-                // A match on any spTgt spid means at least one animation targets a shape of this
-                // slide, so the loop stops at the first hit.
+                // A spTgt spid that equals the effect's shape id and belongs to a shape of this
+                // slide is a match, so the loop stops at the first hit.
                 int itemid = Convert.ToInt32(item.Attribute("spid").Value);
-                if (shpIdList.Contains(itemid))
+                if (itemid == effect.Shape.Id && shpIdList.Contains(itemid))
                 {
                     hasShpId = true;
                     break;
@@ -168,7 +168,7 @@ namespace MiriRen._02BLL
                 // are not seen.
                 foreach (Effect eff in seqMaj)
                 {
-                    if (eff.Shape == item)
+                    if (eff.Shape.Id == item.Id)
                     {
                         return true;
                     }
@@ -280,7 +280,14 @@ namespace MiriRen._02BLL
                     PPT.Shape tempShape = curSel.ShapeRange[1];
                     // This shows the member count as the object model reports it for the one
                     // selected shape.
-                    System.Windows.Forms.MessageBox.Show("shp.GroupItems.Count:" + tempShape.GroupItems.Count.ToString());
+                    if (tempShape.Type == MsoShapeType.msoGroup)
+                    {
+                        System.Windows.Forms.MessageBox.Show("shp.GroupItems.Count:" + tempShape.GroupItems.Count.ToString());
+                    }
+                    else
+                    {
+                        System.Windows.Forms.MessageBox.Show("请选择一个组");
+                    }
                 }
             }
             
@@ -321,7 +328,7 @@ namespace MiriRen._02BLL
                 }
             }
             // With no slides the list is empty and the answer is always false.
-            if (cuslts_used.Contains(customLayout))
+            if (cuslts_used.Any(l => l.Design.Index == customLayout.Design.Index && l.Index == customLayout.Index))
             {
                 return true;
             }

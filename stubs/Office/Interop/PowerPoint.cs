@@ -244,6 +244,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     /// <summary>A design (slide master set) of a presentation.</summary>
     public interface Design
     {
+        int Index { get; }
     }
 
     /// <summary>Line format of a shape.</summary>

@@ -109,10 +109,11 @@ namespace PowerPointStandIn
         internal PpPageSetup() { }
     }
 
-    /// <summary>The design of a presentation (nothing of it is read; it is passed from slide to slide).</summary>
+    /// <summary>The design of a presentation (the deck has one, so its index is 1; it is passed from slide to slide).</summary>
     public partial class PpDesign : Design
     {
         internal PpDesign() { }
+        public int Index => 1;
     }
 
     [JsonObject(MemberSerialization.OptIn)]
@@ -213,6 +214,8 @@ namespace PowerPointStandIn
         internal PpCustomLayout() { }
 
         public Shapes Shapes => new PpShapes(this);
+        public Design Design => Master.Presentation.design;
+        public int Index => Master.layouts.IndexOf(this) + 1;
 
         public CustomLayout Duplicate()
         {

@@ -162,6 +162,21 @@ namespace Microsoft.Office.Interop.PowerPoint {
             get;
         }
 
+        [DispId(2011)]
+        Design Design {
+            [DispId(2011)]
+            [MethodImplAttribute(MethodImplOptions.InternalCall)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+
+        [DispId(2016)]
+        int Index {
+            [DispId(2016)]
+            [MethodImplAttribute(MethodImplOptions.InternalCall)]
+            get;
+        }
+
         /// <summary>
         /// Returns a new CustomLayout interface pointer for the copy, which the caller is then
         /// responsible for.
