@@ -7,6 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Win32;
@@ -309,28 +311,29 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J12CopyPictureForQqStopsAtItsWindowsPaths()
+        public void J12CopyPictureForQqPutsItsCopyOnTheClipboardAsHtml()
         {
-            string old = Environment.CurrentDirectory, work = TempDir();
-            Environment.CurrentDirectory = work;
-            try
+            using (var host = new HostDriver())
             {
-                using (var host = new HostDriver())
-                {
-                    host.Add("R", 0, 0, 60, 30);
-                    string png = Png(Color.Red);
-                    host.Slide.Shapes.AddPicture(png, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, 100, 0).Name = "P";
-                    File.Delete(png);
-                    host.Click("btnCopyPicToQQ", null, "R");
-                    Assert.Equal("[MessageBox] : 请选择图片格式的对象\n", host.Messages.Replace("\r", ""));
-                    // The picture's media file is found in the slide's package and, its cache path having a space, copied
-                    // to D:\QQGif\: Mono makes that folder under its Windows name, then maps the copy's backslashes.
-                    var e = Assert.Throws<DirectoryNotFoundException>(() => host.Click("btnCopyPicToQQ", null, "P"));
-                    Assert.Matches(@"D:/QQGif/\d{4}-\d\d-\d\d-\d\d-\d\d-\d\d\.gif", e.Message);
-                    Assert.Equal(work + @"/D:\QQGif", Assert.Single(Directory.GetDirectories(work)));
-                }
+                host.Add("R", 0, 0, 60, 30);
+                string png = Png(Color.Red);
+                host.Slide.Shapes.AddPicture(png, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue, 100, 0).Name = "P";
+                File.Delete(png);
+                host.Click("btnCopyPicToQQ", null, "R");
+                Assert.Equal("[MessageBox] : 请选择图片格式的对象\n", host.Messages.Replace("\r", ""));
+                // The picture's media file is found in the slide's package and, with no D: drive here, copied to the
+                // temp folder; the HTML on the clipboard shows that copy, its header giving the fragment's byte offsets.
+                host.Click("btnCopyPicToQQ", null, "P");
+                string html = Clipboard.GetText(TextDataFormat.Html);
+                string copy = Regex.Match(html, "src=\"file:///([^\"]+)\"").Groups[1].Value;
+                Assert.StartsWith(Path.GetTempPath(), copy);
+                using (Image image = Image.FromFile(copy)) Assert.Equal(new Size(40, 30), image.Size);
+                byte[] bytes = Encoding.UTF8.GetBytes(html);
+                int Offset(string key) => int.Parse(Regex.Match(html, key + ":(\\d+)").Groups[1].Value);
+                Assert.Equal("<!--EndFragment-->", Encoding.UTF8.GetString(bytes, Offset("EndFragment"), 18));
+                Assert.Equal(bytes.Length, Offset("EndHTML"));
+                File.Delete(copy);
             }
-            finally { Environment.CurrentDirectory = old; Remove(work); }
         }
 
         [Fact]

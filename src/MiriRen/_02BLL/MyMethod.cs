@@ -206,7 +206,7 @@ namespace MiriRen._02BLL
                     catch (Exception) { }
                     if (ff2.GradientStops.Count < ff1.GradientStops.Count)    //保证相应的关键点的数量是相同的，请看下一句解释
                     {
-                        for (int i = ff1.GradientStops.Count + 1; i <= ff1.GradientStops.Count; i++)
+                        for (int i = ff2.GradientStops.Count + 1; i <= ff1.GradientStops.Count; i++)
                             ff2.GradientStops.Insert(0, i, 0f, -1);
                     }
                     else if (ff2.GradientStops.Count > ff1.GradientStops.Count)
@@ -1041,7 +1041,7 @@ namespace MiriRen._02BLL
             string file = Path.GetTempPath() + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss") + ".gif";
             // Source paths that contain a space are copied to a fixed folder instead of the temp
             // folder.
-            if (filename.Contains(" "))
+            if (filename.Contains(" ") && Directory.Exists(@"D:\"))
             {
                 if (!Directory.Exists(@"D:\QQGif"))
                 {
@@ -1052,9 +1052,11 @@ namespace MiriRen._02BLL
 
             File.Copy(filename, file, true);
             Clipboard.Clear();
+            string htmlPath = file.Replace("\\", "/");
+            int pathBytes = Encoding.UTF8.GetByteCount(htmlPath);
             Clipboard.SetText(String.Format(
-                "Version:0.9\r\nStartHTML:00000176\r\nEndHTML:00000326\r\nStartFragment:00000210\r\nEndFragment:00000290\r\nSourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n<html><body>\r\n<!--StartFragment-->\r\n<p><strong></strong><img src=\"file:///{0}\" /></p>\r\n<!--EndFragment-->\r\n</body>\r\n</html>\r\n"
-                , file.Replace("\\", "/")), TextDataFormat.Html);
+                "Version:0.9\r\nStartHTML:00000176\r\nEndHTML:{1:00000000}\r\nStartFragment:00000210\r\nEndFragment:{2:00000000}\r\nSourceURL:file:///C:/Develop/ADITALL/MIXER/playerAS3/bin/sharp-copy-test.html\r\n<html><body>\r\n<!--StartFragment-->\r\n<p><strong></strong><img src=\"file:///{0}\" /></p>\r\n<!--EndFragment-->\r\n</body>\r\n</html>\r\n"
+                , htmlPath, 298 + pathBytes, 260 + pathBytes), TextDataFormat.Html);
         }
 
         /// <summary>
