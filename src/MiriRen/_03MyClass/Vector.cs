@@ -21,11 +21,15 @@ namespace MiriRen._03MyClass
             set
             {
                 _endPoint = value;
-                // A vertical vector leaves the previous slope in place instead of dividing by
+                // A vertical vector gets an infinite slope instead of dividing by
                 // zero.
                 if ((_startPoint.X != _endPoint.X))
                 {
                     _slope = (_endPoint.Y - _startPoint.Y) / (_endPoint.X - _startPoint.X);
+                }
+                else
+                {
+                    _slope = double.PositiveInfinity;
                 }
             }
         }
@@ -103,10 +107,14 @@ namespace MiriRen._03MyClass
             double angle2 = vector.Degree;
             angle = angle2 - angle1;
             // Differences above 180 are wrapped to negative, e.g. 30 to 300 gives 270 then -90;
-            // differences below -180 are left as they are.
+            // differences below -180 are wrapped to positive.
             if (angle > 180)
             {
                 angle = angle -360;
+            }
+            else if (angle < -180)
+            {
+                angle = angle + 360;
             }
             return angle;
         }
