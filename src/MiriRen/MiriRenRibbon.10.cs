@@ -155,7 +155,7 @@ namespace MiriRen
 						(RibbonButton)sender,app,isHead,ppShapeList,shapeLeftList,pointFList,rotationList,
 						iniLefttops,iniRotations
 						);
-					NativeWindow parent = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+					IWin32Window parent = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
 					// Only OK keeps the new layout. Any other result restores it.
 					if (frmDisplayShape.ShowDialog() == DialogResult.OK) { frmDisplayShape.Close(); }
 					else

@@ -164,7 +164,7 @@ namespace MiriRen
                     frmCorner.Location = new System.Drawing.Point(r.Width - frmCorner.Width - 30, r.Height - frmCorner.Height - 60);
                     // PowerPoint's main window becomes the owner, so the tool stays in front of
                     // it.
-                    NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                    IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                     frmCorner.Show(window);
                 }
 
@@ -296,7 +296,7 @@ namespace MiriRen
             {
                 formLegacy = new Legacy(this.app, (RibbonControl)sender);
 
-                NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 formLegacy.Show(window);
             }
         }
@@ -324,7 +324,7 @@ namespace MiriRen
                 
                 //Gif编辑器
                 Legacy formLegacy = new Legacy(); 
-                NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 formLegacy.Show(window);
             }
         }
@@ -376,7 +376,7 @@ namespace MiriRen
 
                 //Gif编辑器
                 Legacy formLegacy = new Legacy();
-                NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 formLegacy.Show(window);
             }
         }
@@ -432,7 +432,7 @@ namespace MiriRen
             if (frmCircular == null || frmCircular.IsDisposed)
             {
                 frmCircular = new CircularArray((RibbonButton)sender); ;
-                NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 frmCircular.Show(window);
             }
         }
@@ -444,7 +444,7 @@ namespace MiriRen
             if (frmShapeTween == null || frmShapeTween.IsDisposed)
             {
                 frmShapeTween = new ShapeTween((RibbonButton)sender); ;
-                NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 frmShapeTween.Show(window);
             }
         }

@@ -580,7 +580,7 @@ namespace MiriRen
                 dotGrid = new DotGrid((RibbonControl)sender, app);
                 // PowerPoint's main window is made the owner, so the tool window stays above it
                 // and closes with it.
-                NativeWindow temp = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window temp = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 dotGrid.Show(temp);
             }
         }
@@ -592,7 +592,7 @@ namespace MiriRen
         {
             var form = new DotGrid2((RibbonButton)sender);
             // The same owner is set as in btnDotGrid, keeping the form above PowerPoint.
-            NativeWindow temp = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+            IWin32Window temp = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
             form.Show(temp);
         }
 

@@ -21,7 +21,7 @@ namespace MiriRen
             }
 
             NoiseTool frmNoise = new NoiseTool(selection);
-            frmNoise.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmNoise.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
         
         private void btnDeleteCertainNode_Click(object sender, RibbonControlEventArgs e)
@@ -29,19 +29,19 @@ namespace MiriRen
             // The sender cast assumes this handler is attached only to a RibbonButton. Any other
             // control throws InvalidCastException.
             DeleteCertainNode frmDeleteCertainNode = new DeleteCertainNode((RibbonButton)sender);
-            frmDeleteCertainNode.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmDeleteCertainNode.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private void btnGetQQPhoto_Click(object sender, RibbonControlEventArgs e)
         {
             QQPhotoGeter frmQQPhotoGeter = new QQPhotoGeter((RibbonButton)sender);
-            frmQQPhotoGeter.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmQQPhotoGeter.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private void btnGetWxImages_Click(object sender, RibbonControlEventArgs e)
         {
             FrmWxImageGeter frmWxPhotoBatchDownload = new FrmWxImageGeter((RibbonButton)sender);
-            frmWxPhotoBatchDownload.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmWxPhotoBatchDownload.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private void btnGetWxIcons_Click(object sender, RibbonControlEventArgs e)
@@ -62,13 +62,13 @@ namespace MiriRen
                     frmWxPhotoGeter.Show();
                 }
             };
-            frmLogin.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmLogin.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private void btnMoveEffect_Click(object sender, RibbonControlEventArgs e)
         {
             FrmMoveEffect frmMoveEffect = new FrmMoveEffect();
-            frmMoveEffect.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmMoveEffect.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private void btnCustomIcon_Click(object sender, RibbonControlEventArgs e)
@@ -81,7 +81,7 @@ namespace MiriRen
                 return;
             }
             FrmCustomIcon frmCustomIcon = new FrmCustomIcon((RibbonButton)sender);
-            frmCustomIcon.Show(NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle));
+            frmCustomIcon.Show(MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle));
         }
     }
 }

@@ -151,7 +151,7 @@ namespace MiriRen
             {
                 align = new AlignShapeNodes(button80);
                 // The window is owned by the presentation app's main window.
-                IWin32Window Window = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window Window = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 align.Show(Window);
             }
         }

@@ -354,7 +354,7 @@ namespace MiriRen
                 frm = new MiriRen._01UI.FontsExport();
                 // The host process's main window is used as the owner, so the form stays above the
                 // PowerPoint window.
-                IWin32Window wind = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window wind = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 frm.Show(wind);
                 ((RibbonButton)sender).Enabled = false;
             }
@@ -364,7 +364,7 @@ namespace MiriRen
         private void grpFont_DialogLauncherClick(object sender, RibbonControlEventArgs e)
         {
             MiriRen._01UI.FontsFavourite frm = new MiriRen._01UI.FontsFavourite();
-            IWin32Window wind = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+            IWin32Window wind = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
             frm.ShowDialog(wind);
         }
 
@@ -554,7 +554,7 @@ namespace MiriRen
             if (frm == null || frm.IsDisposed)
             {
                 frm = new MiriRen._01UI.JoinSlides2Pic((RibbonButton)sender);
-                IWin32Window wind = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                IWin32Window wind = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 frm.Show(wind);
             }
         }

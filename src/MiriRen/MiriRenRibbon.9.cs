@@ -431,7 +431,7 @@ namespace MiriRen
                 tcsset = new ThemeColorSchemeSet((RibbonButton)sender);
                 // The form is owned by PowerPoint's main window, so it stays above it and is not
                 // shown as a separate top-level window.
-                var win = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                var win = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 tcsset.Show(win);
             }
         }
@@ -442,7 +442,7 @@ namespace MiriRen
             if (cctc == null || cctc.IsDisposed)
             {
                 cctc = new ChangeColor2ThemeColor((RibbonButton)sender);
-                var win = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                var win = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 cctc.Show(win);
             }
         }

@@ -322,7 +322,7 @@ namespace MiriRen
             {
                 frm = new _01UI.ShapeNodesCountAndMark(markList);
                 // Passing PowerPoint's main window as owner keeps the form in front of PowerPoint.
-                var wind = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                var wind = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 frm.Show(wind); button8.Enabled = false;
             }
         }
@@ -333,7 +333,7 @@ namespace MiriRen
             if (frm == null || frm.IsDisposed)
             {
                 frm = new _01UI.ShapeNodesChange(markList);
-                var wind = NativeWindow.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
+                var wind = MyAssembly.OwnerWindow(Process.GetCurrentProcess().MainWindowHandle);
                 frm.Show(wind); button8.Enabled = false;
             }
         }

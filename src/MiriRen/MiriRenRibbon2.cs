@@ -272,7 +272,7 @@ namespace MiriRen
             // The process main window handle can be zero, so PowerPoint's own window handle is
             // used to own the form.
             pp = new IntPtr(app.HWND);
-            win.NativeWindow currentWindow = win.NativeWindow.FromHandle(pp);
+            win.IWin32Window currentWindow = MyAssembly.OwnerWindow(pp);
             _formAnimSerlz.Show(currentWindow);
             btnAnimTiming.Enabled = false;
         }

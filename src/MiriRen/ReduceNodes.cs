@@ -25,7 +25,7 @@ namespace MiriRen
         public static void Open(RibbonButton button, DeleteNodesMethod deleteNodes)
         {
             ReduceNodes form = new ReduceNodes(button, deleteNodes);
-            form.Show(NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle));
+            form.Show(MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle));
         }
 
         private ReduceNodes(RibbonButton button, DeleteNodesMethod deleteNodes)

@@ -37,7 +37,7 @@ namespace MiriRen
         public static void Open(RibbonButton button)
         {
             SuperGradient form = new SuperGradient(button);
-            NativeWindow window = NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+            IWin32Window window = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
             form.Show(window);
         }
 

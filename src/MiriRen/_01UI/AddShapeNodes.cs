@@ -71,7 +71,7 @@ namespace MiriRen._01UI
             if (form == null || form.IsDisposed)
             {
                 form = new AddShapeNodes((Microsoft.Office.Tools.Ribbon.RibbonButton)sender);
-                System.Windows.Forms.NativeWindow nat = System.Windows.Forms.NativeWindow.FromHandle(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
+                System.Windows.Forms.IWin32Window nat = MyAssembly.OwnerWindow(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle);
                 form.Show(nat);
             }
 
