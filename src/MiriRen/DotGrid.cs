@@ -187,6 +187,8 @@ namespace MiriRen
             minBright= (float)numMinBright.Value;
             maxBright = (float)numMaxBright.Value;
 
+            try
+            {
             Slide slide = app1.ActiveWindow.View.Slide;
             if (lbShapeName.Text == "圆形")
             {
@@ -214,8 +216,6 @@ namespace MiriRen
                 dotShape.LockAspectRatio = MsoTriState.msoTrue;
              
             }
-            try
-            {             
                 int dotCount = 0;
                 Invoke(new Action(()=>lbCount.Text = "已生成的点的数量："));
                 var sw = new Stopwatch();
