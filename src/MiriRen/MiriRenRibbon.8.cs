@@ -23,7 +23,8 @@ namespace MiriRen
             bool lyoutSameWithOtherSlide = false;
             foreach (Microsoft.Office.Interop.PowerPoint.Slide s in app.ActivePresentation.Slides)
             {
-                if (s != slide && s.CustomLayout == slide.CustomLayout)
+                if (s.SlideIndex != slide.SlideIndex && s.CustomLayout.Design.Index == slide.CustomLayout.Design.Index
+                    && s.CustomLayout.Index == slide.CustomLayout.Index)
                 {
                     lyoutSameWithOtherSlide = true;
                     break;
@@ -68,7 +69,8 @@ namespace MiriRen
             bool lyoutSameWithOtherSlide = false;
             foreach (Microsoft.Office.Interop.PowerPoint.Slide s in app.ActivePresentation.Slides)
             {
-                if (s != slide && s.CustomLayout == slide.CustomLayout)
+                if (s.SlideIndex != slide.SlideIndex && s.CustomLayout.Design.Index == slide.CustomLayout.Design.Index
+                    && s.CustomLayout.Index == slide.CustomLayout.Index)
                 {
                     lyoutSameWithOtherSlide = true;
                     break;
