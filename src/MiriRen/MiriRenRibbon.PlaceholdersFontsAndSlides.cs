@@ -36,7 +36,7 @@ namespace MiriRen
 
             // Vertical text gets one placeholder type and every other orientation gets the other,
             // so the placeholder keeps the text box's direction.
-            PpPlaceholderType placeHolderType = (PpPlaceholderType)(textbox.TextFrame.Orientation == Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationVertical ? 6 : 2);
+            PpPlaceholderType placeHolderType = textbox.TextFrame.Orientation == Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationVertical ? PpPlaceholderType.ppPlaceholderVerticalBody : PpPlaceholderType.ppPlaceholderBody;
             Microsoft.Office.Interop.PowerPoint.Shape pTextbox = layout.Shapes.AddPlaceholder(placeHolderType, -1, -1, -1, -1);
 
             MiriRen._02BLL.MyMethod.EnSameTextBoxFormat(textbox, pTextbox);
