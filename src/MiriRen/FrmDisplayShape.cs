@@ -43,7 +43,7 @@ namespace MiriRen
             numStart.Maximum = (decimal)_distances.Last() / 2;
             barStart.Maximum = (int)_distances.Last() / 2;
             numSpace.Maximum = (decimal)(_distances.Last() * 2 / _shapes.Count);
-            barSpace.Maximum = (int)(numSpace.Maximum / (decimal)1.5);
+            barSpace.Maximum = (int)(numSpace.Maximum / 1.5m);
         }
 
 

@@ -185,8 +185,8 @@ namespace MiriRen
                     // "#ppt_w" means the shape's width when the animation starts. The end value is
                     // the target width as a fraction of the slide width: 192 on a 960-point slide
                     // gives 0.2.
-                    pt1.Time = (float)0.0; pt1.Value = "#ppt_w";
-                    pt2.Time = (float)1.0; pt2.Value = (shapes2[i].Width / slideWidth).ToString();
+                    pt1.Time = 0f; pt1.Value = "#ppt_w";
+                    pt2.Time = 1f; pt2.Value = (shapes2[i].Width / slideWidth).ToString();
                 }
 
                 if (shapes2[i].Height != shapes1[i].Height)
@@ -196,8 +196,8 @@ namespace MiriRen
                     PowerPoint.MsoAnimProperty.msoAnimHeight;
                     var pt1 = behavior2.PropertyEffect.Points.Add();
                     var pt2 = behavior2.PropertyEffect.Points.Add();
-                    pt1.Time = (float)0.0; pt1.Value = "#ppt_h";
-                    pt2.Time = (float)1.0; pt2.Value = (shapes2[i].Height / slideHeight).ToString();
+                    pt1.Time = 0f; pt1.Value = "#ppt_h";
+                    pt2.Time = 1f; pt2.Value = (shapes2[i].Height / slideHeight).ToString();
 
                 }
 
@@ -281,8 +281,8 @@ namespace MiriRen
                     var pt2 = behavior1.PropertyEffect.Points.Add();
                     // Starts at the source width as a fraction of the slide width and ends at the
                     // target's own width.
-                    pt1.Time = (float)0.0; pt1.Value = (shapes1[i].Width / slideWidth).ToString();
-                    pt2.Time = (float)1.0; pt2.Value = "#ppt_w";
+                    pt1.Time = 0f; pt1.Value = (shapes1[i].Width / slideWidth).ToString();
+                    pt2.Time = 1f; pt2.Value = "#ppt_w";
                 }
 
                 if (shapes2[i].Height != shapes1[i].Height)
@@ -292,8 +292,8 @@ namespace MiriRen
                     PowerPoint.MsoAnimProperty.msoAnimHeight;
                     var pt1 = behavior2.PropertyEffect.Points.Add();
                     var pt2 = behavior2.PropertyEffect.Points.Add();
-                    pt1.Time = (float)0.0; pt1.Value = (shapes1[i].Height / slideHeight).ToString();
-                    pt2.Time = (float)1.0; pt2.Value = "#ppt_h";
+                    pt1.Time = 0f; pt1.Value = (shapes1[i].Height / slideHeight).ToString();
+                    pt2.Time = 1f; pt2.Value = "#ppt_h";
 
                 }
 

@@ -446,7 +446,7 @@ namespace MiriRen
         {
             // The typed text must exactly match a favourite's label. Otherwise the box is cleared
             // and nothing is changed.
-            List<string> selFonts = cmboxFavFonts.Items.Where(i => i.Label == cmboxFavFonts.Text).Select(i => ((Microsoft.Office.Tools.Ribbon.RibbonDropDownItem)i).ToString()).ToList();
+            List<string> selFonts = cmboxFavFonts.Items.Where(i => i.Label == cmboxFavFonts.Text).Select(i => i.ToString()).ToList();
             if (selFonts.Count == 0)
             {
                 System.Windows.Forms.MessageBox.Show("收藏夹中未找到此字体");

@@ -75,7 +75,7 @@ namespace MiriRen
                 // and the right-side points to Node2Points. Both lists keep path order, which the
                 // joins and the final ring rely on.
                 LeftRightPoints(shapecopy, nodeidx, shapeoutlineweight, STEP, yhJoinStyle, Node1Points, Node2Points);
-                if (shapecopy.Nodes[(int)nodeidx + 1].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve)//下一个是曲线的时候
+                if (shapecopy.Nodes[nodeidx + 1].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve)//下一个是曲线的时候
                 {
                     nodeidx = nodeidx + 2;
                 }
@@ -84,7 +84,7 @@ namespace MiriRen
             {
                 //闭合的形状，判断最后一个头节点，是直线还曲线，和第一个线段的计算
                 int lastnodeidx = shapecopy.Nodes.Count;
-                if (shapecopy.Nodes[(int)lastnodeidx].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentLine 
+                if (shapecopy.Nodes[lastnodeidx].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentLine 
                     && shapecopy.Nodes[2].SegmentType==Microsoft.Office.Core.MsoSegmentType.msoSegmentLine)
                 {
                     // Each closing-corner case needs at least two points on each side, because it
@@ -94,7 +94,7 @@ namespace MiriRen
                     SegmentLine endsegLine2 = new SegmentLine(Node2Points[Node2Points.Count - 2], Node2Points[Node2Points.Count - 1]);
                     SegmentLine startsegLine2 = new SegmentLine(Node2Points[0], Node2Points[1]);
                     //startsegLine1补全闭合处的角部轮廓
-                    int clock = YHMath.Direction(shapecopy.Nodes[lastnodeidx - 1].Point2(), shapecopy.Nodes[(int)lastnodeidx].Point2(), shapecopy.Nodes[lastnodeidx].Point2(), shapecopy.Nodes[2].Point2());
+                    int clock = YHMath.Direction(shapecopy.Nodes[lastnodeidx - 1].Point2(), shapecopy.Nodes[lastnodeidx].Point2(), shapecopy.Nodes[lastnodeidx].Point2(), shapecopy.Nodes[2].Point2());
                     if (yhJoinStyle == YHLineJoinStyle.Bevel)
                     {
                         if (clock == 9)

@@ -133,13 +133,13 @@ namespace MiriRen
                             {
                                 if (center=="center")
                                 {
-                                    shapes[0].Left = (float)px9 - shapes[0].Width / 2;
-                                    shapes[0].Top = (float)py9 - shapes[0].Height / 2;
+                                    shapes[0].Left = px9 - shapes[0].Width / 2;
+                                    shapes[0].Top = py9 - shapes[0].Height / 2;
                                 }
                                 else if (center=="lefttop")
                                 {
-                                    shapes[0].Left = (float)px9;
-                                    shapes[0].Top = (float)py9;
+                                    shapes[0].Left = px9;
+                                    shapes[0].Top = py9;
                                 }
                                 
                             }
@@ -154,13 +154,13 @@ namespace MiriRen
                                 {
                                     // In lefttop mode the previous sample is used, not the current
                                     // one as in center mode.
-                                    shapes[q].Left = (float)px9;
-                                    shapes[q].Top = (float)py9;
+                                    shapes[q].Left = px9;
+                                    shapes[q].Top = py9;
                                 }
                             }
                             if (autoRotate)
                             {
-                                angle = YHMath.Angle((float)px9, (float)py9, (float)qx, (float)qy);
+                                angle = YHMath.Angle(px9, py9, (float)qx, (float)qy);
                                 // The path direction is added to the shape's existing rotation
                                 // rather than replacing it, so running this twice turns shapes
                                 // further.

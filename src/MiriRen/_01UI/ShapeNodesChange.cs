@@ -45,8 +45,7 @@ namespace MiriRen._01UI
         private void ShapeNodesChange_FormClosed(object sender, FormClosedEventArgs e)
         {
             app.WindowSelectionChange -= app_WindowSelectionChange;
-            var ribbonControl = Globals.Ribbons.MiriRenRibbon.button8 as Microsoft.Office.Tools.Ribbon.RibbonControl;
-            ribbonControl.Enabled = true;
+            Globals.Ribbons.MiriRenRibbon.button8.Enabled = true;
             Globals.ThisAddIn.Application.Activate();
         }
 

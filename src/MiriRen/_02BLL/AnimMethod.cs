@@ -28,7 +28,7 @@ namespace MiriRen._02BLL
             }
             // Only effect types that carry a direction parameter copy it. The other listed types
             // have nothing extra copied. Types not listed also copy no direction.
-            switch (((Microsoft.Office.Interop.PowerPoint.MsoAnimEffect)eff1.EffectType))
+            switch (eff1.EffectType)
             {
                 case Microsoft.Office.Interop.PowerPoint.MsoAnimEffect.msoAnimEffectFly:
                 case Microsoft.Office.Interop.PowerPoint.MsoAnimEffect.msoAnimEffectBlinds:
@@ -135,9 +135,9 @@ namespace MiriRen._02BLL
                 timing2.BounceEnd = Microsoft.Office.Core.MsoTriState.msoFalse;
             }
             timing2.AutoReverse = timing1.AutoReverse;
-            // A negative RepeatCount on the source is stored as 0x270f (9999), which the loop code
+            // A negative RepeatCount on the source is stored as 9999, which the loop code
             // also uses as its "repeat indefinitely" count.
-            timing2.RepeatCount = (timing1.RepeatCount < 0) ? 0x270f : timing1.RepeatCount;
+            timing2.RepeatCount = (timing1.RepeatCount < 0) ? 9999 : timing1.RepeatCount;
             timing2.RepeatDuration = timing1.RepeatDuration;
             timing2.Restart = timing1.Restart;
             timing2.RewindAtEnd = timing1.RewindAtEnd;
@@ -443,7 +443,7 @@ namespace MiriRen._02BLL
                 // After padding, every effect starts at the common earliest delay, so one cycle of
                 // the effects is the same length for all of them and the loop repeats in step.
                 effect2.Timing.TriggerDelayTime = minTriggerDelayTime;
-                effect2.Timing.RepeatCount = 0x270f;
+                effect2.Timing.RepeatCount = 9999;
             }
         }
         /// <summary>
@@ -519,7 +519,7 @@ namespace MiriRen._02BLL
             {
                 float backTime = cyclyTime - effect.Timing.Duration;
                 EffAddPlaceHolder(effect, backTime);
-                effect.Timing.RepeatCount = 0x270f;
+                effect.Timing.RepeatCount = 9999;
             }
         }
         /// <summary>
@@ -934,15 +934,15 @@ namespace MiriRen._02BLL
             int num = 0;
             float width = app.ActivePresentation.PageSetup.SlideWidth;
             float height = app.ActivePresentation.PageSetup.SlideHeight;
-            float h1 = Math.Abs((float)(x - centerX));
-            float v1 = Math.Abs((float)(y - centerY));
+            float h1 = Math.Abs(x - centerX);
+            float v1 = Math.Abs(y - centerY);
             if ((h1 == 0f) && (v1 == 0f))
             {
                 return 0;
             }
             // The near-zero test comes before the division h1 / v1 below, so a vertical offset
             // never divides by zero here.
-            if (Math.Abs((float)(x - centerX)) < 0.001)
+            if (Math.Abs(x - centerX) < 0.001)
             {
                 return ((y >= centerY) ? 11 : 3);
             }
@@ -1000,7 +1000,7 @@ namespace MiriRen._02BLL
             float i = centerX / centerY;
             if (((double)(j - i)) > 0.001)
             {
-                return 0x10;
+                return 16;
             }
             if (((double)(i - j)) > 0.001)
             {
@@ -1020,8 +1020,8 @@ namespace MiriRen._02BLL
             Microsoft.Office.Interop.PowerPoint.Shape shape = effect.Shape;
             float width = app.ActivePresentation.PageSetup.SlideWidth;
             float height = app.ActivePresentation.PageSetup.SlideHeight;
-            float h = Math.Abs((float)(cx - centerX));
-            float v = Math.Abs((float)(cy - centerY));
+            float h = Math.Abs(cx - centerX);
+            float v = Math.Abs(cy - centerY);
             switch (index)
             {
                 case 2:
@@ -1031,7 +1031,7 @@ namespace MiriRen._02BLL
                         // This is the horizontal travel needed to reach the top edge at the same
                         // slope: h/v times the vertical distance to just off the top.
                         float newH = (h / v) * (cy + (shape.Height / 2f));
-                        sx = "#ppt_x" + sign + MyExtensions.ToStr3((float)(newH / width));
+                        sx = "#ppt_x" + sign + MyExtensions.ToStr3(newH / width);
                         sy = "0-#ppt_h/2";
                         break;
                     }
@@ -1042,7 +1042,7 @@ namespace MiriRen._02BLL
                         float oldh = (width + (shape.Width / 2f)) - cx;
                         sx = "1+#ppt_w/2";
                         float newV = (v / h) * oldh;
-                        sy = "#ppt_y" + sign + MyExtensions.ToStr3((float)(newV / height));
+                        sy = "#ppt_y" + sign + MyExtensions.ToStr3(newV / height);
                         break;
                     }
                 case 10:
@@ -1051,17 +1051,17 @@ namespace MiriRen._02BLL
                         string sign = (index == 12) ? "-" : "+";
                         float oldV = (height + (shape.Height / 2f)) - cy;
                         float newH = (h / v) * oldV;
-                        sx = "#ppt_x" + sign + MyExtensions.ToStr3((float)(newH / width));
+                        sx = "#ppt_x" + sign + MyExtensions.ToStr3(newH / width);
                         sy = "1+#ppt_h/2";
                         break;
                     }
                 case 14:
-                case 0x10:
+                case 16:
                     {
-                        string sign = (index == 0x10) ? "-" : "+";
+                        string sign = (index == 16) ? "-" : "+";
                         sx = "0-#ppt_w/2";
                         float newV = (v / h) * (cx + (shape.Width / 2f));
-                        sy = "#ppt_y" + sign + MyExtensions.ToStr3((float)(newV / height));
+                        sy = "#ppt_y" + sign + MyExtensions.ToStr3(newV / height);
                         break;
                     }
                 case 1:
@@ -1139,7 +1139,7 @@ namespace MiriRen._02BLL
                         float oldY = bshpPoints[0, 1];
                         float newX = bshpPoints[1, 0];
                         float newY = bshpPoints[1, 1];
-                        Microsoft.Office.Interop.PowerPoint.FreeformBuilder frmb = slide.Shapes.BuildFreeform(Microsoft.Office.Core.MsoEditingType.msoEditingCorner, (float)oldX, (float)oldY);
+                        Microsoft.Office.Interop.PowerPoint.FreeformBuilder frmb = slide.Shapes.BuildFreeform(Microsoft.Office.Core.MsoEditingType.msoEditingCorner, oldX, oldY);
                         frmb.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner, newX, newY, 0f, 0f, 0f, 0f);
                         baseShp = frmb.ConvertToShape();
                         Microsoft.Office.Interop.PowerPoint.Shape shape = shps[shps.Count - 1];
