@@ -53,8 +53,7 @@ namespace MiriRen
         {
             // PointF is a struct, so the caller gets a copy, and changing it does not move this
             // point.
-            System.Drawing.PointF p = new PointF(X, Y);
-            return p;
+            return new PointF(X, Y);
         }
 
     }

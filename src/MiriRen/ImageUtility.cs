@@ -16,9 +16,7 @@ namespace MiriRen
             ms.Seek(0, SeekOrigin.Begin);
             ms.Read(arr1, 0, (int)ms.Length);
             ms.Close();
-            var stramPic2 = Convert.ToBase64String(arr1);
-
-            return stramPic2;
+            return Convert.ToBase64String(arr1);
         }
 
         /// <summary>

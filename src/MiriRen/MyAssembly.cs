@@ -24,8 +24,7 @@ namespace MiriRen
         {
             // This is fixed text, not read from the assembly's metadata, so it must be edited by
             // hand for each release.
-            string version = "3.7.18.0429";
-            return version;
+            return "3.7.18.0429";
         }
 
         /// <summary>
@@ -38,8 +37,7 @@ namespace MiriRen
             Assembly ass = Assembly.LoadFile(filefullname);
             AssemblyName assName = ass.GetName();
             Version ver = assName.Version;
-            string version = ver.ToString();
-            return version;
+            return ver.ToString();
         }
 
         /// <summary>
@@ -153,8 +151,7 @@ namespace MiriRen
                 Assembly assem = Assembly.GetExecutingAssembly();
                 AssemblyName assemName = assem.GetName();
                 string location = new Uri(assemName.CodeBase).LocalPath;
-                string assFolder = System.IO.Path.GetDirectoryName(location);
-                return assFolder;
+                return System.IO.Path.GetDirectoryName(location);
             }
 
             /// <summary>
@@ -179,11 +176,9 @@ namespace MiriRen
             /// </summary>
             public static string GifCache()
             {
-                string os = string.Empty;
                 // Unlike the other helpers, this one never creates the folder, so callers must
                 // make sure it exists.
-                os = AssFolder() + "\\Cache\\Gif";
-                return os;
+                return AssFolder() + "\\Cache\\Gif";
             }
 
 

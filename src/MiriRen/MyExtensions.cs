@@ -40,8 +40,7 @@ namespace MiriRen
         {
             // "f3" always gives three decimals, e.g. 123.0566 becomes "123.057", using the current
             // culture's decimal separator.
-            var re = num.ToString("f3");
-            return re;
+            return num.ToString("f3");
         }
 
         /// <summary>
@@ -49,8 +48,7 @@ namespace MiriRen
         /// </summary>
         public static string ToStr3(this float num)
         {
-            var re = num.ToString("f3");
-            return re;
+            return num.ToString("f3");
         }
 
         /// <summary>

@@ -100,8 +100,7 @@ namespace MiriRen
             // (10,20) at 0.25 gives (2.5,5). The maths is done in double and narrowed to float.
             double xk = this.StartPoint.X + (this.EndPoint.X - this.StartPoint.X) * ratio;
             double yk = this.StartPoint.Y + (this.EndPoint.Y - this.StartPoint.Y) * ratio;
-            System.Drawing.PointF pf = new PointF((float)(xk), (float)(yk));
-            return pf;
+            return new PointF((float)xk, (float)yk);
         }
 
         #endregion

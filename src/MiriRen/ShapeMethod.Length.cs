@@ -33,8 +33,7 @@ namespace MiriRen
                 float x1 = points[0,0], y1 = points[0,1], x2 = points[1,0], y2 = points[1,1];
                 float dx = x2 - x1;
                 float dy = y2 - y1;
-                double len = Math.Sqrt(dx * dx + dy * dy);
-                return len;
+                return Math.Sqrt(dx * dx + dy * dy);
             }
             else
             {//将其他类型复制为任意多边形进行计算

@@ -207,9 +207,7 @@ namespace MiriRen
         /// <returns></returns>
         public static int NodesCount(this Microsoft.Office.Interop.PowerPoint.ShapeNodes shapeNodes)
         {
-            int result = 0;
-            result = shapeNodes.Count;
-            return result;
+            return shapeNodes.Count;
         }
         /// <summary>
         /// 可视的 全部的数量（有些顶点是看不见的）

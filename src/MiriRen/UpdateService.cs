@@ -144,13 +144,10 @@ namespace MiriRen
         /// <returns></returns>
         public string GetNewVersion()
         {
-            string rev = string.Empty;
             string url = ApiService.ServerRoot + "update/get-version.php";
 
             string postDataStr = "";
-            rev = MyHttpHelper.GetHtmlByUrl(url, postDataStr, "utf-8");
-            
-            return rev;
+            return MyHttpHelper.GetHtmlByUrl(url, postDataStr, "utf-8");
         }
 
         public void UpdateAsnyc( AsyncCallback callback, object @object = null)
@@ -267,13 +264,11 @@ namespace MiriRen
 
         public List<VersionDescription> GetDescriptions()
         {
-            List<VersionDescription> descriptions = new List<VersionDescription>();
             string url = ApiService.ServerRoot + "update/description.php";
             WebClient wc = new WebClient();
             byte[] bytes = wc.DownloadData(url);
             string jsonStr = new UTF8Encoding().GetString(bytes);
-            descriptions = JsonHelper.ToObject<List<VersionDescription>>(jsonStr);
-            return descriptions;
+            return JsonHelper.ToObject<List<VersionDescription>>(jsonStr);
         }
     }
 }

@@ -211,8 +211,7 @@ namespace MiriRen._02BLL
         {
             // This does not mask the inputs, so components outside 0..255 spill into the
             // neighbouring bytes.
-            int rgb = r + g * 256 + b * 256 * 256;
-            return rgb;
+            return r + g * 256 + b * 256 * 256;
         }
 
         /// <summary>
@@ -241,8 +240,7 @@ namespace MiriRen._02BLL
         public static string GetRgbString(int rgb)
         {
             int[] p = GetR_G_B(rgb);
-            string value = string.Format("{0},{1},{2}", p[0], p[1], p[2]);
-            return value;
+            return string.Format("{0},{1},{2}", p[0], p[1], p[2]);
         }
 
         /// <summary>

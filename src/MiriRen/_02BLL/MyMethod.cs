@@ -543,8 +543,7 @@ namespace MiriRen._02BLL
             }
             else
             {
-                List<Shape> newShapes = new List<Shape>();
-                return newShapes;
+                return new List<Shape>();
             }
         }
 
@@ -787,8 +786,7 @@ namespace MiriRen._02BLL
             if (d.Second < 10)
                 second = "0" + second;
 
-            string dateString = year + month + day + hour + minute + second;
-            return dateString;
+            return year + month + day + hour + minute + second;
         }
 
         /// <summary>
