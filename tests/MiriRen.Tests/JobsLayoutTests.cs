@@ -79,7 +79,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J01AboutButtonsOpenTheAboutWindowTitledByTheirLabel()
+        public void AboutButtonsOpenTheAboutWindowTitledByTheirLabel()
         {
             using (var host = new HostDriver())
             {
@@ -89,7 +89,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J02AddInFolderIsHandedToExplorer()
+        public void AddInFolderIsHandedToExplorer()
         {
             // explorer.exe is looked up in PATH: one that writes down its arguments stands in for it.
             string bin = TempDir(), log = Path.Combine(bin, "args.txt"), path = Environment.GetEnvironmentVariable("PATH");
@@ -106,7 +106,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J03CheckUpdateAsksForTheNetworkThenTheServerThenShowsTheUpdateWindow()
+        public void CheckUpdateAsksForTheNetworkThenTheServerThenShowsTheUpdateWindow()
         {
             string root = Settings.Default.serverRoot;
             try
@@ -127,7 +127,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J04BackgroundUpdateUnzipsIntoTheAddInFolderAndTheButtonFollowsItsLabel()
+        public void BackgroundUpdateUnzipsIntoTheAddInFolderAndTheButtonFollowsItsLabel()
         {
             string root = Settings.Default.serverRoot, file = Path.Combine(MyAssembly.GetFolder.AssFolder(), "miriren-update-test.txt");
             Settings.Default.serverRoot = Server;
@@ -154,7 +154,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J06OptionsDialogShowsTab2AtOnceAndSavesTheOptions()
+        public void OptionsDialogShowsTab2AtOnceAndSavesTheOptions()
         {
             using (var host = new HostDriver())
             {
@@ -182,7 +182,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J07Button23SaysItIsNotWritten()
+        public void Button23SaysItIsNotWritten()
         {
             using (var host = new HostDriver())
             {
@@ -192,7 +192,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J08SelectionGoesToANewPresentationOfTheSameSize()
+        public void SelectionGoesToANewPresentationOfTheSameSize()
         {
             using (var host = new HostDriver())
             {
@@ -227,7 +227,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J09PictureOnlyDeckHasEachSlideAsItsBackgroundPicture()
+        public void PictureOnlyDeckHasEachSlideAsItsBackgroundPicture()
         {
             using (var host = new HostDriver())
             {
@@ -259,7 +259,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J10ShapesToGifLandsInTheDesktopFolderUnderItsWindowsName()
+        public void ShapesToGifLandsInTheDesktopFolderUnderItsWindowsName()
         {
             string old = Environment.CurrentDirectory, work = TempDir();
             Environment.CurrentDirectory = work;
@@ -290,7 +290,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J11GifRecorderSavesTheSelectedShapesAsFramesAndInsertsTheGif()
+        public void GifRecorderSavesTheSelectedShapesAsFramesAndInsertsTheGif()
         {
             using (var host = new HostDriver())
             {
@@ -311,7 +311,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J12CopyPictureForQqPutsItsCopyOnTheClipboardAsHtml()
+        public void CopyPictureForQqPutsItsCopyOnTheClipboardAsHtml()
         {
             using (var host = new HostDriver())
             {
@@ -337,7 +337,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J13FavouriteFontGoesToTheSelectedShapesAndShowsForTheSelection()
+        public void FavouriteFontGoesToTheSelectedShapesAndShowsForTheSelection()
         {
             string file = Path.Combine(MyAssembly.GetFolder.AssFolder(), "FavFonts.txt");
             File.WriteAllLines(file, new[] { "DejaVu Sans", "微软雅黑" });
@@ -364,7 +364,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J14FavouriteFontsDialogSavesAndRefillsTheRibbonsList()
+        public void FavouriteFontsDialogSavesAndRefillsTheRibbonsList()
         {
             string file = Path.Combine(MyAssembly.GetFolder.AssFolder(), "FavFonts.txt");
             try
@@ -388,7 +388,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J15TextInTheChosenFontBecomesVectorsThroughTheRibbonsTextToVector()
+        public void TextInTheChosenFontBecomesVectorsThroughTheRibbonsTextToVector()
         {
             using (var host = new HostDriver())
             {
@@ -413,7 +413,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J16ExportFontsCopiesTheFontFilesTheDeckUses()
+        public void ExportFontsCopiesTheFontFilesTheDeckUses()
         {
             // FontUtility reads Windows' font registry key and the fonts folder (~/.fonts under Mono): both are given here.
             const string keyPath = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts";
@@ -451,7 +451,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J17SelectedSlidesOrTheCurrentOneGetTheBlankLayout()
+        public void SelectedSlidesOrTheCurrentOneGetTheBlankLayout()
         {
             using (var host = new HostDriver())
             {
@@ -468,7 +468,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J18ShapesMoveIntoTheSlidesLayoutInPlace()
+        public void ShapesMoveIntoTheSlidesLayoutInPlace()
         {
             using (var host = new HostDriver())
             {
@@ -485,7 +485,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J19TextBoxesAndPicturesBecomePlaceholdersAndBack()
+        public void TextBoxesAndPicturesBecomePlaceholdersAndBack()
         {
             string png = Png(Color.Blue), deck = Path.GetTempFileName();
             File.WriteAllText(deck, ("{'Slides':[{'Layout':9,'Shapes':[" +
@@ -519,7 +519,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J20LayersRestackBySelectionReverseAndByName()
+        public void LayersRestackBySelectionReverseAndByName()
         {
             using (var host = new HostDriver())
             {
@@ -538,7 +538,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J21SelectionGrowsToTheShapesStackedBetweenTwo()
+        public void SelectionGrowsToTheShapesStackedBetweenTwo()
         {
             using (var host = new HostDriver())
             {
@@ -551,7 +551,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J22AlignToTheFirstShapeThePreviousSelectionOrAcrossSlides()
+        public void AlignToTheFirstShapeThePreviousSelectionOrAcrossSlides()
         {
             using (var host = new HostDriver())
             {
@@ -583,7 +583,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J23ShapesChainEdgeToEdgeOrByAPartOfThePrevious()
+        public void ShapesChainEdgeToEdgeOrByAPartOfThePrevious()
         {
             int divide = Settings.Default.alignDivideCount;
             Settings.Default.alignDivideCount = 2;

@@ -243,7 +243,7 @@ namespace MiriRen.Tests
                 host.Click("btnDisplayShapeWithOption", null, "L", "A", "B");
                 button.PropertyChanged -= closing;
 
-                Assert.Equal("[Form] 沿线不等距分布", host.Messages.Trim());   // its Load no longer throws
+                Assert.Equal("[Form] 沿线不等距分布", host.Messages.Trim());   // its Load runs through
                 Assert.Equal(100, preview[0], 0);
                 Assert.InRange(preview[1], 399, 401);   // an open path: the last shape at its end (sampled per point)
                 Assert.Equal(new[] { 0f, 50f }, new[] { a.Left, b.Left });   // closed without OK: put back

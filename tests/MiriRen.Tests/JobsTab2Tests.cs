@@ -48,7 +48,7 @@ namespace MiriRen.Tests
         private static Office.ThemeColorScheme Scheme(HostDriver host) => host.App.ActivePresentation.SlideMaster.Theme.ThemeColorScheme;
 
         [Fact]
-        public void J84TextDirectionTurnsTheTextFrameAndKeepsThePosition()
+        public void TextDirectionTurnsTheTextFrameAndKeepsThePosition()
         {
             using (var host = new HostDriver())
             {
@@ -62,7 +62,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J85ShapeColoursBecomeAThemeColourSetSavedInTheThemeColorsFolder()
+        public void ShapeColoursBecomeAThemeColourSetSavedInTheThemeColorsFolder()
         {
             int option = Settings.Default.newThemeColorBackupOption;
             WithThemeColorsFolder((appData, folder) =>
@@ -95,7 +95,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J86ThemeColourSetEditorWritesTheThemeAndItsFile()
+        public void ThemeColourSetEditorWritesTheThemeAndItsFile()
         {
             WithThemeColorsFolder((appData, folder) =>
             {
@@ -115,7 +115,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J88ColoursAreLinkedToTheNearestThemeColours()
+        public void ColoursAreLinkedToTheNearestThemeColours()
         {
             using (var host = new HostDriver())
             {
@@ -137,7 +137,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J89PickedColourGoesToTheFillLineOrFontOfTheSelection()
+        public void PickedColourGoesToTheFillLineOrFontOfTheSelection()
         {
             using (var host = new HostDriver())
             {
@@ -158,7 +158,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J90SlidesBecomeOneLongImageInTheCache()
+        public void SlidesBecomeOneLongImageInTheCache()
         {
             using (var host = new HostDriver())
             {
@@ -186,7 +186,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J91JoinSlidesLaysTheSlidesOutInColumns()
+        public void JoinSlidesLaysTheSlidesOutInColumns()
         {
             using (var host = new HostDriver())
             {
@@ -209,7 +209,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J92ShapeGoesToTheSlideOriginByCentreFirstNodeOrCorner()
+        public void ShapeGoesToTheSlideOriginByCentreFirstNodeOrCorner()
         {
             using (var host = new HostDriver())
             {
@@ -227,7 +227,7 @@ namespace MiriRen.Tests
         }
 
         [Fact]
-        public void J93CustomIconIsForTheMakersMachineItsFormInsertsTheIcon()
+        public void CustomIconIsForTheMakersMachineItsFormInsertsTheIcon()
         {
             using (var host = new HostDriver())
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Office interop assemblies: the TypeIdentifier marks of the first commit's embedded
+// Stand-in for the Office interop assemblies: the TypeIdentifier marks of the add-in's embedded
 // declarations bind to these attributes, which no compiler reads as "embedded", so the types stay
 // visible to the add-in, the host and the tests.
 using System;

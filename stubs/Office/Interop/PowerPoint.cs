@@ -1,5 +1,5 @@
 // Stand-in for the Office interop assemblies (Microsoft.Office.Interop.PowerPoint): declarations of the
-// PowerPoint objects and members the add-in calls, as plain interfaces. The types the first commit
+// PowerPoint objects and members the add-in calls, as plain interfaces. The types the add-in
 // embedded (src/Microsoft/Office/Interop/PowerPoint/Reference.cs: DocumentWindow, Effect, FillFormat,
 // CustomLayout(s), ...) are declared there and not repeated here. Collections are 1-based as in
 // Office; optional parameters carry Office's defaults. Members Office types as VARIANT/object and the
