@@ -19,8 +19,8 @@ namespace MiriRen
         /// </summary>
         private static void LeftRightPoints(Shape shapeCenter, int iNode, double width, float STEP, YHLineJoinStyle joinStyle, List<PointF> leftPoints, List<PointF> rightPoints)
         {
-            List<PointF> pi = new List<PointF>();
-            List<PointF> pj = new List<PointF>();
+            List<PointF> newLeft = new List<PointF>();
+            List<PointF> newRight = new List<PointF>();
             // If either neighbour lies within 1 unit of this node, nothing is appended. With so
             // short a segment the offset direction would be unstable, so the outline just
             // continues from the neighbouring segments.
@@ -36,15 +36,15 @@ namespace MiriRen
                 // or as a straight line.
                 if (shapeCenter.Nodes[iNode + 1].SegmentType == Office.MsoSegmentType.msoSegmentCurve)
                 {
-                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out pi, out pj);
-                    leftPoints.AddRange(pi);
-                    rightPoints.AddRange(pj);
+                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out newLeft, out newRight);
+                    leftPoints.AddRange(newLeft);
+                    rightPoints.AddRange(newRight);
                 }
                 else
                 {
-                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out pi, out pj);
-                    leftPoints.AddRange(pi);
-                    rightPoints.AddRange(pj);
+                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out newLeft, out newRight);
+                    leftPoints.AddRange(newLeft);
+                    rightPoints.AddRange(newRight);
                 }
             }
             else
@@ -53,11 +53,11 @@ namespace MiriRen
                     shapeCenter.Nodes[iNode + 1].SegmentType == Office.MsoSegmentType.msoSegmentLine)
                 {
                     //两直线
-                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out pi, out pj);
+                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out newLeft, out newRight);
                     SegmentLine previousLeftLine = new SegmentLine(leftPoints[leftPoints.Count - 2], leftPoints[leftPoints.Count - 1]);
-                    SegmentLine currentLeftLine = new SegmentLine(pi[0], pi[1]);
+                    SegmentLine currentLeftLine = new SegmentLine(newLeft[0], newLeft[1]);
                     SegmentLine previousRightLine = new SegmentLine(rightPoints[rightPoints.Count - 2], rightPoints[rightPoints.Count - 1]);
-                    SegmentLine currentRightLine = new SegmentLine(pj[0], pj[1]);
+                    SegmentLine currentRightLine = new SegmentLine(newRight[0], newRight[1]);
                     // The two legs meeting at this node decide the turn. With 9 the right side
                     // gets trimmed and the left side gets the join; with 3 it is the other way
                     // round. Any other value adds both offsets unchanged, with no join.
@@ -75,7 +75,7 @@ namespace MiriRen
                             // For a miter, the crossing point of the two left offset lines
                             // replaces both the old end and the new start, so the outer edges meet
                             // in a sharp corner.
-                            leftPoints[leftPoints.Count - 1] = pi[0] = crossPoint1;
+                            leftPoints[leftPoints.Count - 1] = newLeft[0] = crossPoint1;
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
                         {
@@ -92,7 +92,7 @@ namespace MiriRen
                         // starts at the crossing point. Without this, the two offset edges would
                         // overlap past the corner.
                         rightPoints.RemoveAt(rightPoints.Count - 1);
-                        pj[0] = crossPoint;
+                        newRight[0] = crossPoint;
                     }
                     else if (direction == 3)
                     {
@@ -101,7 +101,7 @@ namespace MiriRen
                         // This mirrors the case for 9: here the left side is trimmed and the right
                         // side receives the join.
                         leftPoints.RemoveAt(leftPoints.Count - 1);
-                        pi[0] = crossPoint;
+                        newLeft[0] = crossPoint;
                         if (joinStyle == YHLineJoinStyle.Bevel)
                         {
                             //斜的，做斜面衔接。自动处理，无需特殊处理
@@ -109,7 +109,7 @@ namespace MiriRen
                         else if (joinStyle == YHLineJoinStyle.Miter)
                         {
                             var crossPoint1 = YHMath.CalculateCrossPoint(previousRightLine, currentRightLine, true)[0];
-                            rightPoints[rightPoints.Count - 1] = pj[0] = crossPoint1;
+                            rightPoints[rightPoints.Count - 1] = newRight[0] = crossPoint1;
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
                         {
@@ -121,13 +121,13 @@ namespace MiriRen
                     }
                     // The new segment is always appended last, after any join points, so the order
                     // of points along each side follows the path.
-                    leftPoints.AddRange(pi);
-                    rightPoints.AddRange(pj);
+                    leftPoints.AddRange(newLeft);
+                    rightPoints.AddRange(newRight);
                 }
                 if (shapeCenter.Nodes[iNode].SegmentType == Office.MsoSegmentType.msoSegmentLine &&
                     shapeCenter.Nodes[iNode + 1].SegmentType == Office.MsoSegmentType.msoSegmentCurve)
                 {//点1是直，点2是曲
-                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out pi, out pj);
+                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out newLeft, out newRight);
                     //获得曲线中间控制点的左右点，并且与两端的偏移线的端点相连，形成梯形，这个梯形在画线的时候删除这部分
                     var p1 = shapeCenter.Nodes[iNode].Point2();
                     var p2 = shapeCenter.Nodes[iNode + 1].Point2();
@@ -143,14 +143,14 @@ namespace MiriRen
                     // These counts are taken before CheckAdjacentCross runs. If the sum is the
                     // same afterwards, no crossing was cut away, which means this is the outer
                     // side of the turn and it needs a join.
-                    int leftCount = leftPoints.Count + pi.Count;
-                    int rightCount = rightPoints.Count + pj.Count;
+                    int leftCount = leftPoints.Count + newLeft.Count;
+                    int rightCount = rightPoints.Count + newRight.Count;
 
                     // Starting at Count - 2 limits the check to the last straight offset edge.
-                    CheckAdjacentCross(leftPoints, pi, leftPoints.Count - 2);
-                    CheckAdjacentCross(rightPoints, pj, rightPoints.Count - 2);
+                    CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - 2);
+                    CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - 2);
                     //自动取消相交的点
-                    if (leftCount == leftPoints.Count + pi.Count)//如果没有取消相交点，
+                    if (leftCount == leftPoints.Count + newLeft.Count)//如果没有取消相交点，
                     {
                         if (joinStyle == YHLineJoinStyle.Miter)
                         {
@@ -158,7 +158,7 @@ namespace MiriRen
                             var pt = YHMath.CalculateCrossPoint(leftFirst, new SegmentLine(p3, p4), true);
                             if (pt.Count > 0)
                             {
-                                pi.Insert(0, pt[0]);
+                                newLeft.Insert(0, pt[0]);
                             }
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
@@ -171,7 +171,7 @@ namespace MiriRen
                             leftPoints.AddRange(points);
                         }
                     }
-                    if (rightCount == rightPoints.Count + pj.Count)
+                    if (rightCount == rightPoints.Count + newRight.Count)
                     {
                         if (joinStyle == YHLineJoinStyle.Miter)
                         {
@@ -179,7 +179,7 @@ namespace MiriRen
                             var pt = YHMath.CalculateCrossPoint(rightFirst, new SegmentLine(p5, p6), true);
                             if (pt.Count > 0)
                             {
-                                pj.Insert(0, pt[0]);
+                                newRight.Insert(0, pt[0]);
                             }
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
@@ -191,26 +191,26 @@ namespace MiriRen
                         }
                     }
                     //中间部分
-                    pi.Insert(0, leftPoints[leftPoints.Count - 1]);
-                    pj.Insert(0, rightPoints[rightPoints.Count - 1]);
+                    newLeft.Insert(0, leftPoints[leftPoints.Count - 1]);
+                    newRight.Insert(0, rightPoints[rightPoints.Count - 1]);
                     //处理交叉点
 
                     //在添加曲线之前，先判断交点，如果有交点，则更换
-                    CheckSelfCross(pi);//曲线偏移，有可能自身相交，需要处理
-                    CheckSelfCross(pj);
+                    CheckSelfCross(newLeft);//曲线偏移，有可能自身相交，需要处理
+                    CheckSelfCross(newRight);
                     // This is checked a second time, after any join points were added, so a join
                     // that overshoots the curve is also cut back.
-                    CheckAdjacentCross(leftPoints, pi, leftPoints.Count - 2);
-                    CheckAdjacentCross(rightPoints, pj, rightPoints.Count - 2);
+                    CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - 2);
+                    CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - 2);
 
 
-                    leftPoints.AddRange(pi);
-                    rightPoints.AddRange(pj);
+                    leftPoints.AddRange(newLeft);
+                    rightPoints.AddRange(newRight);
                 }
                 if (shapeCenter.Nodes[iNode].SegmentType == Office.MsoSegmentType.msoSegmentCurve &&
                     shapeCenter.Nodes[iNode + 1].SegmentType == Office.MsoSegmentType.msoSegmentLine)
                 {//点1是曲，点2是直
-                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out pi, out pj);//后两个 
+                    LeftRightPoints((SegmentLine)new PpSegmentLine(shapeCenter, iNode), width, out newLeft, out newRight);//后两个 
                     List<PointF> pcurveleft = new List<PointF>();
                     List<PointF> pcurveright = new List<PointF>();
                     // The previous curve starts three nodes back: two control nodes and its end
@@ -225,17 +225,17 @@ namespace MiriRen
                     var p5 = YHMath.FouthPointInIsoTrapezium(p2, p1, p4);
                     var p6 = p1.GetPoint(p2, p1, width, "right");
                     var p7 = YHMath.FouthPointInIsoTrapezium(p2, p1, p6);
-                    SegmentLine leftFirst = new SegmentLine(pi[0], pi[1]); //新增线
-                    SegmentLine rightFirst = new SegmentLine(pj[0], pj[1]);//新增
-                    int leftCount = leftPoints.Count + pi.Count;
-                    int rightCount = rightPoints.Count + pj.Count;
+                    SegmentLine leftFirst = new SegmentLine(newLeft[0], newLeft[1]); //新增线
+                    SegmentLine rightFirst = new SegmentLine(newRight[0], newRight[1]);//新增
+                    int leftCount = leftPoints.Count + newLeft.Count;
+                    int rightCount = rightPoints.Count + newRight.Count;
 
                     // Starting at Count minus the number of curve samples limits the check to the
                     // points appended for the previous curve.
-                    CheckAdjacentCross(leftPoints, pi, leftPoints.Count - pcurveleft.Count);
-                    CheckAdjacentCross(rightPoints, pj, rightPoints.Count - pcurveright.Count);
+                    CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - pcurveleft.Count);
+                    CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - pcurveright.Count);
                     //自动取消相交的点
-                    if (leftCount == leftPoints.Count + pi.Count)
+                    if (leftCount == leftPoints.Count + newLeft.Count)
                     {
                         if (joinStyle == YHLineJoinStyle.Miter)
                         {
@@ -247,18 +247,18 @@ namespace MiriRen
                                 // outline and as the start of the line offset. That way each list
                                 // carries the corner once at its end and once at its start.
                                 leftPoints.Add(pt[0]);
-                                pi.Insert(0, pt[0]);
+                                newLeft.Insert(0, pt[0]);
                             }
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
                         {
-                            var newLine = YHMath.Arc(p4, p5, pi[0], pi[1], width);
+                            var newLine = YHMath.Arc(p4, p5, newLeft[0], newLeft[1], width);
                             //画弧线，并且以此为交点
                             var points = newLine.Points(0.1f);
                             leftPoints.AddRange(points);
                         }
                     }
-                    if (rightCount == rightPoints.Count + pj.Count)
+                    if (rightCount == rightPoints.Count + newRight.Count)
                     {
                         if (joinStyle == YHLineJoinStyle.Miter)
                         {
@@ -267,35 +267,35 @@ namespace MiriRen
                             if (pt.Count > 0)
                             {
                                 rightPoints.Add(pt[0]);
-                                pj.Insert(0, pt[0]);
+                                newRight.Insert(0, pt[0]);
                             }
                         }
                         else if (joinStyle == YHLineJoinStyle.Round)
                         {
-                            var newLine = YHMath.Arc(p6, p7, pj[0], pj[1], width);
+                            var newLine = YHMath.Arc(p6, p7, newRight[0], newRight[1], width);
                             //画弧线，并且以此为交点
                             var points = newLine.Points(0.1f);
                             rightPoints.AddRange(points);
                         }
                     }
                     //中间部分
-                    leftPoints.Add(pi[0]);
-                    rightPoints.Add(pj[0]);
+                    leftPoints.Add(newLeft[0]);
+                    rightPoints.Add(newRight[0]);
                     //处理交叉点
 
                     //在添加曲线之前，先判断交点，如果有交点，则更换
                     CheckSelfCross(leftPoints, leftPoints.Count - pcurveleft.Count, leftPoints.Count - 1);//曲线偏移，有可能自身相交，需要处理
                     CheckSelfCross(rightPoints, rightPoints.Count - pcurveright.Count, rightPoints.Count - 1);
-                    CheckAdjacentCross(leftPoints, pi, leftPoints.Count - pcurveleft.Count);
-                    CheckAdjacentCross(rightPoints, pj, rightPoints.Count - pcurveright.Count);
-                    leftPoints.AddRange(pi);
-                    rightPoints.AddRange(pj);
+                    CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - pcurveleft.Count);
+                    CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - pcurveright.Count);
+                    leftPoints.AddRange(newLeft);
+                    rightPoints.AddRange(newRight);
                 }
                 if (shapeCenter.Nodes[iNode].SegmentType == Office.MsoSegmentType.msoSegmentCurve &&
                         shapeCenter.Nodes[iNode + 1].SegmentType == Office.MsoSegmentType.msoSegmentCurve)
                 {
                     //点1和点2都是曲
-                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out pi, out pj);
+                    LeftRightPoints((BezierCurve)new PpBezierCurve(shapeCenter, iNode), width, STEP, out newLeft, out newRight);
                     var oldp1 = shapeCenter.Nodes[iNode - 1].Point2();
                     var oldp2 = shapeCenter.Nodes[iNode].Point2();
                     var oldp3 = shapeCenter.Nodes[iNode + 1].Point2();
@@ -310,20 +310,20 @@ namespace MiriRen
                     var rop14 = oldp1.GetPoint(oldp2, oldp2, width, "right");
                     var rop24 = oldp2.GetPoint(oldp3, oldp2, width, "right");
                     var rop34 = oldp2.GetPoint(oldp3, oldp3, width, "right");
-                    int c101112 = YHMath.Direction(oldp1, oldp2, oldp2, oldp3);
+                    int turnDirection = YHMath.Direction(oldp1, oldp2, oldp2, oldp3);
 
                     if (joinStyle == YHLineJoinStyle.Bevel)
                     {
-                        if (c101112 == 3)
+                        if (turnDirection == 3)
                         {
                             //Right
-                            int countMaxGreater100 = leftPoints.Count - (int)(1.0 / STEP);
-                            for (int i = 0; i <= pi.Count - 2; i++)
+                            int searchFloor = leftPoints.Count - (int)(1.0 / STEP);
+                            for (int i = 0; i <= newLeft.Count - 2; i++)
                             {
-                                SegmentLine lineright = new SegmentLine(pi[i], pi[i + 1]);
+                                SegmentLine lineright = new SegmentLine(newLeft[i], newLeft[i + 1]);
                                 // The search walks backwards, from the newest edge, and stops at
                                 // the first crossing.
-                                for (int j = leftPoints.Count - 1; j >= 1 && j > countMaxGreater100; j--)
+                                for (int j = leftPoints.Count - 1; j >= 1 && j > searchFloor; j--)
                                 {
                                     SegmentLine lineleft = new SegmentLine(leftPoints[j], leftPoints[j - 1]);
                                     var intersects = YHMath.CalculateCrossPoint(lineleft, lineright, false);
@@ -334,10 +334,10 @@ namespace MiriRen
                                         // become the intersection. The new points before i and the
                                         // old points after j are removed, which cuts off the
                                         // overlapping loop on the inner side of the turn.
-                                        leftPoints[j] = pi[i] = intersect;
+                                        leftPoints[j] = newLeft[i] = intersect;
                                         for (int ii = i - 1; ii >= 0; ii--)
                                         {
-                                            pi.RemoveAt(ii);
+                                            newLeft.RemoveAt(ii);
                                         }
                                         for (int j1 = leftPoints.Count - 1; j1 >= j + 1; j1--)
                                         {
@@ -345,37 +345,37 @@ namespace MiriRen
 
                                         }
                                         // Only the inner loop ends here. The outer loop goes on
-                                        // over the shortened pi, whose indexes have shifted.
+                                        // over the shortened newLeft, whose indexes have shifted.
                                         break;
                                     }
                                 }
                             }
-                            CheckAdjacentCross(leftPoints, pi, leftPoints.Count - 2);
-                            leftPoints.AddRange(pi);
-                            CheckAdjacentCross(rightPoints, pj, rightPoints.Count - 2);
-                            rightPoints.AddRange(pj);
+                            CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - 2);
+                            leftPoints.AddRange(newLeft);
+                            CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - 2);
+                            rightPoints.AddRange(newRight);
                         }
-                        else if (c101112 == 9)
+                        else if (turnDirection == 9)
                         {
-                            CheckAdjacentCross(leftPoints, pi, leftPoints.Count - 2);
-                            leftPoints.AddRange(pi);
+                            CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - 2);
+                            leftPoints.AddRange(newLeft);
 
                             //Left
-                            int countMaxGreater100 = rightPoints.Count - (int)(1.0 / STEP);
-                            for (int i = 0; i <= pj.Count - 2; i++)
+                            int searchFloor = rightPoints.Count - (int)(1.0 / STEP);
+                            for (int i = 0; i <= newRight.Count - 2; i++)
                             {
-                                SegmentLine lineleft = new SegmentLine(pj[i], pj[i + 1]);
-                                for (int j = rightPoints.Count - 1; j >= 1 && j > countMaxGreater100; j--)
+                                SegmentLine lineleft = new SegmentLine(newRight[i], newRight[i + 1]);
+                                for (int j = rightPoints.Count - 1; j >= 1 && j > searchFloor; j--)
                                 {
                                     SegmentLine lineright = new SegmentLine(rightPoints[j], rightPoints[j - 1]);
                                     var intersects = YHMath.CalculateCrossPoint(lineright, lineleft, false);
                                     if (intersects.Count > 0)
                                     {
                                         var intersect = intersects[0];
-                                        rightPoints[j] = pj[i] = intersect;
+                                        rightPoints[j] = newRight[i] = intersect;
                                         for (int ii = i - 1; ii >= 0; ii--)
                                         {
-                                            pj.RemoveAt(ii);
+                                            newRight.RemoveAt(ii);
                                         }
                                         for (int j1 = rightPoints.Count - 1; j1 >= j + 1; j1--)
                                         {
@@ -385,20 +385,20 @@ namespace MiriRen
                                     }
                                 }
                             }
-                            CheckAdjacentCross(rightPoints, pj, rightPoints.Count - 2);
-                            rightPoints.AddRange(pj);
+                            CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - 2);
+                            rightPoints.AddRange(newRight);
                         }
                         else
                         {
-                            CheckAdjacentCross(leftPoints, pi, leftPoints.Count - 2);
-                            leftPoints.AddRange(pi);
-                            CheckAdjacentCross(rightPoints, pj, rightPoints.Count - 2);
-                            rightPoints.AddRange(pj);
+                            CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - 2);
+                            leftPoints.AddRange(newLeft);
+                            CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - 2);
+                            rightPoints.AddRange(newRight);
                         }
                     }
                     else if (joinStyle == YHLineJoinStyle.Miter)
                     {
-                        if (c101112 == 9)
+                        if (turnDirection == 9)
                         {
                             //中间
                             var intersects = YHMath.CalculateCrossPoint(op13, op14, op24, op34, true);
@@ -406,45 +406,45 @@ namespace MiriRen
                             {
                                 var pIntersect = intersects[0];
                                 leftPoints.Add(pIntersect);
-                                pi.Insert(0, pIntersect);
+                                newLeft.Insert(0, pIntersect);
                             }
                             //Right
-                            CheckAdjacentCross(leftPoints, pi, leftPoints.Count - (int)(1.0 / STEP));
-                            leftPoints.AddRange(pi);
-                            var countMaxGreater100 = rightPoints.Count - (int)(1.0 / STEP);
-                            CheckAdjacentCross(rightPoints, pj, countMaxGreater100);
-                            rightPoints.AddRange(pj);
+                            CheckAdjacentCross(leftPoints, newLeft, leftPoints.Count - (int)(1.0 / STEP));
+                            leftPoints.AddRange(newLeft);
+                            var searchFloor = rightPoints.Count - (int)(1.0 / STEP);
+                            CheckAdjacentCross(rightPoints, newRight, searchFloor);
+                            rightPoints.AddRange(newRight);
                         }
-                        else if (c101112 == 3)
+                        else if (turnDirection == 3)
                         {
                             //Right
-                            int countMaxGreater100 = leftPoints.Count - (int)(1.0 / STEP);
-                            CheckAdjacentCross(leftPoints, pi, countMaxGreater100);
-                            leftPoints.AddRange(pi);
+                            int searchFloor = leftPoints.Count - (int)(1.0 / STEP);
+                            CheckAdjacentCross(leftPoints, newLeft, searchFloor);
+                            leftPoints.AddRange(newLeft);
                             //中间
                             var intersects = YHMath.CalculateCrossPoint(rop13, rop14, rop24, rop34, true);
                             if (intersects.Count > 0)
                             {
                                 var pIntersect = intersects[0];
                                 rightPoints.Add(pIntersect);
-                                pj.Insert(0, pIntersect);
+                                newRight.Insert(0, pIntersect);
                             }
-                            CheckAdjacentCross(rightPoints, pj, rightPoints.Count - (int)(1.0 / STEP));
-                            rightPoints.AddRange(pj);
+                            CheckAdjacentCross(rightPoints, newRight, rightPoints.Count - (int)(1.0 / STEP));
+                            rightPoints.AddRange(newRight);
                         }
                         else
                         {
-                            int countMaxGreater100 = leftPoints.Count - (int)(1.0 / STEP);
-                            CheckAdjacentCross(leftPoints, pi, countMaxGreater100);
-                            leftPoints.AddRange(pi);
-                            var countMaxGreater200Left = rightPoints.Count - (int)(1.0 / STEP);
-                            CheckAdjacentCross(rightPoints, pj, countMaxGreater200Left);
-                            rightPoints.AddRange(pj);
+                            int searchFloor = leftPoints.Count - (int)(1.0 / STEP);
+                            CheckAdjacentCross(leftPoints, newLeft, searchFloor);
+                            leftPoints.AddRange(newLeft);
+                            var searchFloorRight = rightPoints.Count - (int)(1.0 / STEP);
+                            CheckAdjacentCross(rightPoints, newRight, searchFloorRight);
+                            rightPoints.AddRange(newRight);
                         }
                     }
                     else if (joinStyle == YHLineJoinStyle.Round)
                     {
-                        if (c101112 == 9)
+                        if (turnDirection == 9)
                         {
                             //弧线
                             var newLine = YHMath.Arc(op13, op14, op24, op34, width);
@@ -453,23 +453,23 @@ namespace MiriRen
                             var points = newLine.Points(0.1f);
                             leftPoints.AddRange(points);
 
-                            leftPoints.AddRange(pi);
+                            leftPoints.AddRange(newLeft);
                             //Right
-                            var countMaxGreater200Right = rightPoints.Count - (int)(1.0 / STEP);
-                            for (int i = 0; i <= pj.Count - 2; i++)
+                            var searchFloorRight = rightPoints.Count - (int)(1.0 / STEP);
+                            for (int i = 0; i <= newRight.Count - 2; i++)
                             {
-                                SegmentLine lineleft = new SegmentLine(pj[i], pj[i + 1]);
-                                for (int j = rightPoints.Count - 1; j >= 1 && j > countMaxGreater200Right; j--)
+                                SegmentLine lineleft = new SegmentLine(newRight[i], newRight[i + 1]);
+                                for (int j = rightPoints.Count - 1; j >= 1 && j > searchFloorRight; j--)
                                 {
                                     SegmentLine lineright = new SegmentLine(rightPoints[j], rightPoints[j - 1]);
                                     var intersects = YHMath.CalculateCrossPoint(lineright, lineleft, false);
                                     if (intersects.Count > 0)
                                     {
                                         var intersect = intersects[0];
-                                        rightPoints[j] = pj[i] = intersect;
+                                        rightPoints[j] = newRight[i] = intersect;
                                         for (int ii = i - 1; ii >= 0; ii--)
                                         {
-                                            pj.RemoveAt(ii);
+                                            newRight.RemoveAt(ii);
                                         }
                                         for (int j1 = rightPoints.Count - 1; j1 >= j + 1; j1--)
                                         {
@@ -480,26 +480,26 @@ namespace MiriRen
                                     }
                                 }
                             }
-                            rightPoints.AddRange(pj);
+                            rightPoints.AddRange(newRight);
                         }
-                        else if (c101112 == 3)
+                        else if (turnDirection == 3)
                         {
                             //Left
-                            var countMaxGreater200Left = leftPoints.Count - (int)(1.0 / STEP);
-                            for (int i = 0; i <= pi.Count - 2; i++)
+                            var searchFloorLeft = leftPoints.Count - (int)(1.0 / STEP);
+                            for (int i = 0; i <= newLeft.Count - 2; i++)
                             {
-                                SegmentLine lineright = new SegmentLine(pi[i], pi[i + 1]);
-                                for (int j = leftPoints.Count - 1; j >= 1 && j > countMaxGreater200Left; j--)
+                                SegmentLine lineright = new SegmentLine(newLeft[i], newLeft[i + 1]);
+                                for (int j = leftPoints.Count - 1; j >= 1 && j > searchFloorLeft; j--)
                                 {
                                     SegmentLine lineleft = new SegmentLine(leftPoints[j], leftPoints[j - 1]);
                                     var intersects = YHMath.CalculateCrossPoint(lineleft, lineright, false);
                                     if (intersects.Count > 0)
                                     {
                                         var intersect = intersects[0];
-                                        leftPoints[j] = pi[i] = intersect;
+                                        leftPoints[j] = newLeft[i] = intersect;
                                         for (int ii = i - 1; ii >= 0; ii--)
                                         {
-                                            pi.RemoveAt(ii);
+                                            newLeft.RemoveAt(ii);
                                         }
                                         for (int j1 = leftPoints.Count - 1; j1 >= j + 1; j1--)
                                         {
@@ -509,18 +509,18 @@ namespace MiriRen
                                     }
                                 }
                             }
-                            leftPoints.AddRange(pi);
+                            leftPoints.AddRange(newLeft);
                             //中间
                             var newLine = YHMath.Arc(rop13, rop14, rop24, rop34, width);
                             var points = newLine.Points(0.1f);
                             rightPoints.AddRange(points);
 
-                            rightPoints.AddRange(pj);
+                            rightPoints.AddRange(newRight);
                         }
                         else
                         {
-                            leftPoints.AddRange(pi);
-                            rightPoints.AddRange(pj);
+                            leftPoints.AddRange(newLeft);
+                            rightPoints.AddRange(newRight);
                         }
                     }
                 }
@@ -529,7 +529,7 @@ namespace MiriRen
         #region 根据中心线计算左右的点列表
         /// <summary>
         /// A straight segment is offset by width on each side. Each list gets exactly two points,
-        /// start then end, and that is what the joins above rely on when they read pi[0] and pi[1].
+        /// start then end, and that is what the joins above rely on when they read newLeft[0] and newLeft[1].
         /// </summary>
         private static void LeftRightPoints(SegmentLine line, double width, out List<PointF> leftPoints, out List<PointF> rightPoints)
         {
@@ -556,24 +556,24 @@ namespace MiriRen
             float yLeft1 = y1;
             float step = STEP;
             #region 第1点
-            var angle111223 = YHMath.Angle(x1, y1, x2, y2);
+            var tangentAngle = YHMath.Angle(x1, y1, x2, y2);
             // Adding 270 degrees gives the left normal and adding 90 gives the right normal,
             // wrapped into the range 0 to 360. For example, a tangent at 30 degrees gives a left
             // direction of 300 and a right direction of 120.
-            var angle270 = angle111223 + 270;
-            if (angle270 >= 360) angle270 -= 360;
-            var point111 = YHMath.GetPoint(x1, y1, angle270, width);
+            var leftNormalAngle = tangentAngle + 270;
+            if (leftNormalAngle >= 360) leftNormalAngle -= 360;
+            var leftStart = YHMath.GetPoint(x1, y1, leftNormalAngle, width);
             // Every offset point is rounded, so two sides of a joint that should meet can come out
             // exactly equal.
-            point111.Round();
-            PointF point111223 = new PointF(point111.X, point111.Y);
-            leftPoints.Add(point111223);
-            var angle90 = angle111223 + 90;
-            if (angle90 >= 360) angle90 -= 360;
-            var point112 = YHMath.GetPoint(x1, y1, angle90, width);
-            point112.Round();
-            PointF point113 = new PointF(point112.X, point112.Y);
-            rightPoints.Add(point113);
+            leftStart.Round();
+            PointF leftStartF = new PointF(leftStart.X, leftStart.Y);
+            leftPoints.Add(leftStartF);
+            var rightNormalAngle = tangentAngle + 90;
+            if (rightNormalAngle >= 360) rightNormalAngle -= 360;
+            var rightStart = YHMath.GetPoint(x1, y1, rightNormalAngle, width);
+            rightStart.Round();
+            PointF rightStartF = new PointF(rightStart.X, rightStart.Y);
+            rightPoints.Add(rightStartF);
             #endregion
 
             // The first interior sample is taken at t = STEP. Inside the loop, each normal is
@@ -589,16 +589,16 @@ namespace MiriRen
             {
                 xLeft2 = (float)Bezier.Bezier3(x1, x2, x3, x4, step);
                 yLeft2 = (float)Bezier.Bezier3(y1, y2, y3, y4, step);
-                angle111223 = YHMath.Angle(xLeft1, yLeft1, xLeft2, yLeft2);
-                angle270 = angle111223 + 270;
-                if (angle270 >= 360) angle270 -= 360;
-                var point1 = YHMath.GetPoint(xLeft1, yLeft1, angle270, width);
+                tangentAngle = YHMath.Angle(xLeft1, yLeft1, xLeft2, yLeft2);
+                leftNormalAngle = tangentAngle + 270;
+                if (leftNormalAngle >= 360) leftNormalAngle -= 360;
+                var point1 = YHMath.GetPoint(xLeft1, yLeft1, leftNormalAngle, width);
                 point1.Round();
                 PointF point2 = new PointF(point1.X, point1.Y);
                 leftPoints.Add(point2);
-                angle90 = angle111223 + 90;
-                if (angle90 >= 360) angle90 -= 360;
-                var point3 = YHMath.GetPoint(xLeft1, yLeft1, angle90, width);
+                rightNormalAngle = tangentAngle + 90;
+                if (rightNormalAngle >= 360) rightNormalAngle -= 360;
+                var point3 = YHMath.GetPoint(xLeft1, yLeft1, rightNormalAngle, width);
                 point3.Round();
                 PointF point4 = new PointF(point3.X, point3.Y);
                 rightPoints.Add(point4);
@@ -610,15 +610,15 @@ namespace MiriRen
                 // separately below.
                 if (Math.Abs(1f - step) < 0.00001)
                 {
-                    angle111223 = YHMath.Angle(xLeft1, yLeft1, x4, y4);
-                    angle270 = angle111223 + 270;
-                    if (angle270 >= 360) angle270 -= 360;
-                    var point5 = YHMath.GetPoint(xLeft1, yLeft1, angle270, width);
+                    tangentAngle = YHMath.Angle(xLeft1, yLeft1, x4, y4);
+                    leftNormalAngle = tangentAngle + 270;
+                    if (leftNormalAngle >= 360) leftNormalAngle -= 360;
+                    var point5 = YHMath.GetPoint(xLeft1, yLeft1, leftNormalAngle, width);
                     point5.Round();
                     leftPoints.Add(new PointF(point5.X, point5.Y));
-                    angle90 = angle111223 + 90;
-                    if (angle90 >= 360) angle90 -= 360;
-                    var point6 = YHMath.GetPoint(xLeft1, yLeft1, angle90, width);
+                    rightNormalAngle = tangentAngle + 90;
+                    if (rightNormalAngle >= 360) rightNormalAngle -= 360;
+                    var point6 = YHMath.GetPoint(xLeft1, yLeft1, rightNormalAngle, width);
                     point6.Round();
                     rightPoints.Add(new PointF(point6.X, point6.Y));
                     break;
@@ -630,19 +630,19 @@ namespace MiriRen
             // The normal at the end uses the last control leg, x3,y3 to x4,y4, which is the true
             // tangent of the curve at t = 1. This keeps the end in line with the control-leg
             // offsets used by the joins.
-            angle111223 = YHMath.Angle(x3, y3, x4, y4);
-            angle270 = angle111223 + 270;
-            if (angle270 >= 360) angle270 -= 360;
-            var point12211 = YHMath.GetPoint(x4, y4, angle270, width);
-            point12211.Round();
-            PointF point2111 = new PointF(point12211.X, point12211.Y);
-            leftPoints.Add(point2111);
-            angle90 = angle111223 + 90;
-            if (angle90 >= 360) angle90 -= 360;
-            var point311 = YHMath.GetPoint(x4, y4, angle90, width);
-            point311.Round();
-            PointF point411 = new PointF(point311.X, point311.Y);
-            rightPoints.Add(point411);
+            tangentAngle = YHMath.Angle(x3, y3, x4, y4);
+            leftNormalAngle = tangentAngle + 270;
+            if (leftNormalAngle >= 360) leftNormalAngle -= 360;
+            var leftEnd = YHMath.GetPoint(x4, y4, leftNormalAngle, width);
+            leftEnd.Round();
+            PointF leftEndF = new PointF(leftEnd.X, leftEnd.Y);
+            leftPoints.Add(leftEndF);
+            rightNormalAngle = tangentAngle + 90;
+            if (rightNormalAngle >= 360) rightNormalAngle -= 360;
+            var rightEnd = YHMath.GetPoint(x4, y4, rightNormalAngle, width);
+            rightEnd.Round();
+            PointF rightEndF = new PointF(rightEnd.X, rightEnd.Y);
+            rightPoints.Add(rightEndF);
             #endregion
             // Where the curve bends tighter than width, its offset forms small loops. These are
             // cut out here, before the samples are returned.

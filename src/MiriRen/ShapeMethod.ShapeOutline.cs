@@ -59,8 +59,8 @@ namespace MiriRen
                 shapecopy.Nodes.Insert(1, Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
                 shapecopy.Nodes.Delete(2);
             }
-            List<PointF> Node1Points = new List<PointF>();
-            List<PointF> Node2Points = new List<PointF>();
+            List<PointF> leftPoints = new List<PointF>();
+            List<PointF> rightPoints = new List<PointF>();
             YHLineJoinStyle yhJoinStyle = YHLineJoinStyle.Miter;
             // The loop stops at Count - 1 because each pass handles the segment from nodeidx to
             // the node after it. A curve takes three nodes: two control points and the end point.
@@ -71,10 +71,10 @@ namespace MiriRen
                 // Only the join style from the last pass is kept. The closed-shape corner handling
                 // below uses that value.
                 yhJoinStyle = shapecopy.Line.JoinStyle();
-                // This appends the left-side offset points of the current segment to Node1Points
-                // and the right-side points to Node2Points. Both lists keep path order, which the
+                // This appends the left-side offset points of the current segment to leftPoints
+                // and the right-side points to rightPoints. Both lists keep path order, which the
                 // joins and the final ring rely on.
-                LeftRightPoints(shapecopy, nodeidx, shapeoutlineweight, STEP, yhJoinStyle, Node1Points, Node2Points);
+                LeftRightPoints(shapecopy, nodeidx, shapeoutlineweight, STEP, yhJoinStyle, leftPoints, rightPoints);
                 if (shapecopy.Nodes[nodeidx + 1].SegmentType == Microsoft.Office.Core.MsoSegmentType.msoSegmentCurve)//下一个是曲线的时候
                 {
                     nodeidx = nodeidx + 2;
@@ -89,10 +89,10 @@ namespace MiriRen
                 {
                     // Each closing-corner case needs at least two points on each side, because it
                     // reads the last two and the first two of each list.
-                    SegmentLine endsegLine1 = new SegmentLine(Node1Points[Node1Points.Count - 2], Node1Points[Node1Points.Count - 1]);
-                    SegmentLine startsegLine1 = new SegmentLine(Node1Points[0], Node1Points[1]);
-                    SegmentLine endsegLine2 = new SegmentLine(Node2Points[Node2Points.Count - 2], Node2Points[Node2Points.Count - 1]);
-                    SegmentLine startsegLine2 = new SegmentLine(Node2Points[0], Node2Points[1]);
+                    SegmentLine endsegLine1 = new SegmentLine(leftPoints[leftPoints.Count - 2], leftPoints[leftPoints.Count - 1]);
+                    SegmentLine startsegLine1 = new SegmentLine(leftPoints[0], leftPoints[1]);
+                    SegmentLine endsegLine2 = new SegmentLine(rightPoints[rightPoints.Count - 2], rightPoints[rightPoints.Count - 1]);
+                    SegmentLine startsegLine2 = new SegmentLine(rightPoints[0], rightPoints[1]);
                     //startsegLine1补全闭合处的角部轮廓
                     int clock = YHMath.Direction(shapecopy.Nodes[lastnodeidx - 1].Point2(), shapecopy.Nodes[lastnodeidx].Point2(), shapecopy.Nodes[lastnodeidx].Point2(), shapecopy.Nodes[2].Point2());
                     if (yhJoinStyle == YHLineJoinStyle.Bevel)
@@ -102,12 +102,12 @@ namespace MiriRen
                             PointF crossPoint = YHMath.CalculateCrossPoint(endsegLine2, startsegLine2, true)[0];
                             // The first and last point are set to the same crossing so that side's
                             // ring meets itself exactly at the seam.
-                            Node2Points[Node2Points.Count - 1] = Node2Points[0] = crossPoint;
+                            rightPoints[rightPoints.Count - 1] = rightPoints[0] = crossPoint;
                         }
                         else if (clock == 3)
                         {
                             PointF crossPoint = YHMath.CalculateCrossPoint(endsegLine1, startsegLine1, true)[0];
-                            Node1Points[Node1Points.Count - 1] = Node1Points[0] = crossPoint;
+                            leftPoints[leftPoints.Count - 1] = leftPoints[0] = crossPoint;
                         }
                     }
                     else if (yhJoinStyle == YHLineJoinStyle.Miter)
@@ -115,9 +115,9 @@ namespace MiriRen
                         // For a miter, both sides are extended to the crossing of their end and
                         // start offset lines, so the closing corner is sharp on both sides.
                         PointF crossPoint = YHMath.CalculateCrossPoint(endsegLine1, startsegLine1, true)[0];//计算交点
-                        Node1Points[Node1Points.Count - 1] = Node1Points[0] = crossPoint;//进行替换交点
+                        leftPoints[leftPoints.Count - 1] = leftPoints[0] = crossPoint;//进行替换交点
                         PointF crossPoint2 = YHMath.CalculateCrossPoint(endsegLine2, startsegLine2, true)[0];//计算交点
-                        Node2Points[Node2Points.Count - 1] = Node2Points[0] = crossPoint2;//进行替换交点
+                        rightPoints[rightPoints.Count - 1] = rightPoints[0] = crossPoint2;//进行替换交点
                     }
                     else if (yhJoinStyle == YHLineJoinStyle.Round)
                     {
@@ -134,20 +134,20 @@ namespace MiriRen
                                 // appended, so the arc closes the ring back to the first point.
                                 lpfs = curve.Points(0.1f);//两线增面距离一样的时候，圆心和内面点是一个点；
                             }
-                            Node1Points.AddRange(lpfs);
+                            leftPoints.AddRange(lpfs);
                             PointF crossPoint2 = YHMath.CalculateCrossPoint(endsegLine2, startsegLine2, true)[0];//计算交点
-                            Node2Points[Node2Points.Count - 1] = Node2Points[0] = crossPoint2;//进行替换交点
+                            rightPoints[rightPoints.Count - 1] = rightPoints[0] = crossPoint2;//进行替换交点
                         }
                         else if (clock == 3)
                         {
                             PointF crossPoint = YHMath.CalculateCrossPoint(endsegLine1, startsegLine1, true)[0];//计算交点
-                            Node1Points[Node1Points.Count - 1] = Node1Points[0] = crossPoint;//进行替换交点
+                            leftPoints[leftPoints.Count - 1] = leftPoints[0] = crossPoint;//进行替换交点
                             List<PointF> lpfs = new List<PointF>();//弧形的宽度要等于轮廓线的宽度
                             {
                                 BezierCurve curve = YHMath.Arc(endsegLine2, startsegLine2, shapeoutlineweight);//生成曲线
                                 lpfs = curve.Points(0.1f);//两线增面距离一样的时候，圆心和内面点是一个点；
                             }
-                            Node2Points.AddRange(lpfs);
+                            rightPoints.AddRange(lpfs);
                         }
                     }
                 }
@@ -167,12 +167,12 @@ namespace MiriRen
                     PointF startPoint2 = shapecopy.Nodes[2].Point2();
                     // These are the left and right offset lines of the first segment, each a
                     // half-width away. They serve as the line the end of the contour is joined to.
-                    var direction = YHMath.GetPoint(startPoint1, startPoint2, startPoint1, shapeoutlineweight, "left");
-                    var direction2 = YHMath.GetPoint(startPoint1, startPoint2, startPoint2, shapeoutlineweight, "left");
-                    var direction1 = YHMath.GetPoint(startPoint1, startPoint2, startPoint1, shapeoutlineweight, "right");
-                    var direction12 = YHMath.GetPoint(startPoint1, startPoint2, startPoint2, shapeoutlineweight, "right");
-                    SegmentLine endsegLine1 = new SegmentLine(Node1Points[Node1Points.Count - 2], Node1Points[Node1Points.Count - 1]);
-                    SegmentLine endsegLine2 = new SegmentLine(Node2Points[Node2Points.Count - 2], Node2Points[Node2Points.Count - 1]);
+                    var leftStart = YHMath.GetPoint(startPoint1, startPoint2, startPoint1, shapeoutlineweight, "left");
+                    var leftEnd = YHMath.GetPoint(startPoint1, startPoint2, startPoint2, shapeoutlineweight, "left");
+                    var rightStart = YHMath.GetPoint(startPoint1, startPoint2, startPoint1, shapeoutlineweight, "right");
+                    var rightEnd = YHMath.GetPoint(startPoint1, startPoint2, startPoint2, shapeoutlineweight, "right");
+                    SegmentLine endsegLine1 = new SegmentLine(leftPoints[leftPoints.Count - 2], leftPoints[leftPoints.Count - 1]);
+                    SegmentLine endsegLine2 = new SegmentLine(rightPoints[rightPoints.Count - 2], rightPoints[rightPoints.Count - 1]);
                     int clock = YHMath.Direction(endPoint1, endPoint2, startPoint1, startPoint2);
                     if (yhJoinStyle == YHLineJoinStyle.Bevel)
                     {
@@ -181,11 +181,11 @@ namespace MiriRen
                             // For a bevel, only the side that overlaps itself at the seam is
                             // trimmed. The range runs from the end of the first curve's samples up
                             // to the second-last point.
-                            CheckAdjacentCross(Node2Points, lastN1PointRightList.Count - 1, Node2Points.Count - 2);
+                            CheckAdjacentCross(rightPoints, lastN1PointRightList.Count - 1, rightPoints.Count - 2);
                         }
                         else if (clock == 3)
                         {
-                            CheckAdjacentCross(Node1Points, lastN1PointLeftList.Count - 1, Node1Points.Count - 2);
+                            CheckAdjacentCross(leftPoints, lastN1PointLeftList.Count - 1, leftPoints.Count - 2);
                         }
                     }
                     else if (yhJoinStyle == YHLineJoinStyle.Miter)
@@ -194,15 +194,15 @@ namespace MiriRen
                         {
                             // The miter point is inserted at the front, so the contour starts at
                             // the corner. The other side is only trimmed where it crosses itself.
-                            var pf = YHMath.CalculateCrossPoint(endsegLine1, new SegmentLine(direction, direction2), true)[0];
-                            Node1Points.Insert(0, pf);
-                            CheckAdjacentCross(Node2Points, lastN1PointRightList.Count, Node2Points.Count - 2);
+                            var pf = YHMath.CalculateCrossPoint(endsegLine1, new SegmentLine(leftStart, leftEnd), true)[0];
+                            leftPoints.Insert(0, pf);
+                            CheckAdjacentCross(rightPoints, lastN1PointRightList.Count, rightPoints.Count - 2);
                         }
                         else if (clock == 3)
                         {
-                            CheckAdjacentCross(Node1Points, lastN1PointLeftList.Count, Node1Points.Count - 2);
-                            var pf = YHMath.CalculateCrossPoint(endsegLine2, new SegmentLine(direction1, direction12), true)[0];
-                            Node2Points.Insert(0, pf);
+                            CheckAdjacentCross(leftPoints, lastN1PointLeftList.Count, leftPoints.Count - 2);
+                            var pf = YHMath.CalculateCrossPoint(endsegLine2, new SegmentLine(rightStart, rightEnd), true)[0];
+                            rightPoints.Insert(0, pf);
                         }
                     }
                     else if (yhJoinStyle == YHLineJoinStyle.Round)
@@ -211,17 +211,17 @@ namespace MiriRen
                         {
                             // The arc runs from the last offset segment to the start segment's
                             // offset line. Appending it closes the outer side around the seam.
-                            BezierCurve curve = YHMath.Arc(Node1Points[Node1Points.Count - 2], Node1Points[Node1Points.Count - 1], direction, direction2, shapeoutlineweight);
+                            BezierCurve curve = YHMath.Arc(leftPoints[leftPoints.Count - 2], leftPoints[leftPoints.Count - 1], leftStart, leftEnd, shapeoutlineweight);
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node1Points.AddRange(lpf);
-                            CheckAdjacentCross(Node2Points, lastN1PointRightList.Count - 1, Node2Points.Count - 2);
+                            leftPoints.AddRange(lpf);
+                            CheckAdjacentCross(rightPoints, lastN1PointRightList.Count - 1, rightPoints.Count - 2);
                         }
                         else if (clock == 3)
                         {
-                            CheckAdjacentCross(Node1Points, lastN1PointLeftList.Count - 1, Node1Points.Count - 2);
-                            BezierCurve curve = YHMath.Arc(Node2Points[Node2Points.Count - 2], Node2Points[Node2Points.Count - 1], direction1, direction12, shapeoutlineweight);//生成曲线
+                            CheckAdjacentCross(leftPoints, lastN1PointLeftList.Count - 1, leftPoints.Count - 2);
+                            BezierCurve curve = YHMath.Arc(rightPoints[rightPoints.Count - 2], rightPoints[rightPoints.Count - 1], rightStart, rightEnd, shapeoutlineweight);//生成曲线
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node2Points.AddRange(lpf);
+                            rightPoints.AddRange(lpf);
                         }
                     }
                 }
@@ -243,10 +243,10 @@ namespace MiriRen
                     PointF pf1 = shapecopy.Nodes[lastnodeidx - 1].Point2();
                     PointF pf2 = shapecopy.Nodes[lastnodeidx].Point2();
                     PointF pf3 = shapecopy.Nodes[2].Point2();
-                    var direction = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "left");
-                    var direction2 = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "left");
-                    var direction1 = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "right");
-                    var direction12 = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "right");
+                    var leftStart = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "left");
+                    var leftEnd = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "left");
+                    var rightStart = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "right");
+                    var rightEnd = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "right");
 
                     SegmentLine segLine1 = new SegmentLine(lastN1PointLeftList[0], lastN1PointLeftList[1]);
                     SegmentLine segLine2 = new SegmentLine(lastN1PointRightList[0], lastN1PointRightList[1]);
@@ -264,42 +264,42 @@ namespace MiriRen
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Miter)
                         {
-                            PointF pf = YHMath.CalculateCrossPoint(segLine1, new SegmentLine(direction, direction2), true)[0];
+                            PointF pf = YHMath.CalculateCrossPoint(segLine1, new SegmentLine(leftStart, leftEnd), true)[0];
                             // The miter point is both appended and inserted at the front, so the
                             // ring starts and ends on the same corner.
-                            Node1Points.Add(pf);
-                            Node1Points.Insert(0, pf);//进行替换交点
+                            leftPoints.Add(pf);
+                            leftPoints.Insert(0, pf);//进行替换交点
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Round)
                         {
-                            BezierCurve curve = YHMath.Arc(direction, direction2,
+                            BezierCurve curve = YHMath.Arc(leftStart, leftEnd,
                                 lastN1PointLeftList[0], lastN1PointLeftList[1], shapeoutlineweight);
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node1Points.AddRange(lpf);
+                            leftPoints.AddRange(lpf);
                         }
                         // The first segment's offset on the inner side can cut into the corner.
                         // The range lies between that segment and the closing curve's samples.
-                        CheckAdjacentCross(Node2Points, 1, Node2Points.Count - Node2Points2.Count);//形状的第1条线段，可能会切入圆角当中
+                        CheckAdjacentCross(rightPoints, 1, rightPoints.Count - Node2Points2.Count);//形状的第1条线段，可能会切入圆角当中
                     }
                     else if (clock == 3)
                     {
-                        CheckAdjacentCross(Node1Points, 1, Node1Points.Count - Node1Points2.Count);
+                        CheckAdjacentCross(leftPoints, 1, leftPoints.Count - Node1Points2.Count);
                         if (yhJoinStyle == YHLineJoinStyle.Bevel)
                         {
                             ;
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Miter)
                         {
-                            PointF pf = YHMath.CalculateCrossPoint(segLine2, new SegmentLine(direction1, direction12), true)[0];
-                            Node2Points.Add(pf);
-                            Node2Points.Insert(0, pf);//进行替换交点
+                            PointF pf = YHMath.CalculateCrossPoint(segLine2, new SegmentLine(rightStart, rightEnd), true)[0];
+                            rightPoints.Add(pf);
+                            rightPoints.Insert(0, pf);//进行替换交点
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Round)
                         {
-                            BezierCurve curve = YHMath.Arc(direction1, direction12,
+                            BezierCurve curve = YHMath.Arc(rightStart, rightEnd,
                                 lastN1PointRightList[0], lastN1PointRightList[1], shapeoutlineweight);
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node2Points.AddRange(lpf);
+                            rightPoints.AddRange(lpf);
                         }
                     }
                 }
@@ -312,14 +312,14 @@ namespace MiriRen
                     PointF pf3 = shapecopy.Nodes[2].Point2();
                     // For two curves, the chords from the last node to its neighbours stand in for
                     // the tangents at the seam when building the offset lines.
-                    var direction = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "left");
-                    var direction2 = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "left");
-                    var direction3 = YHMath.GetPoint(pf2, pf3, pf2, shapeoutlineweight, "left");
-                    var direction4 = YHMath.GetPoint(pf2, pf3, pf3, shapeoutlineweight, "left");
-                    var direction1 = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "right");
-                    var direction12 = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "right");
-                    var direction13 = YHMath.GetPoint(pf2, pf3, pf2, shapeoutlineweight, "right");
-                    var direction14 = YHMath.GetPoint(pf2, pf3, pf3, shapeoutlineweight, "right");
+                    var leftStart = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "left");
+                    var leftEnd = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "left");
+                    var leftStartNext = YHMath.GetPoint(pf2, pf3, pf2, shapeoutlineweight, "left");
+                    var leftEndNext = YHMath.GetPoint(pf2, pf3, pf3, shapeoutlineweight, "left");
+                    var rightStart = YHMath.GetPoint(pf1, pf2, pf1, shapeoutlineweight, "right");
+                    var rightEnd = YHMath.GetPoint(pf1, pf2, pf2, shapeoutlineweight, "right");
+                    var rightStartNext = YHMath.GetPoint(pf2, pf3, pf2, shapeoutlineweight, "right");
+                    var rightEndNext = YHMath.GetPoint(pf2, pf3, pf3, shapeoutlineweight, "right");
 
                     List<PointF> lastN1PointLeftList = new List<PointF>();
                     List<PointF> lastN1PointRightList = new List<PointF>();
@@ -338,41 +338,41 @@ namespace MiriRen
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Miter)
                         {
-                            PointF pf = YHMath.CalculateCrossPoint(new SegmentLine(direction, direction2),
-                                new SegmentLine(direction3, direction4), true)[0];
-                            Node1Points.Add(pf);
-                            Node1Points.Insert(0, pf);//进行替换交点
+                            PointF pf = YHMath.CalculateCrossPoint(new SegmentLine(leftStart, leftEnd),
+                                new SegmentLine(leftStartNext, leftEndNext), true)[0];
+                            leftPoints.Add(pf);
+                            leftPoints.Insert(0, pf);//进行替换交点
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Round)
                         {
-                            BezierCurve curve = YHMath.Arc(direction, direction2, direction3, direction4, shapeoutlineweight);
+                            BezierCurve curve = YHMath.Arc(leftStart, leftEnd, leftStartNext, leftEndNext, shapeoutlineweight);
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node1Points.AddRange(lpf);
+                            leftPoints.AddRange(lpf);
                         }
                         // The inner side is trimmed between the end of the first curve's samples
                         // and the start of the closing curve's samples.
-                        CheckAdjacentCross(Node2Points, N1PointRightList.Count - 1, Node2Points.Count - lastN1PointRightList.Count);
+                        CheckAdjacentCross(rightPoints, N1PointRightList.Count - 1, rightPoints.Count - lastN1PointRightList.Count);
                         //形状的第1条线段，可能会切入圆角当中
                     }
                     else if (clock == 3)
                     {
-                        CheckAdjacentCross(Node1Points, N1PointLeftList.Count - 1, Node1Points.Count - lastN1PointLeftList.Count);
+                        CheckAdjacentCross(leftPoints, N1PointLeftList.Count - 1, leftPoints.Count - lastN1PointLeftList.Count);
                         if (yhJoinStyle == YHLineJoinStyle.Bevel)
                         {
                             ;
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Miter)
                         {
-                            PointF pf = YHMath.CalculateCrossPoint(new SegmentLine(direction1, direction12),
-                                new SegmentLine(direction13, direction14), true)[0];
-                            Node2Points.Add(pf);
-                            Node2Points.Insert(0, pf);//进行替换交点
+                            PointF pf = YHMath.CalculateCrossPoint(new SegmentLine(rightStart, rightEnd),
+                                new SegmentLine(rightStartNext, rightEndNext), true)[0];
+                            rightPoints.Add(pf);
+                            rightPoints.Insert(0, pf);//进行替换交点
                         }
                         else if (yhJoinStyle == YHLineJoinStyle.Round)
                         {
-                            BezierCurve curve = YHMath.Arc(direction1, direction12, direction13, direction14, shapeoutlineweight);
+                            BezierCurve curve = YHMath.Arc(rightStart, rightEnd, rightStartNext, rightEndNext, shapeoutlineweight);
                             List<PointF> lpf = curve.Points(0.1f);
-                            Node2Points.AddRange(lpf);
+                            rightPoints.AddRange(lpf);
                         }
                     }
                 }
@@ -390,67 +390,67 @@ namespace MiriRen
                 {
                     // A square cap pushes each end out by half the stroke width, perpendicular to
                     // the line joining the two side points. Both cap corners are added to
-                    // Node1Points. Node2Points is reversed later, so the ring passes through them.
-                    PointF point1 = YHMath.GetPoint(Node1Points[0], Node2Points[0], Node1Points[0], shapeoutlineweight, "right");
-                    PointF point2 = YHMath.GetPoint(Node1Points[0], Node2Points[0], Node2Points[0], shapeoutlineweight, "right");
-                    Node1Points.Insert(0, point1);//左侧加头，往里缩
-                    Node1Points.Insert(0, point2);
-                    PointF point3 = YHMath.GetPoint(Node1Points[Node1Points.Count - 1], Node2Points[Node2Points.Count - 1],
-                        Node1Points[Node1Points.Count - 1], shapeoutlineweight, "left");
-                    PointF point4 = YHMath.GetPoint(Node1Points[Node1Points.Count - 1], Node2Points[Node2Points.Count - 1],
-                        Node2Points[Node2Points.Count - 1], shapeoutlineweight, "left");
-                    Node1Points.Add(point3);//左侧加头，往里缩
-                    Node1Points.Add(point4);
+                    // leftPoints. rightPoints is reversed later, so the ring passes through them.
+                    PointF point1 = YHMath.GetPoint(leftPoints[0], rightPoints[0], leftPoints[0], shapeoutlineweight, "right");
+                    PointF point2 = YHMath.GetPoint(leftPoints[0], rightPoints[0], rightPoints[0], shapeoutlineweight, "right");
+                    leftPoints.Insert(0, point1);//左侧加头，往里缩
+                    leftPoints.Insert(0, point2);
+                    PointF point3 = YHMath.GetPoint(leftPoints[leftPoints.Count - 1], rightPoints[rightPoints.Count - 1],
+                        leftPoints[leftPoints.Count - 1], shapeoutlineweight, "left");
+                    PointF point4 = YHMath.GetPoint(leftPoints[leftPoints.Count - 1], rightPoints[rightPoints.Count - 1],
+                        rightPoints[rightPoints.Count - 1], shapeoutlineweight, "left");
+                    leftPoints.Add(point3);//左侧加头，往里缩
+                    leftPoints.Add(point4);
                 }
                 else if (yhlineCapStyle == YHLineCapStyle.msoLineCapRound)//圆头的，需要处理
                 {
                     // A round cap is drawn as two cubic quarter arcs. 0.552 is the usual factor
                     // for handle length in a Bezier circle approximation. A 10 pt stroke gives
                     // radius 5 and handles of about 2.76.
-                    PointF center1 = YHMath.GetPoint(shapecopy.Nodes[1].Point2(), Node1Points[0], shapecopy.Nodes[1].Point2(), shapeoutlineweight, "left");
+                    PointF center1 = YHMath.GetPoint(shapecopy.Nodes[1].Point2(), leftPoints[0], shapecopy.Nodes[1].Point2(), shapeoutlineweight, "left");
                     PointF center11 = YHMath.GetPoint(center1, shapecopy.Nodes[1].Point2(), center1, shapeoutlineweight * 0.552, "left");
-                    PointF center12 = YHMath.GetPoint(Node2Points[0], Node1Points[0], Node1Points[0], shapeoutlineweight * 0.552, "left");
-                    PointF center13 = YHMath.GetPoint(Node2Points[0], Node1Points[0], Node2Points[0], shapeoutlineweight * 0.552, "left");
+                    PointF center12 = YHMath.GetPoint(rightPoints[0], leftPoints[0], leftPoints[0], shapeoutlineweight * 0.552, "left");
+                    PointF center13 = YHMath.GetPoint(rightPoints[0], leftPoints[0], rightPoints[0], shapeoutlineweight * 0.552, "left");
                     PointF center14 = YHMath.MirrorPoint(center11, center1);
-                    BezierCurve curve = new BezierCurve(center1, center11, center12, Node1Points[0]);
+                    BezierCurve curve = new BezierCurve(center1, center11, center12, leftPoints[0]);
                     List<System.Drawing.PointF> lpfs = curve.Points(0.1f);//M1到内侧点1
                     // InsertRange at index 0 puts each arc in front of the left side. The second
                     // insert goes before the first, so the cap runs from the right start point
                     // through the tip to the left start point.
-                    Node1Points.InsertRange(0, lpfs);
+                    leftPoints.InsertRange(0, lpfs);
                     {
-                        BezierCurve curve2 = new BezierCurve(Node2Points[0], center13, center14, center1);
+                        BezierCurve curve2 = new BezierCurve(rightPoints[0], center13, center14, center1);
                         List<System.Drawing.PointF> lpfs2 = curve2.Points(0.1f);//M2到内侧点2
-                        Node1Points.InsertRange(0, lpfs2);
+                        leftPoints.InsertRange(0, lpfs2);
                     }
-                    PointF center2 = YHMath.GetPoint(Node1Points[Node1Points.Count - 1], shapecopy.Nodes[shapecopy.Nodes.Count].Point2(),
+                    PointF center2 = YHMath.GetPoint(leftPoints[leftPoints.Count - 1], shapecopy.Nodes[shapecopy.Nodes.Count].Point2(),
                         shapecopy.Nodes[shapecopy.Nodes.Count].Point2(), shapeoutlineweight, "left");
-                    PointF pf23 = YHMath.GetPoint(Node1Points[Node1Points.Count - 1], Node2Points[Node2Points.Count - 1],
-                        Node1Points[Node1Points.Count - 1], shapeoutlineweight * 0.552, "left");
+                    PointF pf23 = YHMath.GetPoint(leftPoints[leftPoints.Count - 1], rightPoints[rightPoints.Count - 1],
+                        leftPoints[leftPoints.Count - 1], shapeoutlineweight * 0.552, "left");
                     PointF pf24 = YHMath.GetPoint(shapecopy.Nodes[shapecopy.Nodes.Count].Point2(), center2, center2,
                         shapeoutlineweight * 0.552, "left");
                     PointF pf21 = YHMath.MirrorPoint(pf24, center2);
-                    PointF pf22 = YHMath.GetPoint(Node1Points[Node1Points.Count - 1], Node2Points[Node2Points.Count - 1],
-                        Node2Points[Node2Points.Count - 1], shapeoutlineweight * 0.552, "left");
+                    PointF pf22 = YHMath.GetPoint(leftPoints[leftPoints.Count - 1], rightPoints[rightPoints.Count - 1],
+                        rightPoints[rightPoints.Count - 1], shapeoutlineweight * 0.552, "left");
                     {
-                        BezierCurve curve3 = new BezierCurve(Node1Points[Node1Points.Count - 1], pf23, pf24, center2);
+                        BezierCurve curve3 = new BezierCurve(leftPoints[leftPoints.Count - 1], pf23, pf24, center2);
                         // The end cap is sampled at 0.2, which gives about six points per quarter,
                         // coarser than the start cap.
                         List<System.Drawing.PointF> lpfs3 = curve3.Points(0.2f);//内侧点1的最后点到M3
-                        Node1Points.AddRange(lpfs3);
+                        leftPoints.AddRange(lpfs3);
                     }
                     {
-                        BezierCurve curve4 = new BezierCurve(center2, pf21, pf22, Node2Points[Node2Points.Count - 1]);
+                        BezierCurve curve4 = new BezierCurve(center2, pf21, pf22, rightPoints[rightPoints.Count - 1]);
                         List<System.Drawing.PointF> lpfs4 = curve4.Points(0.2f);//M3到内侧点2的最后点
-                        // Both end-cap quarters go onto Node1Points. That lets the single ring go
+                        // Both end-cap quarters go onto leftPoints. That lets the single ring go
                         // from left to the tip and then return along the reversed right side.
-                        Node1Points.AddRange(lpfs4);
+                        leftPoints.AddRange(lpfs4);
                     }
                 }
             }
             // Neighbouring points closer than 0.1 in both X and Y are dropped, so the freeform
             // gets no zero-length segments.
-            var xs = new List<List<PointF>>() { Node1Points, Node2Points };
+            var xs = new List<List<PointF>>() { leftPoints, rightPoints };
             xs.ForEach(ps =>
             {
                 // The loop runs backwards, so RemoveAt never shifts a point that has not been
@@ -472,40 +472,40 @@ namespace MiriRen
             float l2EndnodeX = shapecopy.Nodes[shapecopy.Nodes.Count].Points[1, 1];
             float l2EndnodeY = shapecopy.Nodes[shapecopy.Nodes.Count].Points[1, 2];
 
-            float a1 = l2EndnodeX - l1StartnodeX;
-            float a2 = l2EndnodeY - l1StartnodeY;
-            double a3 = Math.Sqrt(a1 * a1 + a2 * a2);
+            float dx = l2EndnodeX - l1StartnodeX;
+            float dy = l2EndnodeY - l1StartnodeY;
+            double startEndGap = Math.Sqrt(dx * dx + dy * dy);
             // A closed path gives two separate rings, outer and inner, which are combined so the
             // inner one becomes a hole. An open path gives one ring around the whole stroke.
-            if (a3 < 2)
+            if (startEndGap < 2)
             {
                 Microsoft.Office.Interop.PowerPoint.Shape shape1;
                 {
                     Microsoft.Office.Interop.PowerPoint.FreeformBuilder freeform = slide.Shapes.BuildFreeform(
-                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node1Points[0].X, Node1Points[0].Y);
-                    for (int i = 1; i < Node1Points.Count; i++)
+                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, leftPoints[0].X, leftPoints[0].Y);
+                    for (int i = 1; i < leftPoints.Count; i++)
                     {
                         freeform.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
-                            Node1Points[i].X, Node1Points[i].Y, 0, 0, 0, 0);
+                            leftPoints[i].X, leftPoints[i].Y, 0, 0, 0, 0);
                     }
                     shape1 = freeform.ConvertToShape();
                     // Adding the first point again at the end closes the ring.
                     shape1.Nodes.Insert(shape1.Nodes.Count, Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
-                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node1Points[0].X, Node1Points[0].Y, 0, 0, 0, 0);
+                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, leftPoints[0].X, leftPoints[0].Y, 0, 0, 0, 0);
                     shape1.Name = shape.Name + " 轮廓1 ";
                 }
                 Microsoft.Office.Interop.PowerPoint.Shape shape2;
                 {
                     Microsoft.Office.Interop.PowerPoint.FreeformBuilder freeform = slide.Shapes.BuildFreeform(
-                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node2Points[0].X, Node2Points[0].Y);
-                    for (int i = 1; i < Node2Points.Count; i++)
+                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, rightPoints[0].X, rightPoints[0].Y);
+                    for (int i = 1; i < rightPoints.Count; i++)
                     {
                         freeform.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
-                            Node2Points[i].X, Node2Points[i].Y, 0, 0, 0, 0);
+                            rightPoints[i].X, rightPoints[i].Y, 0, 0, 0, 0);
                     }
                     shape2 = freeform.ConvertToShape();
                     shape2.Nodes.Insert(shape2.Nodes.Count, Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
-                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node2Points[0].X, Node2Points[0].Y, 0, 0, 0, 0);
+                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, rightPoints[0].X, rightPoints[0].Y, 0, 0, 0, 0);
                     shape2.Name = shape.Name + " 轮廓2 ";
                 }
                 var oshapes = new List<Shape>() { shape1, shape2 };
@@ -518,24 +518,24 @@ namespace MiriRen
                     s.Line.ForeColor.RGB = 255;
                     s.Line.Weight = 0.01f;
                 });
-                Shape ss1 = null;
+                Shape mergedOutline = null;
                 // Version 15 and later use the built-in merge. Older versions combine through the
                 // XML route.
                 if(MyAssembly.PowerPointVersion() >= 15)
                 {
                     //EX版本的合并
-                     ss1 = oshapes.MergeShapesEx(Microsoft.Office.Core.MsoMergeCmd.msoMergeCombine);
+                     mergedOutline = oshapes.MergeShapesEx(Microsoft.Office.Core.MsoMergeCmd.msoMergeCombine);
                 }
                 else
                 {
                     //XML的合并
-                    ss1 = MergeShapesByXml(slide, oshapes, true);
+                    mergedOutline = MergeShapesByXml(slide, oshapes, true);
                 }
                 // If the merge gives nothing, both rings are still returned as separate shapes, so
                 // the caller always gets the outline.
-                if (ss1 != null)
+                if (mergedOutline != null)
                 {
-                    shapes.Add(ss1);
+                    shapes.Add(mergedOutline);
                 }
                 else
                 {
@@ -546,22 +546,22 @@ namespace MiriRen
             else
             {
                 Microsoft.Office.Interop.PowerPoint.FreeformBuilder freeform = slide.Shapes.BuildFreeform(
-                    Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node1Points[0].X, Node1Points[0].Y);
-                for (int i = 1; i < Node1Points.Count; i++)
+                    Microsoft.Office.Core.MsoEditingType.msoEditingCorner, leftPoints[0].X, leftPoints[0].Y);
+                for (int i = 1; i < leftPoints.Count; i++)
                 {
                     freeform.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
-                        Node1Points[i].X, Node1Points[i].Y, 0, 0, 0, 0);
+                        leftPoints[i].X, leftPoints[i].Y, 0, 0, 0, 0);
                 };
                 // Going down the right side in reverse joins the end of the left side to the end
                 // of the right side, which forms one non-crossing loop.
-                for (int i = Node2Points.Count - 1; i >= 0; i--)
+                for (int i = rightPoints.Count - 1; i >= 0; i--)
                 {
                     freeform.AddNodes(Microsoft.Office.Core.MsoSegmentType.msoSegmentLine, Microsoft.Office.Core.MsoEditingType.msoEditingCorner,
-                        Node2Points[i].X, Node2Points[i].Y, 0, 0, 0, 0);
+                        rightPoints[i].X, rightPoints[i].Y, 0, 0, 0, 0);
                 };
                 Microsoft.Office.Interop.PowerPoint.Shape shape1 = freeform.ConvertToShape();
                 shape1.Nodes.Insert(shape1.Nodes.Count, Microsoft.Office.Core.MsoSegmentType.msoSegmentLine,
-                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, Node1Points[0].X, Node1Points[0].Y, 0, 0, 0, 0);
+                        Microsoft.Office.Core.MsoEditingType.msoEditingCorner, leftPoints[0].X, leftPoints[0].Y, 0, 0, 0, 0);
                 shape1.Fill.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
                 shape1.Line.Visible = Microsoft.Office.Core.MsoTriState.msoTrue;
                 shape1.Line.ForeColor.RGB = 255;
