@@ -60,7 +60,7 @@ namespace MiriRen
                 List<Shape> lines = new List<Shape>();
                 // One list per source shape, in the same order as items, holding the node index
                 // where each piece ends.
-                List<List<int>> allLines = new List<List<int>>(); // 存放各条perLength线 详细位置索引
+                List<List<int>> cutIndexesPerShape = new List<List<int>>(); // 存放各条perLength线 详细位置索引
                 // 等分位置清单
                 for (int i = 0; i < items.Count; i++)
                 {
@@ -68,18 +68,18 @@ namespace MiriRen
                     double totalLength = ShapeMethod.Length(item.Line);
 
                     double perLength = totalLength / count;
-                    List<int> equality = new List<int>();
-                    int fr = 1;
+                    List<int> cutIndexes = new List<int>();
+                    int segmentStart = 1;
                     for (int c = 0; c < count; c++)
                     {
                         double all = 0;  // 目前为止，总共有多长
                         // The loop stops one short of Nodes.Count because node index+1 is read.
                         // Count is re-read on every pass because splits add nodes.
-                        for (int index = fr; index < item.Nodes.Count; index++)  // 每段曲线，遍历所有的点
+                        for (int index = segmentStart; index < item.Nodes.Count; index++)  // 每段曲线，遍历所有的点
                         {
                             if (item.Nodes[index + 1].SegmentType == MsoSegmentType.msoSegmentLine)
                             {
-                                fr = index + 1;
+                                segmentStart = index + 1;
                                 PpSegmentLine currentItem = new PpSegmentLine(item, index);
                                 // A total within 0.0001 of perLength counts as an exact fit. If
                                 // the last segment is reached while still slightly short from
@@ -88,7 +88,7 @@ namespace MiriRen
                                 if (Math.Abs(all + currentItem.Length - perLength) < 0.0001 ||
                                     all + currentItem.Length < perLength && index + 1 == item.Nodes.Count)
                                 {//刚好满足
-                                    equality.Add(index + 1);
+                                    cutIndexes.Add(index + 1);
                                     break;
                                 }
                                 if (all + currentItem.Length > perLength)
@@ -98,12 +98,12 @@ namespace MiriRen
                                     // falls at (100-60)/80 = 0.5.
                                     var point = currentItem.Insert((perLength - all) / currentItem.Length);
                                     // Nodes.Insert adds the new node after node index, so the
-                                    // split point becomes node index+1. fr already equals index+1,
+                                    // split point becomes node index+1. segmentStart already equals index+1,
                                     // so the next piece starts exactly at the split.
                                     item.Nodes.Insert(index, MsoSegmentType.msoSegmentLine,
                                         MsoEditingType.msoEditingCorner,
                                         point.X, point.Y, 0, 0, 0, 0);
-                                    equality.Add(index + 1);
+                                    cutIndexes.Add(index + 1);
                                     break;
                                 }
                                 if (all + currentItem.Length < perLength)
@@ -117,12 +117,12 @@ namespace MiriRen
                                 // A curve segment spans three nodes: two control points, then its
                                 // end node. So the next segment starts at index+3, and that end
                                 // node is what gets recorded as the cut.
-                                fr = index + 3;
+                                segmentStart = index + 3;
                                 PpBezierCurve currentItem = new PpBezierCurve(item, index);
                                 if (Math.Abs(all + currentItem.Length - perLength) < 0.0001 ||
                                     all + currentItem.Length < perLength && index + 3 == item.Nodes.Count)
                                 {//刚好满足
-                                    equality.Add(fr);
+                                    cutIndexes.Add(segmentStart);
                                     break;
                                 }
                                 if (all + currentItem.Length > perLength)
@@ -143,7 +143,7 @@ namespace MiriRen
                                     // controls. The original end node then closes the second half.
                                     item.Nodes.SetPosition2(index + 4, temp2.ControlPoint1.X, temp2.ControlPoint1.Y);
                                     item.Nodes.SetPosition2(index + 5, temp2.ControlPoint2.X, temp2.ControlPoint2.Y);
-                                    equality.Add(fr);
+                                    cutIndexes.Add(segmentStart);
                                     break;
                                 }
                                 if (all + currentItem.Length < perLength)
@@ -155,23 +155,23 @@ namespace MiriRen
                             }
                         }
                     }
-                    allLines.Add(equality);
+                    cutIndexesPerShape.Add(cutIndexes);
                 }
 
                 for (int i = 0; i < items.Count; i++)
                 {//遍历源形状
                     var current = items[i];//源形状
-                    var location = allLines[i]; // 当前形状，被平均划分的位置
+                    var location = cutIndexesPerShape[i]; // 当前形状，被平均划分的位置
                     int equalityIndex = 1;
                     int nextStop = 0;
-                    float n1 = 0;
-                    float n2 = 0;
+                    float endX = 0;
+                    float endY = 0;
                     float pre1 = 0;
                     float pre2 = 0;
-                    float now1 = 0;
-                    float now2 = 0;
-                    float next1 = 0;
-                    float next2 = 0;
+                    float ctrl1X = 0;
+                    float ctrl1Y = 0;
+                    float ctrl2X = 0;
+                    float ctrl2Y = 0;
 
                     for (int j = 0; j < count; j++)
                     {
@@ -194,10 +194,10 @@ namespace MiriRen
                             else
                             {
                                 PpBezierCurve.CurverPoint(current, equalityIndex, ref pre1, ref pre2,
-                                    ref now1, ref now2, ref next1, ref next2,
-                                    ref n1, ref n2);
+                                    ref ctrl1X, ref ctrl1Y, ref ctrl2X, ref ctrl2Y,
+                                    ref endX, ref endY);
                                 freeformBuilder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner,
-                                    now1, now2, next1, next2, n1, n2);
+                                    ctrl1X, ctrl1Y, ctrl2X, ctrl2Y, endX, endY);
                                 // A curve consumes three nodes, matching the cut indices recorded
                                 // above.
                                 equalityIndex += 3;
@@ -246,17 +246,17 @@ namespace MiriRen
                 shapeRange = selection.ChildShapeRange;
 
             List<PowerPoint.Shape> items = new List<PowerPoint.Shape>();
-            foreach (PowerPoint.Shape i in shapeRange)
+            foreach (PowerPoint.Shape line in shapeRange)
             {
                 // Only single-segment shapes are compared: straight lines, or freeforms with
                 // exactly two nodes.
-                if (i.Type == MsoShapeType.msoLine || (i.Type == MsoShapeType.msoFreeform && i.Nodes.Count == 2))
+                if (line.Type == MsoShapeType.msoLine || (line.Type == MsoShapeType.msoFreeform && line.Nodes.Count == 2))
                 {
-                    items.Add(i);
+                    items.Add(line);
                 }
             }
 
-            List<PowerPoint.Shape> delete = new List<PowerPoint.Shape>();
+            List<PowerPoint.Shape> duplicates = new List<PowerPoint.Shape>();
             for (int i = 0; i < items.Count; i++)
             {
                 float[,] orginPoints = items[i].Type == MsoShapeType.msoLine ?
@@ -286,19 +286,19 @@ namespace MiriRen
                     bool same2 = Math.Abs(d1 * d1 + d2 * d2) < 1 && Math.Abs(d3 * d3 + d4 * d4) < 1;
                     if (same || same2)
                     {
-                        delete.Add(items[j]);
+                        duplicates.Add(items[j]);
                         items.RemoveAt(j);
                     }
                 }
             }
 
             // 从右向左删除
-            for (int i = delete.Count - 1; i >= 0; i--)
+            for (int i = duplicates.Count - 1; i >= 0; i--)
             {
 
                 // Shapes are deleted only after all comparisons are done, so none is read after
                 // deletion.
-                delete[i].Delete();
+                duplicates[i].Delete();
             }
             MessageBox.Show("完成");
         }

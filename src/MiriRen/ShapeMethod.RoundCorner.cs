@@ -35,16 +35,16 @@ namespace MiriRen
             float x1 = 0, y1 = 0, v11 = 0, v12 = 0;
             Vector vec1 = null;
             Vector vec2 = null;
-            List<DoublePoint> selectionresult = new List<DoublePoint>();
-            float startx1 = 0, starty1 = 0, endx1 = 0, endy1 = 0, endx2 = 0, endy2 = 0, v21 = 0, v22 = 0;
-            bool addto2 = false;
-            bool addto1 = false;
+            List<DoublePoint> arcPoints = new List<DoublePoint>();
+            float startx1 = 0, starty1 = 0, endx1 = 0, endy1 = 0, ctrl1X = 0, ctrl1Y = 0, v21 = 0, v22 = 0;
+            bool nearPrevY = false;
+            bool nearPrevX = false;
             bool descendend = false;
-            FreeformBuilder others = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, vecShape.Nodes[1].Points[1, 1], vecShape.Nodes[1].Points[1, 2]);
+            FreeformBuilder builder = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, vecShape.Nodes[1].Points[1, 1], vecShape.Nodes[1].Points[1, 2]);
             float prevalx =vecShape.Nodes[1].Points[1, 1];
             float prevaly = vecShape.Nodes[1].Points[1, 2];
             int a = 0, b = 0, c = 0;
-            bool ate = false; 
+            bool wrapped = false; 
             for (int i = 1; i < lastnode; i++)
             {
                 a = i; b = i + 1; c = i + 2;
@@ -55,13 +55,13 @@ namespace MiriRen
                       if (isclose)
                     {
                         c = 1;
-                        ate = true;
+                        wrapped = true;
                     }
                     else
                     {
                         if (nodesx[nodesx.Count].SegmentType == MsoSegmentType.msoSegmentLine)
                         {
-                            others.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+                            builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
                                 vecShape.Nodes[lastnode].Points[1, 1], vecShape.Nodes[lastnode].Points[1, 2],
                                 0, 0, 0, 0);
                         }
@@ -76,7 +76,7 @@ namespace MiriRen
                     y1 = vecShape.Nodes[a].Points[1, 2];
                     v11 = vecShape.Nodes[b].Points[1, 1];
                     v12 = vecShape.Nodes[b].Points[1, 2];
-                    if (!ate)
+                    if (!wrapped)
                     {
                         endx1 = vecShape.Nodes[c].Points[1, 1];
                         endy1 = vecShape.Nodes[c].Points[1, 2];
@@ -97,36 +97,36 @@ namespace MiriRen
                     vec2 = new Vector(new DoublePoint(v11, v12), new DoublePoint(endx1, endy1));
                     // The returned list is read as arc start, first control point, second control
                     // point and arc end, in that order.
-                    selectionresult = YHMath.FindArcRelativePoints(new DoublePoint(v11, v12), vec1, vec2, radius);
-                    startx1 = (float)selectionresult[0].X;
-                    starty1 = (float)selectionresult[0].Y;
-                    endx2 = (float)selectionresult[1].X;
-                    endy2=(float)selectionresult[1].Y;
-                    v21 = (float)selectionresult[2].X;
-                    v22 = (float)selectionresult[2].Y;
-                    endx1 = (float)selectionresult[3].X;
-                    endy1 = (float)selectionresult[3].Y;
+                    arcPoints = YHMath.FindArcRelativePoints(new DoublePoint(v11, v12), vec1, vec2, radius);
+                    startx1 = (float)arcPoints[0].X;
+                    starty1 = (float)arcPoints[0].Y;
+                    ctrl1X = (float)arcPoints[1].X;
+                    ctrl1Y=(float)arcPoints[1].Y;
+                    v21 = (float)arcPoints[2].X;
+                    v22 = (float)arcPoints[2].Y;
+                    endx1 = (float)arcPoints[3].X;
+                    endy1 = (float)arcPoints[3].Y;
                     // Snaps to the arc start only when the previous end point is within 2 units on
                     // both axes; otherwise a straight line is drawn to the arc start first, so the
                     // gap is never bridged by the curve itself.
-                    addto1 = Math.Abs(prevalx - startx1) < 2;
-                    addto2 = Math.Abs(prevaly - starty1) < 2;
-                    if (addto1 && addto2)
+                    nearPrevX = Math.Abs(prevalx - startx1) < 2;
+                    nearPrevY = Math.Abs(prevaly - starty1) < 2;
+                    if (nearPrevX && nearPrevY)
                     {
-                        others.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner,
-                            endx2, endy2, v21, v22, endx1, endy1);
+                        builder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner,
+                            ctrl1X, ctrl1Y, v21, v22, endx1, endy1);
 
                     }
                     else
                     {
-                        others.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+                        builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
                             startx1, starty1, 0, 0, 0, 0);
-                        others.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner,
-                            endx2, endy2, v21, v22, endx1, endy1);
+                        builder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner,
+                            ctrl1X, ctrl1Y, v21, v22, endx1, endy1);
                     }
                     prevalx = endx1;
                     prevaly = endy1;
-                    if (ate) descendend = true;
+                    if (wrapped) descendend = true;
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace MiriRen
                     {
                         startx1 = (float)vecShape.Nodes[i + 1].Points[1, 1];
                         starty1 = (float)vecShape.Nodes[i + 1].Points[1, 2];
-                        others.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, startx1, starty1, 0, 0, 0, 0);
+                        builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, startx1, starty1, 0, 0, 0, 0);
                     }
                     else
                     {
@@ -142,7 +142,7 @@ namespace MiriRen
                         v22 = (float)vecShape.Nodes[i + 1].Points[1, 2];
                         v11 = (float)vecShape.Nodes[i + 2].Points[1, 1];
                         v12 = (float)vecShape.Nodes[i + 2].Points[1, 2];
-                        others.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner, v21, v22, v11, v12,
+                        builder.AddNodes(MsoSegmentType.msoSegmentCurve, MsoEditingType.msoEditingCorner, v21, v22, v11, v12,
                             (float)vecShape.Nodes[i + 3].Points[1, 1], (float)vecShape.Nodes[i + 3].Points[1, 2]);
                         // A curved segment takes three nodes (two control points and an end
                         // point), so those are copied unchanged and skipped.
@@ -151,7 +151,7 @@ namespace MiriRen
                 }
 
             }
-            Shape returnshape = others.ConvertToShape();
+            Shape returnshape = builder.ConvertToShape();
             if (descendend)
             {
                 // For a closed outline whose last corner was rounded, moves the first node onto

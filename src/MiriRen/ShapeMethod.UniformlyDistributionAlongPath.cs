@@ -10,13 +10,13 @@ namespace MiriRen
     public static partial class ShapeMethod
     {
         //匀速运动
-        private static void UniformlyDistribution(Shape shape1, List<Shape> shapes, bool autoRotate, string center)
+        private static void UniformlyDistribution(Shape shape1, List<Shape> shapes, bool autoRotate, string anchor)
         {
 
             // Distributes shapes at equal spacing along shape1: a straight line, or any other
-            // shape walked node by node as cubic Bézier segments. center is "center" or "lefttop";
+            // shape walked node by node as cubic Bézier segments. anchor is "center" or "lefttop";
             // any other value moves nothing but rotation still applies on the curve path.
-            int q = 0;//运动图形计数器
+            int placedCount = 0;//运动图形计数器
             int n = shapes.Count;
             if (n == 0)
                 return;
@@ -32,7 +32,7 @@ namespace MiriRen
                 // start.
                 float xx = n > 1 ? (pointX2 - pointX1) / (n - 1) : 0;
                 float yy = n > 1 ? (pointY2 - pointY1) / (n - 1) : 0;
-                if (center == "center")
+                if (anchor == "center")
                 {
                     for (int i = 0; i < n; i++)
                     {
@@ -40,7 +40,7 @@ namespace MiriRen
                         shapes[i].Top = pointY1 + yy * i - shapes[i].Height / 2;
                     }
                 }
-                else if (center == "lefttop")
+                else if (anchor == "lefttop")
                 {
                     for (int i = 0; i < n; i++)
                     {
@@ -71,17 +71,17 @@ namespace MiriRen
                 //曲线总长度
                 double s = MyMethod.GetCurvelineLength(shape1);
                 //播放动画时平均间隔
-                double permutation = gap > 0.5 ? s / (n - 1) : s / n;
+                double spacing = gap > 0.5 ? s / (n - 1) : s / n;
 
-                double permutationtemp = 0;
+                double nextTarget = 0;
                 //以下参数是当前贝塞尔线段的起点、两个控制点和终点
                 double px1, py1;
                 double px2 = 0, py2 = 0;
                 double px5 = 0, py5 = 0;
                 double px6, py6;
                 double angle = 0;
-                float px9 = 0, py9 = 0;//上一个计算点的坐标
-                double px10 = 0, py10 = 0;//px10是曲线参数，py10是累计长度
+                float prevX = 0, prevY = 0;//上一个计算点的坐标
+                double t = 0, walkedLength = 0;//t是曲线参数，walkedLength是累计长度
                 for (int i = 1; i < shape1.Nodes.Count; i++)
                 {
                     // A straight segment is rewritten as a cubic with control points at 1/3 and
@@ -112,73 +112,73 @@ namespace MiriRen
                         // so the index skips the two control nodes.
                         i += 2;
                     }
-                    px9 = (float)px1;
-                    py9 = (float)py1;
+                    prevX = (float)px1;
+                    prevY = (float)py1;
                     double ti = 0.001;
-                    px10 = ti;
+                    t = ti;
                     // Arc length is estimated by summing chords over 1000 steps of t per segment;
-                    // py10 keeps growing across segments and is never reset.
-                    while (px10 <= 1)
+                    // walkedLength keeps growing across segments and is never reset.
+                    while (t <= 1)
                     {
-                        double qx = px1 * Math.Pow(1 - px10, 3) + 3 * px2 * px10 * Math.Pow(1 - px10, 2) + 3 * px5 * px10 * px10 * (1 - px10) + px6 * px10 * px10 * px10;
-                        double qy = py1 * Math.Pow(1 - px10, 3) + 3 * py2 * px10 * Math.Pow(1 - px10, 2) + 3 * py5 * px10 * px10 * (1 - px10) + py6 * px10 * px10 * px10;
-                        py10 += Math.Sqrt(Math.Pow((qx - px9), 2) + Math.Pow((qy - py9), 2));
+                        double qx = px1 * Math.Pow(1 - t, 3) + 3 * px2 * t * Math.Pow(1 - t, 2) + 3 * px5 * t * t * (1 - t) + px6 * t * t * t;
+                        double qy = py1 * Math.Pow(1 - t, 3) + 3 * py2 * t * Math.Pow(1 - t, 2) + 3 * py5 * t * t * (1 - t) + py6 * t * t * t;
+                        walkedLength += Math.Sqrt(Math.Pow((qx - prevX), 2) + Math.Pow((qy - prevY), 2));
                         // A shape is placed once the accumulated length reaches the next target
-                        // q*permutation; the looser 0.001 tolerance lets the last shape catch a
+                        // placedCount*spacing; the looser 0.001 tolerance lets the last shape catch a
                         // target that rounding leaves just out of reach at the end.
-                        if (py10 > permutationtemp || Math.Abs(py10 - permutationtemp) < 0.000001
-                            || q==shapes.Count-1 && Math.Abs(py10 - permutationtemp) < 0.001)//前方边上的点夹脚
+                        if (walkedLength > nextTarget || Math.Abs(walkedLength - nextTarget) < 0.000001
+                            || placedCount==shapes.Count-1 && Math.Abs(walkedLength - nextTarget) < 0.001)//前方边上的点夹脚
                         {
-                            if (q==0)
+                            if (placedCount==0)
                             {
-                                if (center=="center")
+                                if (anchor=="center")
                                 {
-                                    shapes[0].Left = px9 - shapes[0].Width / 2;
-                                    shapes[0].Top = py9 - shapes[0].Height / 2;
+                                    shapes[0].Left = prevX - shapes[0].Width / 2;
+                                    shapes[0].Top = prevY - shapes[0].Height / 2;
                                 }
-                                else if (center=="lefttop")
+                                else if (anchor=="lefttop")
                                 {
-                                    shapes[0].Left = px9;
-                                    shapes[0].Top = py9;
+                                    shapes[0].Left = prevX;
+                                    shapes[0].Top = prevY;
                                 }
                                 
                             }
                             else
                             {
-                                if (center == "center")
+                                if (anchor == "center")
                                 {
-                                    shapes[q].Left = (float)qx - shapes[q].Width / 2;
-                                    shapes[q].Top = (float)qy - shapes[q].Height / 2;
+                                    shapes[placedCount].Left = (float)qx - shapes[placedCount].Width / 2;
+                                    shapes[placedCount].Top = (float)qy - shapes[placedCount].Height / 2;
                                 }
-                                else if (center == "lefttop")
+                                else if (anchor == "lefttop")
                                 {
                                     // In lefttop mode the previous sample is used, not the current
                                     // one as in center mode.
-                                    shapes[q].Left = px9;
-                                    shapes[q].Top = py9;
+                                    shapes[placedCount].Left = prevX;
+                                    shapes[placedCount].Top = prevY;
                                 }
                             }
                             if (autoRotate)
                             {
-                                angle = YHMath.Angle(px9, py9, (float)qx, (float)qy);
+                                angle = YHMath.Angle(prevX, prevY, (float)qx, (float)qy);
                                 // The path direction is added to the shape's existing rotation
                                 // rather than replacing it, so running this twice turns shapes
                                 // further.
-                                shapes[q].Rotation += (float)angle;
+                                shapes[placedCount].Rotation += (float)angle;
                             }
-                            q++;
-                            permutationtemp = q * permutation;
-                            if (q == shapes.Count)
+                            placedCount++;
+                            nextTarget = placedCount * spacing;
+                            if (placedCount == shapes.Count)
                             {
                                 return;
                             }
 
                         }
-                        px9 = (float)qx;
-                        py9 = (float)qy;
+                        prevX = (float)qx;
+                        prevY = (float)qy;
                         // Snapping to exactly 1 keeps repeated adding of 0.001 from stepping past
                         // t = 1 and skipping the segment's end point.
-                        px10 = Math.Abs(px10 + ti - 1) < 0.00001 ? 1 : px10 + ti;//避免浮点误差跳过终点
+                        t = Math.Abs(t + ti - 1) < 0.00001 ? 1 : t + ti;//避免浮点误差跳过终点
                     }
                 }
             }

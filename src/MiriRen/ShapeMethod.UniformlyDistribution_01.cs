@@ -64,7 +64,7 @@ namespace MiriRen
                 int n = shr.Count - 1;
 
                 double x, y, c1x, c1y, c2x, c2y, x4, y4;
-                double interval = 0, angle, exIInterval = 0;
+                double t = 0, angle, walkedLength = 0;
 
                 double startX = shape.Nodes[1].Points[1, 1];
                 double startY = shape.Nodes[1].Points[1, 2];
@@ -76,9 +76,9 @@ namespace MiriRen
                 // is split into n gaps and the last shape does not land on the first; an open
                 // curve uses n-1 gaps to put shapes on both ends. For a length of 100 and 5
                 // shapes: open gives 25, closed gives 20.
-                double insertInterval = distance > 0.5 ? length / (n - 1) : length / n;
+                double spacing = distance > 0.5 ? length / (n - 1) : length / n;
 
-                double interpolationInterval = 1; int interpolationIndex = 2;
+                double nextTarget = 1; int interpolationIndex = 2;
                 for (int i = 1; i < shape.Nodes.Count; i++)
                 {
                     if (shape.Nodes[i + 1].SegmentType == MsoSegmentType.msoSegmentLine)
@@ -111,19 +111,19 @@ namespace MiriRen
                     }
 
                     double A = x, B = y, Ax, Ay;
-                    double interpolation = 0.001;
-                    interval = interpolation;
-                    while (interval <= 1)
+                    double tStep = 0.001;
+                    t = tStep;
+                    while (t <= 1)
                     {
-                        Ax = x * Math.Pow(1 - interval, 3) + 3 * c1x * interval * Math.Pow(1 - interval, 2) + 3 * c2x * interval * interval * (1 - interval) + x4 * interval * interval * interval;
-                        Ay = y * Math.Pow(1 - interval, 3) + 3 * c1y * interval * Math.Pow(1 - interval, 2) + 3 * c2y * interval * interval * (1 - interval) + y4 * interval * interval * interval;
+                        Ax = x * Math.Pow(1 - t, 3) + 3 * c1x * t * Math.Pow(1 - t, 2) + 3 * c2x * t * t * (1 - t) + x4 * t * t * t;
+                        Ay = y * Math.Pow(1 - t, 3) + 3 * c1y * t * Math.Pow(1 - t, 2) + 3 * c2y * t * t * (1 - t) + y4 * t * t * t;
                         // The summed length is not reset per segment, so the targets run along the
                         // whole path.
-                        exIInterval += Math.Sqrt(Math.Pow(Ax - A, 2) + Math.Pow(Ay - B, 2));
-                        bool sw = exIInterval > interpolationInterval;
+                        walkedLength += Math.Sqrt(Math.Pow(Ax - A, 2) + Math.Pow(Ay - B, 2));
+                        bool passedTarget = walkedLength > nextTarget;
                         // A shape is placed once the summed length reaches the next target; the
                         // tolerance catches an exact hit despite rounding.
-                        if (interpolationIndex <= shr.Count && (sw || Math.Abs(exIInterval - interpolationInterval) < 0.00001))
+                        if (interpolationIndex <= shr.Count && (passedTarget || Math.Abs(walkedLength - nextTarget) < 0.00001))
                         {
                             angle = YHMath.Angle((float)A, (float)B, (float)Ax, (float)Ay);
                             // The first shape sits on the previous sample, close to the curve's
@@ -143,15 +143,15 @@ namespace MiriRen
                             if (autoRotate)
                                 shr[interpolationIndex].Rotation += (float)angle;
                             interpolationIndex++;
-                            // Targets grow by insertInterval from the first shape. With an
+                            // Targets grow by spacing from the first shape. With an
                             // interval of 25, the targets are 25, 50, 75 and so on.
-                            interpolationInterval = (interpolationIndex - 2) * insertInterval;
+                            nextTarget = (interpolationIndex - 2) * spacing;
                         }
                         A = Ax;
                         B = Ay;
                         // The step snaps to exactly 1 so rounding cannot skip the segment's end
                         // point.
-                        interval = Math.Abs(interval + interpolation - 1) < 0.00001 ? 1 : interval + interpolation;
+                        t = Math.Abs(t + tStep - 1) < 0.00001 ? 1 : t + tStep;
                     }
                 }
             }

@@ -106,7 +106,7 @@ namespace MiriRen
                 }
                 List<MelviniaSegmentType> nodeTypeList = shape.MelviniaSegmentTypeList();
 
-                double lastX4 = 0, lastY4 = 0, ctr2X7 = 0, ctr2Y7 = 0, ctr3Y8 = 0, ctr3X8 = 0, ctr3Y9 = 0, ctr3X9 = 0;
+                double lastX4 = 0, lastY4 = 0, ctrl1X = 0, ctrl1Y = 0, ctrl2Y = 0, ctrl2X = 0, endY = 0, endX = 0;
                 // Here i is 1-based to match the Nodes collection, so the node coordinates for i
                 // are in row i-1.
                 for (int i = 1; i <= shape.Nodes.Count; i++)
@@ -127,16 +127,16 @@ namespace MiriRen
                     {
                         // A curve uses three consecutive nodes: two control points and then the
                         // end point. Together they form one cubic "C" command.
-                        ctr2X7 = nodePosition[i - 1, 0];
-                        ctr2Y7 = nodePosition[i - 1, 1];
+                        ctrl1X = nodePosition[i - 1, 0];
+                        ctrl1Y = nodePosition[i - 1, 1];
 
-                        ctr3X8 = nodePosition[i, 0];
-                        ctr3Y8 = nodePosition[i, 1];
+                        ctrl2X = nodePosition[i, 0];
+                        ctrl2Y = nodePosition[i, 1];
 
-                        ctr3X9 = nodePosition[i + 1, 0];
-                        ctr3Y9 = nodePosition[i + 1, 1];
+                        endX = nodePosition[i + 1, 0];
+                        endY = nodePosition[i + 1, 1];
 
-                        pathValue += string.Format(" C {0} {1} {2} {3} {4} {5}", ctr2X7, ctr2Y7, ctr3X8, ctr3Y8, ctr3X9, ctr3Y9);
+                        pathValue += string.Format(" C {0} {1} {2} {3} {4} {5}", ctrl1X, ctrl1Y, ctrl2X, ctrl2Y, endX, endY);
                         // Skips the two nodes already used by this curve, so they are not emitted
                         // again as separate segments.
                         i = i + 2;
@@ -1038,8 +1038,8 @@ namespace MiriRen
         public static string GetSvgPath(List<MelviniaShapeNode> pathNodes)
         {
             StringBuilder sb = new StringBuilder();
-            double ctr2X7, ctr2Y7, ctr3X8, ctr3Y8, ctr3X9, ctr3Y9;
-            ctr2X7 = ctr2Y7 = ctr3X8 = ctr3Y8 = ctr3X9 = ctr3Y9 = 0;
+            double ctrl1X, ctrl1Y, ctrl2X, ctrl2Y, endX, endY;
+            ctrl1X = ctrl1Y = ctrl2X = ctrl2Y = endX = endY = 0;
 
             for (int i = 0; i < pathNodes.Count; i++)
             {
@@ -1062,22 +1062,22 @@ namespace MiriRen
                             , pathNodes[i].Y);
                         break;
                     case MelviniaSegmentType.Control:
-                        ctr2X7 = pathNodes[i].X;
-                        ctr2Y7 = pathNodes[i].Y;
+                        ctrl1X = pathNodes[i].X;
+                        ctrl1Y = pathNodes[i].Y;
 
-                        ctr3X8 = pathNodes[i + 1].X;
-                        ctr3Y8 = pathNodes[i + 1].Y;
+                        ctrl2X = pathNodes[i + 1].X;
+                        ctrl2Y = pathNodes[i + 1].Y;
 
-                        ctr3X9 = pathNodes[i + 2].X;
-                        ctr3Y9 = pathNodes[i + 2].Y;
+                        endX = pathNodes[i + 2].X;
+                        endY = pathNodes[i + 2].Y;
 
                         sb.AppendFormat("C {0} {1} {2} {3} {4} {5} "
-                         , ctr2X7
-                         , ctr2Y7
-                         , ctr3X8
-                         , ctr3Y8
-                         , ctr3X9
-                         , ctr3Y9);
+                         , ctrl1X
+                         , ctrl1Y
+                         , ctrl2X
+                         , ctrl2Y
+                         , endX
+                         , endY);
 
                         // Skips the two nodes used by this curve. If the end point is a Close
                         // node, the curve is closed with Z.

@@ -91,11 +91,11 @@ namespace MiriRen.RibbonCallback
 				ShapeNodeEx lowerRightInside = new ShapeNodeEx();
 				ShapeNodeEx upperLeftInside = new ShapeNodeEx();
 				ShapeNodeEx lowerLeftInside = new ShapeNodeEx();
-				float x4 = 0, x1, y1, x2, y2, x3, x22, y22;
-				x22 = x1 = 0;
-				y22 = y2 = 0;
-				x2 = x3 = y1 = 0;
-				x4 = 0;
+				float endY = 0, startX, nextX, startY, nextY, ctrl2X, ctrl2Y, endX;
+				ctrl2Y = startX = 0;
+				endX = nextY = 0;
+				startY = ctrl2X = nextX = 0;
+				endY = 0;
 
 				// The last node is not visited as a start point because each segment is read
 				// together with the node after it.
@@ -105,40 +105,40 @@ namespace MiriRen.RibbonCallback
 					if (node.SegmentType == MsoSegmentType.msoSegmentCurve)
 					{
 						//获取现在的和下一个点
-						Bezier.CurverPoint(newShp, i1, ref x1, ref x2, ref y1, ref y2, ref x3, ref x22, ref y22, ref x4);
+						Bezier.CurverPoint(newShp, i1, ref startX, ref startY, ref nextX, ref nextY, ref ctrl2X, ref ctrl2Y, ref endX, ref endY);
 						//得到第一个点的位置
 						float i2X,i2Y;
-						float tempX1 = x1, tempY1 = x2; //后面计算的时候记录为上一个点
+						float tempX1 = startX, tempY1 = startY; //后面计算的时候记录为上一个点
 						float curStep = step;
 						double angle;
-						angle = YHMath.Angle(x1, x2, y1, y2);
+						angle = YHMath.Angle(startX, startY, nextX, nextY);
 						// Adding 270 turns the tangent direction a quarter turn one way, and
 						// adding 90 turns it the other way; values are kept in 0 to 360, e.g. 120
 						// + 270 = 390 becomes 30.
 						double angle1 = angle + 270;
 						if (angle1 >= 360) angle1 = angle1 - 360;
-						FloatPoint fp = YHMath.GetPoint(x1, x2, angle1, width);
+						FloatPoint fp = YHMath.GetPoint(startX, startY, angle1, width);
 						fp.Round();
 						ShapeNodeEx outPoint = new ShapeNodeEx(fp.X, fp.Y);
 						outside.Add(outPoint);
 						double angle2 = angle + 90;
 						if (angle2 >= 360) angle2 = angle2 - 360;
-						FloatPoint fpt = YHMath.GetPoint(x1, x2, angle2, width);
+						FloatPoint fpt = YHMath.GetPoint(startX, startY, angle2, width);
 						fpt.Round();
 						ShapeNodeEx insidePoint = new ShapeNodeEx(fpt.X, fpt.Y);
 						inside.Add(insidePoint);
 						FloatPoint fe;
 						// The first sample at t = 0.01 seeds the previous point, so each later
 						// offset uses the direction of the chord from the previous sample.
-						i2X = (float) Bezier.Bezier3(x1, y1, x3, y22, curStep); //第二个点
-						i2Y = (float) Bezier.Bezier3(x2, y2, x22, x4, curStep);
+						i2X = (float) Bezier.Bezier3(startX, nextX, ctrl2X, endX, curStep); //第二个点
+						i2Y = (float) Bezier.Bezier3(startY, nextY, ctrl2Y, endY, curStep);
 						tempX1 = i2X;
 						tempY1 = i2Y;
 						curStep += step;
 						while (curStep <= 1)
 						{
-							i2X = (float) Bezier.Bezier3(x1, y1, x3, y22, curStep); //第二个点
-							i2Y = (float) Bezier.Bezier3(x2, y2, x22, x4, curStep);
+							i2X = (float) Bezier.Bezier3(startX, nextX, ctrl2X, endX, curStep); //第二个点
+							i2Y = (float) Bezier.Bezier3(startY, nextY, ctrl2Y, endY, curStep);
 							//得到第一个点的位置
 							angle = YHMath.Angle(tempX1, tempY1, i2X, i2Y);
 							angle1 = angle + 270;
@@ -165,16 +165,16 @@ namespace MiriRen.RibbonCallback
 							}
 						}
 
-						angle = YHMath.Angle(x3, x22, y22, x4);
+						angle = YHMath.Angle(ctrl2X, ctrl2Y, endX, endY);
 						angle1 = angle + 270;
 						if (angle1 >= 360) angle1 = angle1 - 360;
-						fp = YHMath.GetPoint(y22, x4, angle1, width);
+						fp = YHMath.GetPoint(endX, endY, angle1, width);
 						fp.Round();
 						lowerRight = new ShapeNodeEx(fp.X, fp.Y);
 						outside.Add(lowerRight);
 						angle2 = angle + 90;
 						if (angle2 >= 360) angle2 = angle2 - 360;
-						fp = YHMath.GetPoint(y22, x4, angle2, width);
+						fp = YHMath.GetPoint(endX, endY, angle2, width);
 						fp.Round();
 						lowerRightInside = new ShapeNodeEx(fp.X, fp.Y);
 						inside.Add(lowerRightInside);
@@ -185,27 +185,27 @@ namespace MiriRen.RibbonCallback
 					else
 					{
 						//得到现在的点和下一个点
-						ShapeMethod.LinePoint(newShp, i1, ref x1, ref x2, ref y1, ref y2);
+						ShapeMethod.LinePoint(newShp, i1, ref startX, ref startY, ref nextX, ref nextY);
 						//计算向哪一侧偏移
 						double angle; //向左侧偏移
-						angle = YHMath.Angle(x1, x2, y1, y2);
+						angle = YHMath.Angle(startX, startY, nextX, nextY);
 						// Same quarter-turn offsets as for curves, written as subtractions so the
 						// angle stays in 0 to 360.
 						double angle1 = angle >= 90 ? angle - 90 : angle + 270;
-						FloatPoint fp = YHMath.GetPoint(x1, x2, angle1, width);
+						FloatPoint fp = YHMath.GetPoint(startX, startY, angle1, width);
 						fp.Round();
 						ShapeNodeEx outPoint = new ShapeNodeEx(fp.X, fp.Y);
 						outside.Add(outPoint);
-						fp = YHMath.GetPoint(y1, y2, angle1, width);
+						fp = YHMath.GetPoint(nextX, nextY, angle1, width);
 						fp.Round();
 						ShapeNodeEx outPoint1 = new ShapeNodeEx(fp.X, fp.Y);
 						outside.Add(outPoint1);
 						double angle2 = angle >= 270 ? angle - 270 : angle + 90;
-						FloatPoint fpt = YHMath.GetPoint(x1, x2, angle2, width);
+						FloatPoint fpt = YHMath.GetPoint(startX, startY, angle2, width);
 						fpt.Round();
 						ShapeNodeEx insidePoint = new ShapeNodeEx(fpt.X, fpt.Y);
 						inside.Add(insidePoint);
-						FloatPoint fpt1 = YHMath.GetPoint(y1, y2, angle2, width);
+						FloatPoint fpt1 = YHMath.GetPoint(nextX, nextY, angle2, width);
 						fpt1.Round();
 						ShapeNodeEx insidePoint1 = new ShapeNodeEx(fpt1.X, fpt1.Y);
 						inside.Add(insidePoint1);
@@ -222,14 +222,14 @@ namespace MiriRen.RibbonCallback
 				// closed and gets two separate rings, an outer one and an inner one.
 				if (length < 2) //首点与尾点相交,形成闭合图形
 				{
-					FreeformBuilder newShp2 = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, outside[0].X,outside[0].Y);
+					FreeformBuilder outerBuilder = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner, outside[0].X,outside[0].Y);
 					for (int i1 = 1; i1 < outside.Count; i1++)
 					{
-						newShp2.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+						outerBuilder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 							outside[i1].X, outside[i1].Y, 0f, 0f, 0f, 0f);
 					}
 
-					Shape shp1 = newShp2.ConvertToShape();
+					Shape shp1 = outerBuilder.ConvertToShape();
 					// The ring is closed by adding the first point again at the end.
 					shp1.Nodes.Insert(shp1.Nodes.Count, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 						outside[0].X, outside[0].Y, 0f, 0f, 0f, 0f);
@@ -238,17 +238,17 @@ namespace MiriRen.RibbonCallback
 					shp1.Line.ForeColor.RGB = 255;
 					shp1.Line.Weight = 0.01F;
 					shp1.Name = $"{shp.Name} 轮廓1 {DateTime.Now.ToFileTime()}";
-					FreeformBuilder newShp1 = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner,
+					FreeformBuilder innerBuilder = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner,
 						inside[0].X, inside[0].Y);
 					// Bounded by outside.Count; the inside list gets exactly one point for each
 					// outside point, so the counts match.
 					for (int i1 = 1; i1 < outside.Count; i1++)
 					{
-						newShp1.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+						innerBuilder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 							inside[i1].X, inside[i1].Y, 0f, 0f, 0f, 0f);
 					}
 
-					Shape shp2 = newShp1.ConvertToShape();
+					Shape shp2 = innerBuilder.ConvertToShape();
 					shp2.Nodes.Insert(shp2.Nodes.Count, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 						inside[0].X, inside[0].Y, 0f, 0f, 0f, 0f);
 					shp2.Fill.Visible = MsoTriState.msoFalse;
@@ -264,11 +264,11 @@ namespace MiriRen.RibbonCallback
 				}
 				else
 				{
-					FreeformBuilder newShp1 = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner,
+					FreeformBuilder outlineBuilder = slide.Shapes.BuildFreeform(MsoEditingType.msoEditingCorner,
 						outside[0].X, outside[0].Y);
 					for (int i1 = 1; i1 < outside.Count; i1++)
 					{
-						newShp1.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+						outlineBuilder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 							outside[i1].X, outside[i1].Y, 0f, 0f, 0f, 0f);
 					}
 
@@ -276,11 +276,11 @@ namespace MiriRen.RibbonCallback
 					// runs out along one side and back along the other.
 					for (int i1 = inside.Count - 1; i1 >= 0; i1--)
 					{
-						newShp1.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
+						outlineBuilder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 							inside[i1].X, inside[i1].Y, 0f, 0f, 0f, 0f);
 					}
 
-					Shape shp4 = newShp1.ConvertToShape();
+					Shape shp4 = outlineBuilder.ConvertToShape();
 					shp4.Nodes.Insert(shp4.Nodes.Count, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner,
 						outside[0].X, outside[0].Y, 0f, 0f, 0f, 0f);
 					shp4.Fill.Visible = MsoTriState.msoFalse;
