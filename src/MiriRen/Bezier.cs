@@ -1,5 +1,5 @@
 using System;
-using PowerPointing = Microsoft.Office.Interop.PowerPoint;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MiriRen
 {
@@ -13,7 +13,7 @@ namespace MiriRen
         /// Reads four consecutive nodes starting at iNodeIndex as start, control 1, control 2 and
         /// end; iNodeIndex + 3 must still be a valid node index.
         /// </summary>
-        public static void CurverPoint(PowerPointing.Shape shape, int iNodeIndex, ref float x0, ref float y0, ref float x1, ref float y1, ref float x2, ref float y2, ref float x3, ref float y3)
+        public static void CurverPoint(PowerPoint.Shape shape, int iNodeIndex, ref float x0, ref float y0, ref float x1, ref float y1, ref float x2, ref float y2, ref float x3, ref float y3)
         {
             x0 = shape.Nodes[iNodeIndex].Points[1, 1];
             y0 = shape.Nodes[iNodeIndex].Points[1, 2];

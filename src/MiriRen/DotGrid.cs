@@ -287,8 +287,8 @@ namespace MiriRen
                         if (c.A < 10 || myBright >= maxBright)
                             continue;
                         //每一个点都生成一个形状
-                        var xs = dotShape.Duplicate()[1];
-                        xs.Line.Visible = MsoTriState.msoFalse;
+                        var dot = dotShape.Duplicate()[1];
+                        dot.Line.Visible = MsoTriState.msoFalse;
                         // Maps brightness linearly onto the size ratio. Brightness equal to
                         // minBright gives maxRatio (largest dot), and values nearing maxBright
                         // approach minRatio. Example: ratios 0.1 and 1, brightness range 0 to 1,
@@ -296,9 +296,9 @@ namespace MiriRen
                         // When maxBright equals minBright, every clamped brightness is >=
                         // maxBright and is skipped above, so this line is never reached.
                         ratio = (minRatio - maxRatio) / (maxBright - minBright) * (myBright - minBright) + maxRatio;
-                        xs.Width = ratio * dotDiameter;
-                        xs.Left = cx - xs.Width / 2 + selPicture.Left;
-                        xs.Top = cy - xs.Width / 2 + selPicture.Top;
+                        dot.Width = ratio * dotDiameter;
+                        dot.Left = cx - dot.Width / 2 + selPicture.Left;
+                        dot.Top = cy - dot.Width / 2 + selPicture.Top;
                         dotCount++;
 
 

@@ -304,7 +304,7 @@ namespace MiriRen
 
         private void button84_Click(object sender, RibbonControlEventArgs e)
         {
-            List<Microsoft.Office.Interop.PowerPoint.Shape> shapeRanges = new List<Microsoft.Office.Interop.PowerPoint.Shape>();
+            List<Microsoft.Office.Interop.PowerPoint.Shape> solidShapes = new List<Microsoft.Office.Interop.PowerPoint.Shape>();
             var selection = app.ActiveWindow.Selection;
             if (selection.Type != Microsoft.Office.Interop.PowerPoint.PpSelectionType.ppSelectionShapes)
             {
@@ -324,7 +324,7 @@ namespace MiriRen
                 {
                     if (shape.Fill.Type == Microsoft.Office.Core.MsoFillType.msoFillSolid)
                     {
-                        shapeRanges.Add(shape);
+                        solidShapes.Add(shape);
                     }
                     else
                     {
@@ -339,7 +339,7 @@ namespace MiriRen
                 }
             }
 
-            List<Microsoft.Office.Core.MsoThemeColorSchemeIndex> sn = new List<Microsoft.Office.Core.MsoThemeColorSchemeIndex>()
+            List<Microsoft.Office.Core.MsoThemeColorSchemeIndex> themeSlots = new List<Microsoft.Office.Core.MsoThemeColorSchemeIndex>()
             {
                 Microsoft.Office.Core.MsoThemeColorSchemeIndex.msoThemeAccent1,
                 Microsoft.Office.Core.MsoThemeColorSchemeIndex.msoThemeAccent2,
@@ -366,8 +366,8 @@ namespace MiriRen
             string colorFilePath = string.Empty;
             // With the Delete option, the current scheme's own file becomes the save target so
             // that it is overwritten. An empty result falls through to the save dialog.
-            var bak = (BackupOption)Settings.Default.newThemeColorBackupOption;
-            if (bak == BackupOption.Delete)
+            var backupOption = (BackupOption)Settings.Default.newThemeColorBackupOption;
+            if (backupOption == BackupOption.Delete)
             {
                 colorFilePath = MyMethod.GetCustomThemeColorSchemeName(themeColorScheme);
             }
@@ -400,14 +400,14 @@ namespace MiriRen
                 }
             }
             //开始赋值
-            for (int i = 0; i < shapeRanges.Count && i < sn.Count; i++)
+            for (int i = 0; i < solidShapes.Count && i < themeSlots.Count; i++)
             {
                 // The shape's RGB goes into the scheme slot first. The next line then links the
                 // fill to that slot, so the shape keeps its look but now follows the theme.
-                themeColorScheme.Colors(sn[i]).RGB = shapeRanges[i].Fill.ForeColor.RGB;
+                themeColorScheme.Colors(themeSlots[i]).RGB = solidShapes[i].Fill.ForeColor.RGB;
                 // This cast maps by numeric value. It relies on MsoThemeColorSchemeIndex and
                 // MsoThemeColorIndex using the same number for the same slot.
-                shapeRanges[i].Fill.ForeColor.ObjectThemeColor = (Microsoft.Office.Core.MsoThemeColorIndex)Convert.ToInt32(sn[i]);
+                solidShapes[i].Fill.ForeColor.ObjectThemeColor = (Microsoft.Office.Core.MsoThemeColorIndex)Convert.ToInt32(themeSlots[i]);
             }
             themeColorScheme.Save(colorFilePath);
 

@@ -90,16 +90,16 @@ namespace MiriRen
                 MessageBox.Show("请选择多个对象,例如ABCDEF六个对象,将添加 A-D,B-E,C-F路径动画");
                 return;
             }
-            PowerPoint.ShapeRange ss = select.ShapeRange;
+            PowerPoint.ShapeRange range = select.ShapeRange;
             // A selection inside a group appears as a child range, and that range holds the shapes
             // the user actually picked.
-            if (select.HasChildShapeRange) ss = select.ChildShapeRange;
-            if (ss.Count % 2 != 0)
+            if (select.HasChildShapeRange) range = select.ChildShapeRange;
+            if (range.Count % 2 != 0)
             {
                 MessageBox.Show("请选择偶数个数量的对象");
                 return;
             }
-            int n = ss.Count / 2;
+            int n = range.Count / 2;
             if (n == 0)
             {
                 MessageBox.Show("请至少选择两个对象");
@@ -111,8 +111,8 @@ namespace MiriRen
             List<PowerPoint.Shape> shapes2 = new List<PowerPoint.Shape>();
             // Pairs are taken by selection order. The first half are the sources and the second
             // half the targets, so with six shapes A is paired with D, B with E and C with F.
-            ss.Foreach(s => shapes1.Add(s), 1, n);
-            ss.Foreach(s => shapes2.Add(s), n + 1, n * 2);
+            range.Foreach(s => shapes1.Add(s), 1, n);
+            range.Foreach(s => shapes2.Add(s), n + 1, n * 2);
 
             if (btnName == "btnTweenAnim1")
             {
@@ -328,14 +328,14 @@ namespace MiriRen
             PowerPoint.Selection select = app.ActiveWindow.Selection;
             if (select.Type == PowerPoint.PpSelectionType.ppSelectionShapes)
             {
-                PowerPoint.ShapeRange ss = select.ShapeRange;
-                if (select.HasChildShapeRange) ss = select.ChildShapeRange;
+                PowerPoint.ShapeRange range = select.ShapeRange;
+                if (select.HasChildShapeRange) range = select.ChildShapeRange;
                 PowerPoint.Shape boundShape = null;
                 List<PowerPoint.Shape> shapes = new List<PowerPoint.Shape>();
                 // With a single shape selected, that shape is the boundary and every other shape
                 // on the slide is a candidate. With several selected, the last one is the boundary
                 // and the rest are candidates.
-                if (ss.Count < 2)
+                if (range.Count < 2)
                 {
                     boundShape = select.ShapeRange[1];
 
@@ -350,10 +350,10 @@ namespace MiriRen
                 }
                 else
                 {
-                    boundShape = ss[ss.Count];
-                    for (int i = 1; i < ss.Count; i++)
+                    boundShape = range[range.Count];
+                    for (int i = 1; i < range.Count; i++)
                     {
-                        shapes.Add(ss[i]);
+                        shapes.Add(range[i]);
                     }
                 }
                 if (boundShape.Type != Office.MsoShapeType.msoAutoShape &&
@@ -375,12 +375,12 @@ namespace MiriRen
                     points.Add(new PointF(x, y));
                 }
 
-                // rlt[i] answers for shapes[i], so both lists must stay in the same order.
-                var rlt = MyMethod.IsPointsInShape(boundShape, points);
+                // isInside[i] answers for shapes[i], so both lists must stay in the same order.
+                var isInside = MyMethod.IsPointsInShape(boundShape, points);
 
                 for (int i = shapes.Count - 1; i >= 0; i--)
                 {
-                    if (!rlt[i])
+                    if (!isInside[i])
                     {
                         shapes[i].Delete();
                     }
@@ -425,14 +425,14 @@ namespace MiriRen
                 points.Add(new PointF(x, y));
             }
 
-            var rlt = MyMethod.IsPointsInShape(boundShape, points);
+            var isInside = MyMethod.IsPointsInShape(boundShape, points);
 
             // The current selection is cleared first, and each Select(msoFalse) then adds a shape
             // to the selection instead of replacing it.
             app.ActiveWindow.Selection.Unselect();
             for (int i = 0; i < shapes.Count; i++)
             {
-                if (rlt[i])
+                if (isInside[i])
                     shapes[i].Select(Office.MsoTriState.msoFalse);
             }
 
@@ -449,11 +449,11 @@ namespace MiriRen
             PowerPoint.Selection select = app.ActiveWindow.Selection;
             if (select.Type == PowerPoint.PpSelectionType.ppSelectionShapes)
             {
-                PowerPoint.ShapeRange ss = select.ShapeRange;
-                if (select.HasChildShapeRange) ss = select.ChildShapeRange;
+                PowerPoint.ShapeRange range = select.ShapeRange;
+                if (select.HasChildShapeRange) range = select.ChildShapeRange;
                 PowerPoint.Shape boundShape = null;
                 List<PowerPoint.Shape> shapes = new List<PowerPoint.Shape>();
-                if (ss.Count < 2)
+                if (range.Count < 2)
                 {
                     boundShape = select.ShapeRange[1];
 
@@ -468,10 +468,10 @@ namespace MiriRen
                 }
                 else
                 {
-                    boundShape = ss[ss.Count];
-                    for (int i = 1; i < ss.Count; i++)
+                    boundShape = range[range.Count];
+                    for (int i = 1; i < range.Count; i++)
                     {
-                        shapes.Add(ss[i]);
+                        shapes.Add(range[i]);
                     }
                 }
                 if (boundShape.Type != Office.MsoShapeType.msoAutoShape &&
@@ -491,7 +491,7 @@ namespace MiriRen
                     points.Add(new PointF(x, y));
                 }
 
-                var rlt = MyMethod.IsPointsInShape(boundShape, points);
+                var isInside = MyMethod.IsPointsInShape(boundShape, points);
 
                 List<PowerPoint.Shape> shapesOut = new List<PowerPoint.Shape>();
 
@@ -504,20 +504,20 @@ namespace MiriRen
                 float r = (float)Math.Sqrt(width * width + height * height) / 2;
                 float rr = r;
                 Random random = new Random(DateTime.Now.Millisecond);
-                int n1 = 0;
-                int n2 = 0;
+                int pass = 0;
+                int outsideCount = 0;
                 // Each pass redistributes only the shapes whose centres are still outside the
                 // boundary, inside a smaller square. The loop stops once every centre is inside,
                 // or after 11 passes, which can leave some shapes outside.
                 do
                 {
-                    n1++;
+                    pass++;
                     shapesOut.Clear();
-                    // The list is built in reverse index order. rlt2 is therefore indexed by
+                    // The list is built in reverse index order. stillInside is therefore indexed by
                     // shapesOut, not by the earlier shapes list.
                     for (int i = shapes.Count - 1; i >= 0; i--)
                     {
-                        if (!rlt[i])
+                        if (!isInside[i])
                         {
                             shapesOut.Add(shapes[i]);
                         }
@@ -539,29 +539,29 @@ namespace MiriRen
                         y = shapesOut[i].Top + shapesOut[i].Height / 2;
                         points2.Add(new PointF(x, y));
                     }
-                    var rlt2 = MyMethod.IsPointsInShape(boundShape, points2);
-                    n2 = 0;
-                    for (int i = 0; i < rlt2.Length; i++)
+                    var stillInside = MyMethod.IsPointsInShape(boundShape, points2);
+                    outsideCount = 0;
+                    for (int i = 0; i < stillInside.Length; i++)
                     {
-                        if (!rlt2[i])
+                        if (!stillInside[i])
                         {
-                            n2++;
+                            outsideCount++;
                         }
                     }
 
-                    // shapes and rlt are replaced together so that rlt[i] keeps describing
+                    // shapes and isInside are replaced together so that isInside[i] keeps describing
                     // shapes[i] on the next pass.
                     shapes.Clear();
                     foreach (var s in shapesOut)
                     {
                         shapes.Add(s);
                     }
-                    rlt = new bool[rlt2.Length];
-                    for (int i = 0; i < rlt2.Length; i++)
+                    isInside = new bool[stillInside.Length];
+                    for (int i = 0; i < stillInside.Length; i++)
                     {
-                        rlt[i] = rlt2[i];
+                        isInside[i] = stillInside[i];
                     }
-                } while (n2 > 0 && n1 <= 10);
+                } while (outsideCount > 0 && pass <= 10);
             }
             else
             {

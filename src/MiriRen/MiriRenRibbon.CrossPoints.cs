@@ -38,9 +38,9 @@ namespace MiriRen
 
             
             //参与计算交点的所有形状
-            List<PowerPoint.Shape> tempShape = new List<PowerPoint.Shape>();
+            List<PowerPoint.Shape> outlineShapes = new List<PowerPoint.Shape>();
             //表示原来是直线的形状，要进重新变为矢量图片，存放在这里
-            List<PowerPoint.Shape> shapetoprocess = new List<PowerPoint.Shape>();
+            List<PowerPoint.Shape> lineFreeforms = new List<PowerPoint.Shape>();
 
             //--将所有的轮廓收集起来
             foreach (PowerPoint.Shape item in slection.ShapeRange)
@@ -52,7 +52,7 @@ namespace MiriRen
                     // wanted.
                     item.Nodes.Insert(1, Office.MsoSegmentType.msoSegmentLine, Office.MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
                     item.Nodes.Delete(2);
-                    tempShape.Add(item);
+                    outlineShapes.Add(item);
                 }
                 else if (item.Type == Office.MsoShapeType.msoLine)   //直线
                 {
@@ -63,22 +63,22 @@ namespace MiriRen
                     PowerPoint.FreeformBuilder myfb = slide.Shapes.BuildFreeform(Office.MsoEditingType.msoEditingCorner, ary[0, 0], ary[0, 1]);
                     myfb.AddNodes(Office.MsoSegmentType.msoSegmentLine, Office.MsoEditingType.msoEditingCorner, ary[1, 0], ary[1, 1], 0, 0, 0, 0);   //添加第二个点坐标
                     PowerPoint.Shape myshape = myfb.ConvertToShape();
-                    tempShape.Add(myshape);
-                    shapetoprocess.Add(myshape);
+                    outlineShapes.Add(myshape);
+                    lineFreeforms.Add(myshape);
                 }
                 else if (item.Type == Office.MsoShapeType.msoFreeform)  //矢量图形
                 {
-                    tempShape.Add(item);
+                    outlineShapes.Add(item);
                 }
             }
 
             //--将所有的线段与曲线收集起来
-            List<PpSegmentLine> shapelines = new List<PpSegmentLine>();
-            List<PpBezierCurve> shapelines1 = new List<PpBezierCurve>();
+            List<PpSegmentLine> segments = new List<PpSegmentLine>();
+            List<PpBezierCurve> curves = new List<PpBezierCurve>();
 
-            for (int i = 0; i < tempShape.Count; i++) 
+            for (int i = 0; i < outlineShapes.Count; i++) 
             {
-                PowerPoint.Shape shape = tempShape[i];
+                PowerPoint.Shape shape = outlineShapes[i];
                 //添加线段(第一个节点后)，从第二个节点开始，循环添加到最后个节点前的一个节点
                 for (int j = 1; j < shape.Nodes.Count; j++)
                 {
@@ -96,7 +96,7 @@ namespace MiriRen
                             StartIndex = j,
                             EndIndex = j + 1
                         };
-                        shapelines.Add(seg);
+                        segments.Add(seg);
                     }
                     else if (shape.Nodes[j + 1].SegmentType == Office.MsoSegmentType.msoSegmentCurve)
                     {
@@ -114,7 +114,7 @@ namespace MiriRen
                             StartIndex = j,
                             EndIndex = j + 3
                         };
-                        shapelines1.Add(seg);
+                        curves.Add(seg);
                         // A curve spans four nodes (start, two control points, end). Adding 2 here
                         // plus the loop's increment makes the next segment start at this curve's
                         // end node.
@@ -128,32 +128,32 @@ namespace MiriRen
             List<PointF> crossPoints = new List<PointF>();    //最终交点保存在这里了
             var crossintPointList = new List<PointF>();   //每次的计算结果保存在这里
 
-            for (int i = 0; i < shapelines.Count; i++)   //外部图形每根线段
+            for (int i = 0; i < segments.Count; i++)   //外部图形每根线段
             {
                 crossintPointList.Clear();
 
                 // Starting at i+1 tests each pair of straight segments once and never tests a
                 // segment against itself.
-                for (int j = i + 1; j < shapelines.Count; j++)   //内部图形的每根线段
+                for (int j = i + 1; j < segments.Count; j++)   //内部图形的每根线段
                 {
-                    if (!YHMath.IsLineIntersect2(shapelines[i], shapelines[j]))    //两条线段不相交则跳过
+                    if (!YHMath.IsLineIntersect2(segments[i], segments[j]))    //两条线段不相交则跳过
                         continue;
 
-                    crossintPointList=YHMath.CalculateCrossPoint(shapelines[i],shapelines[j], false);
+                    crossintPointList=YHMath.CalculateCrossPoint(segments[i],segments[j], false);
 
                     //要剔除相邻边重复的交点：如果两条边有公共点那么说明是相邻边，必定会增加一个交点
-                    if (shapelines[i].PpShape == shapelines[j].PpShape)
+                    if (segments[i].PpShape == segments[j].PpShape)
                     {
                         // The loop runs backwards so RemoveAt does not shift entries that have not
                         // been visited yet.
                         for (int pp = crossintPointList.Count - 1; pp >= 0; pp--)
                         {
-                            bool a = YHMath.PointIsInList(crossintPointList[pp], new PointF[] { shapelines[i].StartPoint, shapelines[i].EndPoint, shapelines[j].StartPoint, shapelines[j].EndPoint });
-                            bool b = (shapelines[i].EndIndex == shapelines[j].StartIndex);
-                            bool c = (shapelines[i].StartIndex == shapelines[j].EndIndex);
+                            bool a = YHMath.PointIsInList(crossintPointList[pp], new PointF[] { segments[i].StartPoint, segments[i].EndPoint, segments[j].StartPoint, segments[j].EndPoint });
+                            bool b = (segments[i].EndIndex == segments[j].StartIndex);
+                            bool c = (segments[i].StartIndex == segments[j].EndIndex);
                             // This is the closing edge: the first segment and the segment ending
                             // at the last node meet at the shape's start corner.
-                            bool d = (shapelines[i].StartIndex == 1 && shapelines[j].EndIndex == shapelines[i].PpShape.Nodes.Count);
+                            bool d = (segments[i].StartIndex == 1 && segments[j].EndIndex == segments[i].PpShape.Nodes.Count);
                             // A crossing is dropped only when the segments are neighbours and the
                             // point is also one of their endpoints. That shared corner is not a
                             // real crossing.
@@ -169,14 +169,14 @@ namespace MiriRen
             }
 
             //--计算所以直线与曲线的交点
-            for (int ii = 0; ii < shapelines.Count; ii++)
+            for (int ii = 0; ii < segments.Count; ii++)
             {
-                for (int j = 0; j < shapelines1.Count; j++)
+                for (int j = 0; j < curves.Count; j++)
                 {
-                    crossintPointList = YHMath.CalculateCrossPoint(shapelines[ii], shapelines1[j]);
+                    crossintPointList = YHMath.CalculateCrossPoint(segments[ii], curves[j]);
 
-                    bool noSameShape = shapelines[ii].PpShape != shapelines1[j].PpShape;
-                    bool shareSameCornerPoint = shapelines[ii].StartIndex == shapelines1[j].EndIndex || shapelines[ii].EndIndex == shapelines1[j].StartIndex;
+                    bool noSameShape = segments[ii].PpShape != curves[j].PpShape;
+                    bool shareSameCornerPoint = segments[ii].StartIndex == curves[j].EndIndex || segments[ii].EndIndex == curves[j].StartIndex;
                     // A line and a curve of the same shape that share a corner index are skipped
                     // entirely.
                     if (!noSameShape && shareSameCornerPoint)
@@ -187,7 +187,7 @@ namespace MiriRen
                     {
                         // Any crossing that equals an endpoint of either segment is dropped,
                         // whether or not the two segments belong to the same shape.
-                        bool has = YHMath.PointIsInList(crossintPointList[pp], new PointF[] { shapelines[ii].StartPoint, shapelines[ii].EndPoint, shapelines1[j].StartPoint, shapelines1[j].EndPoint });
+                        bool has = YHMath.PointIsInList(crossintPointList[pp], new PointF[] { segments[ii].StartPoint, segments[ii].EndPoint, curves[j].StartPoint, curves[j].EndPoint });
                         if (has)
                         {
                             crossintPointList.RemoveAt(pp);
@@ -199,26 +199,26 @@ namespace MiriRen
             }
 
             //--计算所有曲线与曲线的交点
-            crossintPointList=YHMath.CalculateCrossPoint(shapelines1);
+            crossintPointList=YHMath.CalculateCrossPoint(curves);
             crossPoints.AddRange(crossintPointList);
 
             //删除由直线转换而来的临时图形
-            for (int i = shapetoprocess.Count - 1; i >= 0; i--)
+            for (int i = lineFreeforms.Count - 1; i >= 0; i--)
             {
-                shapetoprocess[i].Delete();
+                lineFreeforms[i].Delete();
             }
             
             //表示交点形状的这些对象
             List<PowerPoint.Shape> shapeList = new List<PowerPoint.Shape>();
 
             //--添加交点形状
-            float left, top, ow = 4, r = ow * 2, w = r, h = r;
+            float left, top, radius = 4, diameter = radius * 2, w = diameter, h = diameter;
             int color = MyConvert.GetRGB(255, 0, 0);
 
             for (int i = 0; i < crossPoints.Count; i++)
             {
-                left = crossPoints[i].X - ow;
-                top = crossPoints[i].Y - ow;
+                left = crossPoints[i].X - radius;
+                top = crossPoints[i].Y - radius;
                 PowerPoint.Shape shape = slide.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeOval, left, top, w, h);
                 shape.Line.Visible = Office.MsoTriState.msoFalse;
                 shape.Fill.ForeColor.RGB = color;

@@ -413,16 +413,16 @@ namespace MiriRen
             {
                 //排序
                 string[] names = PpXml.GetShapesName(shapes);
-                List<KeyValuePair<string, ppt.Shape>> shapesDict = new List<KeyValuePair<string, ppt.Shape>>();
+                List<KeyValuePair<string, ppt.Shape>> namedShapes = new List<KeyValuePair<string, ppt.Shape>>();
                 for (int i = 0; i < shapes.Count; i++)
                 {
                     // Names need not be unique. Shapes that share a name keep their original
                     // relative order after sorting.
-                    shapesDict.Add(new KeyValuePair<string, ppt.Shape>(names[i], shapes[i])); //反正key value是一一对应的  根据key的大小排序 shapesDict是无序的并不代表sapesList是无序的
+                    namedShapes.Add(new KeyValuePair<string, ppt.Shape>(names[i], shapes[i])); //反正key value是一一对应的  根据key的大小排序 namedShapes是无序的并不代表sapesList是无序的
                 }
                 // Shapes are ordered by name with the default string comparer, and the first name
                 // ends up lowest in the stack.
-                var shapesSorted = shapesDict.OrderBy(s => s.Key).ToList();
+                var shapesSorted = namedShapes.OrderBy(s => s.Key).ToList();
                 zorders = zorders.OrderBy((z) => z).ToList();
                 shapes.ForEach((s) => s.ZOrder(mso.MsoZOrderCmd.msoBringToFront));
                 for (int i = 0; i < shapesSorted.Count; i++)

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Office = Microsoft.Office.Core;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
-using Vml = Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
 using MelviniaGifRecoder.Encoding;
 using MelviniaGifRecoder;
@@ -33,7 +32,7 @@ namespace MiriRen
         {
             float x1 = 0f, y1 = 0f, x2 = 0f, y2 = 0f, x3 = 0f, y3 = 0f, x4 = 0f, y4 = 0f;
             float prevX = 0f, prevY = 0f, xx1 = 0f, yy1 = 0f, xx2 = 0f, yy2 = 0f;
-            float tmpX = 0f, tmpY = 0f;
+            float stepX = 0f, stepY = 0f;
             float splitDistance = initialDistance;
             float distance = 0f;
             float curDistance = 0f;
@@ -63,19 +62,19 @@ namespace MiriRen
                     distance = (float)YHMath.Distance(x1, y1, x4, y4);
                     if ((int)(distance + 0.5) == 0) continue;
                     // The segment is cut into round(distance) equal steps of about one point each.
-                    // For example, a length of 10.4 gives 10 steps, so tmpX = (x4 - x1) / 10.
-                    tmpX = (x4 - x1) / (int)(distance + 0.5);
-                    tmpY = (y4 - y1) / (int)(distance + 0.5);
+                    // For example, a length of 10.4 gives 10 steps, so stepX = (x4 - x1) / 10.
+                    stepX = (x4 - x1) / (int)(distance + 0.5);
+                    stepY = (y4 - y1) / (int)(distance + 0.5);
                     // This step length is both the distance added per point and the loop
                     // increment.
-                    curDistance = tmpTotalDistance = (float)System.Math.Sqrt(tmpX * tmpX + tmpY * tmpY);
-                    angle = (float)YHMath.Degree(tmpX, tmpY);
+                    curDistance = tmpTotalDistance = (float)System.Math.Sqrt(stepX * stepX + stepY * stepY);
+                    angle = (float)YHMath.Degree(stepX, stepY);
                     xx1 = x1;
                     yy1 = y1;
                     for (float len = 0f; len < distance - tmpTotalDistance / 2; len += tmpTotalDistance)
                     {
-                        xx2 = xx1 + tmpX;
-                        yy2 = yy1 + tmpY;
+                        xx2 = xx1 + stepX;
+                        yy2 = yy1 + stepY;
                         distanceList.Add(distanceList[distanceList.Count - 1] + curDistance);
                         points.Add(new PointF(xx2, yy2));
                         // prevX/prevY trail xx1 by one step, so each angle spans two steps rather

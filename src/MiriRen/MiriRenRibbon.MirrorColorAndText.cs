@@ -82,7 +82,7 @@ namespace MiriRen {
                 float mCenterX = mirror.Left + mirror.Width / 2;
                 float mCenterY = mirror.Top + mirror.Height / 2;
 
-                float temp = 0;
+                float axis = 0;
                 float newX = 0;
                 float newY = 0;
 
@@ -98,20 +98,20 @@ namespace MiriRen {
                         break;
                     //水平
                     case 1:
-                        temp = mirror.Left + mirror.Width / 2;
+                        axis = mirror.Left + mirror.Width / 2;
                         // This equals 2 * axis - right edge. With the axis at 300 and a shape
                         // spanning 100 to 150, the copy spans 450 to 500.
-                        newX = temp + (temp - sRightX);    //镜子中心点 - 自己宽度
+                        newX = axis + (axis - sRightX);    //镜子中心点 - 自己宽度
                         dup.Top = shape.Top;
                         dup.Left = newX;
                         dup.Flip(Microsoft.Office.Core.MsoFlipCmd.msoFlipHorizontal); //自身镜像
 
                         break;
                     case 2:
-                        temp = mirror.Top + mirror.Height / 2;
+                        axis = mirror.Top + mirror.Height / 2;
                         // The same rule on the vertical axis, using the bottom edge: 2 * axis -
                         // bottom.
-                        newY = temp + (temp - sBottomY);   //镜子中心点 - 自己高度
+                        newY = axis + (axis - sBottomY);   //镜子中心点 - 自己高度
                         dup.Top = newY;
                         dup.Left = shape.Left;
                         dup.Flip(Microsoft.Office.Core.MsoFlipCmd.msoFlipVertical); //自身镜像
@@ -162,8 +162,8 @@ namespace MiriRen {
                     case 4:
 
                         //水平
-                        temp = mirror.Left + mirror.Width / 2;
-                        newX = temp + (temp - sRightX);    //镜子中心点 - 自己宽度
+                        axis = mirror.Left + mirror.Width / 2;
+                        newX = axis + (axis - sRightX);    //镜子中心点 - 自己宽度
                         dup.Top = shape.Top;
                         dup.Left = newX;
                         dup.Flip(Microsoft.Office.Core.MsoFlipCmd.msoFlipHorizontal); //自身镜像
@@ -171,8 +171,8 @@ namespace MiriRen {
                         //垂直 
                         dup2 = shape.Duplicate()[1];
 
-                        temp = mirror.Top + mirror.Height / 2;
-                        newY = temp + (temp - sBottomY);   //镜子中心点 - 自己高度
+                        axis = mirror.Top + mirror.Height / 2;
+                        newY = axis + (axis - sBottomY);   //镜子中心点 - 自己高度
                         dup2.Top = newY;
                         dup2.Left = shape.Left;
                         dup2.Flip(Microsoft.Office.Core.MsoFlipCmd.msoFlipVertical); //自身镜像
@@ -436,7 +436,7 @@ namespace MiriRen {
                 return;
             }
             PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
-            var direction = Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationHorizontal;
+            var orientation = Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationHorizontal;
             for (int i = 0; i < shapes.Count; i++) {
                 PowerPoint.Shape shape = shapes[i];
                 var list = new List<PowerPoint.Shape>();
@@ -456,19 +456,19 @@ namespace MiriRen {
                     var font = shape.TextFrame2.TextRange.get_Characters(ix).Font;
                     // The box starts 1 pt wide and grows to fit its character once AutoSize is
                     // set, so its width is only known after the text is assigned.
-                    var s1 = slide.Shapes.AddTextbox(direction, leftOffset, topOffset, 1, 10);
+                    var charBox = slide.Shapes.AddTextbox(orientation, leftOffset, topOffset, 1, 10);
                     // PickUp and Apply copy the source shape's formatting onto the new box before
                     // its text is set.
-                    shape.PickUp(); s1.Apply();
-                    s1.NoMargin();
-                    s1.TextFrame2.AutoSize = Microsoft.Office.Core.MsoAutoSize.msoAutoSizeShapeToFitText;
-                    s1.TextFrame2.TextRange.Text = str;
-                    s1.TextFrame2.WordWrap = Microsoft.Office.Core.MsoTriState.msoFalse;
-                    list.Add(s1);
+                    shape.PickUp(); charBox.Apply();
+                    charBox.NoMargin();
+                    charBox.TextFrame2.AutoSize = Microsoft.Office.Core.MsoAutoSize.msoAutoSizeShapeToFitText;
+                    charBox.TextFrame2.TextRange.Text = str;
+                    charBox.TextFrame2.WordWrap = Microsoft.Office.Core.MsoTriState.msoFalse;
+                    list.Add(charBox);
                     // A space or the listed punctuation that runs past the right edge stays on the
                     // current line. The continue also skips the leftOffset update below, so no
                     // line break is started for it.
-                    if (s1.Left + s1.Width > shapeRight) {
+                    if (charBox.Left + charBox.Width > shapeRight) {
                         switch (str) {
                             case " ":
                             case ",":
@@ -479,16 +479,16 @@ namespace MiriRen {
                             default:
                                 break;
                         }
-                        s1.Left = shape.Left + shape.TextFrame2.MarginLeft;
+                        charBox.Left = shape.Left + shape.TextFrame2.MarginLeft;
                         // list[ix - 1] is always the box just added, because every character adds
                         // its box before any continue. The box moves down by 0.991 of its own
                         // height, so a 30 pt tall box moves down 29.73 pt.
-                        s1.Top += list[ix - 1].Height * 0.991f;
+                        charBox.Top += list[ix - 1].Height * 0.991f;
                         lineCount++;
-                        leftOffset = s1.Left;
-                        topOffset = s1.Top;
+                        leftOffset = charBox.Left;
+                        topOffset = charBox.Top;
                     }
-                    leftOffset += s1.Width;
+                    leftOffset += charBox.Width;
                     // Each step is tightened by 0.8% of the font size, so 20 pt text moves the
                     // next box 0.16 pt to the left.
                     leftOffset -= font.Size * 0.008f;
@@ -603,7 +603,7 @@ namespace MiriRen {
 
 
             PowerPoint.Selection selection = app.ActiveWindow.Selection;
-            PowerPoint.Slide s = app.ActiveWindow.View.Slide;
+            PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
 
             if (selection.Type != PowerPoint.PpSelectionType.ppSelectionShapes) {
                 System.Windows.Forms.MessageBox.Show("请选择含有文本的对象");
@@ -613,8 +613,6 @@ namespace MiriRen {
             Microsoft.Office.Interop.PowerPoint.ShapeRange range = selection.ShapeRange;
             if (selection.HasChildShapeRange)
                 range = selection.ChildShapeRange;
-            string clipFormat = "Art::GVML ClipFormat";
-            string doc = @"clipboard/drawings/drawing1.xml";
             string lockString = "spLocks";
             List<Shape> shapeList = new List<Shape>();
             foreach (PowerPoint.Shape item in range) {
@@ -641,7 +639,7 @@ namespace MiriRen {
                 shape.Copy();
                 // Pasting as an enhanced metafile and ungrouping it turns the text into vector
                 // pieces.
-                var copyShape = s.Shapes.PasteSpecial(PowerPoint.PpPasteDataType.ppPasteEnhancedMetafile, Microsoft.Office.Core.MsoTriState.msoFalse, "", 0, "", Microsoft.Office.Core.MsoTriState.msoFalse)[1];
+                var copyShape = slide.Shapes.PasteSpecial(PowerPoint.PpPasteDataType.ppPasteEnhancedMetafile, Microsoft.Office.Core.MsoTriState.msoFalse, "", 0, "", Microsoft.Office.Core.MsoTriState.msoFalse)[1];
 
                 //ungroup
                 Shape groupShape = null;
@@ -660,7 +658,7 @@ namespace MiriRen {
                 // it.
                 groupShape.LockAspectRatio = Microsoft.Office.Core.MsoTriState.msoTrue;
                 groupShape.Width = shape.Width;
-                List<Shape> l = new List<Shape>();
+                List<Shape> vectorPieces = new List<Shape>();
 
                 // Items are walked from the end, so deleting one does not shift the indexes still
                 // to visit.
@@ -668,23 +666,23 @@ namespace MiriRen {
                     if (groupShape.GroupItems[ii].Name.Contains("AutoShape")) {
                         groupShape.GroupItems[ii].Delete();
                     } else {
-                        l.Add(groupShape.GroupItems[ii]);
+                        vectorPieces.Add(groupShape.GroupItems[ii]);
                     }
                 }
-                if (l.Count > 2) {
+                if (vectorPieces.Count > 2) {
                     groupShape.Ungroup();
                 }
-                List<Shape> l2 = new List<Shape>();
+                List<Shape> pastedPieces = new List<Shape>();
 
-                for (int ii = l.Count - 1; ii >= 0; ii--) {
+                for (int ii = vectorPieces.Count - 1; ii >= 0; ii--) {
 
-                    var item = l[ii];
+                    var item = vectorPieces[ii];
 
                     // The clipboard is cleared first so GetData returns this item's copy and
                     // nothing left over from an earlier copy.
                     Clipboard.Clear();
                     item.Copy();
-                    object data = Clipboard.GetData(clipFormat);
+                    object data = Clipboard.GetData(PpXml.ShapeClipboardFormat);
                     MemoryStream mss = data as MemoryStream;
 
                     // The custom clipboard format holds a zip package; the drawing XML is edited
@@ -692,7 +690,7 @@ namespace MiriRen {
                     // pasted copy is built from XML without the lock element.
                     ZipFile zip = ZipFile.Read(mss);
                     if (zip != null) {
-                        var x = zip[doc];
+                        var x = zip[PpXml.ShapeFilename];
                         if (x != null && !x.IsDirectory) {
                             //先解压到内存流这里
                             MemoryStream tmp = new MemoryStream();
@@ -717,13 +715,13 @@ namespace MiriRen {
                             nxml.Flush();
                             // Rewound for the same reason before UpdateEntry reads the saved XML.
                             nxml.Seek(0, SeekOrigin.Begin);
-                            zip.UpdateEntry(doc, nxml);
+                            zip.UpdateEntry(PpXml.ShapeFilename, nxml);
                             //保存zip包
                             MemoryStream finalStream = new MemoryStream();
                             zip.Save(finalStream);
-                            System.Windows.Forms.Clipboard.SetData(clipFormat, finalStream);
+                            System.Windows.Forms.Clipboard.SetData(PpXml.ShapeClipboardFormat, finalStream);
                             //然后使用粘贴矢量图形形式的方法来粘贴它
-                            var shape2 = s.Shapes.Paste();
+                            var shape2 = slide.Shapes.Paste();
                             var shape3 = shape2[1];
                             shape3.Left = item.Left;
                             shape3.Top = item.Top;
@@ -732,7 +730,7 @@ namespace MiriRen {
                             shape3.Fill.ForeColor.RGB = fillcolor;
                             shape3.Line.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
 
-                            l2.Add(shape3);
+                            pastedPieces.Add(shape3);
 
                         }
                     }
@@ -742,18 +740,18 @@ namespace MiriRen {
                 }
 
                 //delete
-                for (int rm = l2.Count - 1; rm > 0; rm--) {
-                    l2[rm].Delete();
-                    l2.RemoveAt(rm);
+                for (int rm = pastedPieces.Count - 1; rm > 0; rm--) {
+                    pastedPieces[rm].Delete();
+                    pastedPieces.RemoveAt(rm);
                     rm--;
                 }
 
                 //group                        
-                l2[0].Select(Microsoft.Office.Core.MsoTriState.msoTrue);
-                for (int ig = 1; ig < l2.Count; ig++) {
-                    l2[ig].Select(Microsoft.Office.Core.MsoTriState.msoFalse);
+                pastedPieces[0].Select(Microsoft.Office.Core.MsoTriState.msoTrue);
+                for (int ig = 1; ig < pastedPieces.Count; ig++) {
+                    pastedPieces[ig].Select(Microsoft.Office.Core.MsoTriState.msoFalse);
                 }
-                if (l2.Count > 2) {
+                if (pastedPieces.Count > 2) {
                     //该组合是多余的，但是如果删除就会导致矢量动画或者图形形状出现问题。
                     groupShape = app.ActiveWindow.Selection.ShapeRange.Group();
                     groupShape.Width = shape.Width - shape.TextFrame2.MarginLeft - shape.TextFrame2.MarginRight;

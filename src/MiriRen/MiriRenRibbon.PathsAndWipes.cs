@@ -71,8 +71,8 @@ namespace MiriRen
 
         private void OpenShape(System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Shape> oShapes)
         {
-            int num15 = 0;
-            string[] array2 = new string[oShapes.Count];
+            int index = 0;
+            string[] shapeNames = new string[oShapes.Count];
             System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Shape> nShapes = new System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Shape>();
             // The copy lists the shapes in z-order, so the originals are paired with the pasted shapes in that order.
             oShapes.Sort((a, b) => a.ZOrderPosition.CompareTo(b.ZOrderPosition));
@@ -90,8 +90,8 @@ namespace MiriRen
                 {
                     entry.Extract(memoryStream2);
                     memoryStream2.Seek(0L, System.IO.SeekOrigin.Begin);
-                    System.Xml.Linq.XDocument stream = System.Xml.Linq.XDocument.Load(memoryStream2);
-                    System.Collections.Generic.List<System.Xml.Linq.XElement> spxList = (from n in stream.Descendants()
+                    System.Xml.Linq.XDocument drawingXml = System.Xml.Linq.XDocument.Load(memoryStream2);
+                    System.Collections.Generic.List<System.Xml.Linq.XElement> spxList = (from n in drawingXml.Descendants()
                                                                                           where n.Name.LocalName == "sp"
                                                                                           select n).ToList();
                     System.Collections.Generic.List<System.Xml.Linq.XElement> cNvPrList = (from n in spxList.Descendants()
@@ -102,10 +102,10 @@ namespace MiriRen
                         foreach (System.Xml.Linq.XAttribute attribute in item.Attributes())
                         {
                             if (attribute.Name == "name")
-                                array2[num15++] = attribute.Value;
+                                shapeNames[index++] = attribute.Value;
                         }
                     }
-                    System.Collections.Generic.List<System.Xml.Linq.XElement> pathList = (from n in stream.Descendants()
+                    System.Collections.Generic.List<System.Xml.Linq.XElement> pathList = (from n in drawingXml.Descendants()
                                                                                           where n.Name.LocalName == "path"
                                                                                           select n).ToList();
                     foreach (System.Xml.Linq.XElement item in pathList)
@@ -115,7 +115,7 @@ namespace MiriRen
                          select n).Remove();
                     }
                     System.IO.MemoryStream memoryStream4 = new System.IO.MemoryStream();
-                    stream.Save(memoryStream4);
+                    drawingXml.Save(memoryStream4);
                     memoryStream4.Seek(0L, System.IO.SeekOrigin.Begin);
                     memoryStream4.Flush();
                     zipFile.UpdateEntry(PpXml.ShapeFilename, memoryStream4);
@@ -129,36 +129,36 @@ namespace MiriRen
                         memoryStream5.Dispose();
                         Microsoft.Office.Interop.PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
                         Microsoft.Office.Interop.PowerPoint.ShapeRange nShapeRange = slide.Shapes.Paste();
-                        num15 = 0;
+                        index = 0;
                         foreach (Microsoft.Office.Interop.PowerPoint.Shape nShape in nShapeRange)
                         {
-                            nShape.Name = array2[num15];
-                            nShape.Left = oShapes[num15].Left;
-                            nShape.Top = oShapes[num15].Top;
+                            nShape.Name = shapeNames[index];
+                            nShape.Left = oShapes[index].Left;
+                            nShape.Top = oShapes[index].Top;
                             nShapes.Add(nShape);
-                            num15++;
+                            index++;
                         }
-                        num15 = 0;
-                        while (num15 < oShapes.Count)
+                        index = 0;
+                        while (index < oShapes.Count)
                         {
-                            if (MiriRen._02BLL.Judge.IsShpHasEff(oShapes[num15]))
+                            if (MiriRen._02BLL.Judge.IsShpHasEff(oShapes[index]))
                             {
-                                oShapes[num15].PickupAnimation();
-                                nShapes[num15].ApplyAnimation();
-                                System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Effect> oEffs = MiriRen._02BLL.MyMethod.GetShapeEffects(oShapes[num15]);
-                                System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Effect> nEffs = MiriRen._02BLL.MyMethod.GetShapeEffects(nShapes[num15]);
+                                oShapes[index].PickupAnimation();
+                                nShapes[index].ApplyAnimation();
+                                System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Effect> oEffs = MiriRen._02BLL.MyMethod.GetShapeEffects(oShapes[index]);
+                                System.Collections.Generic.List<Microsoft.Office.Interop.PowerPoint.Effect> nEffs = MiriRen._02BLL.MyMethod.GetShapeEffects(nShapes[index]);
                                 for (int i = 0; i < nEffs.Count; i++)
                                 {
                                     nEffs[i].MoveAfter(oEffs[i]);
                                 }
                             }
-                            num15++;
+                            index++;
                         }
-                        num15 = 0;
-                        while (num15 < oShapes.Count)
+                        index = 0;
+                        while (index < oShapes.Count)
                         {
-                            oShapes[num15].Delete();
-                            num15++;
+                            oShapes[index].Delete();
+                            index++;
                         }
                     }
                 }

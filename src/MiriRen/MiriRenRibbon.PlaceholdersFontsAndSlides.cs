@@ -259,9 +259,9 @@ namespace MiriRen
             float width = presentation.PageSetup.SlideWidth;
             float height = presentation.PageSetup.SlideHeight;
 
-            Microsoft.Office.Interop.PowerPoint._Application newPowerPointApplication = Globals.ThisAddIn.Application;
+            Microsoft.Office.Interop.PowerPoint._Application application = Globals.ThisAddIn.Application;
 
-            Microsoft.Office.Interop.PowerPoint.Presentation newPresentation = newPowerPointApplication.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
+            Microsoft.Office.Interop.PowerPoint.Presentation newPresentation = application.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
             newPresentation.PageSetup.SlideWidth = width;
             newPresentation.PageSetup.SlideHeight = height;
 
@@ -287,13 +287,13 @@ namespace MiriRen
                 case PpSelectionType.ppSelectionShapes:
                     // The slide is added with the first layout and then switched to blank, so
                     // pasted shapes are not mixed with layout placeholders.
-                    Slide sne = newPresentation.Slides.AddSlide(1, newPresentation.SlideMaster.CustomLayouts[1]);
-                    sne.Layout = PpSlideLayout.ppLayoutBlank;
+                    Slide blankSlide = newPresentation.Slides.AddSlide(1, newPresentation.SlideMaster.CustomLayouts[1]);
+                    blankSlide.Layout = PpSlideLayout.ppLayoutBlank;
 
                     // The shapes are copied again right before pasting, so the clipboard holds
                     // them even after the new presentation has been created.
                     sel.ShapeRange.Copy();
-                    sne.Shapes.Paste();
+                    blankSlide.Shapes.Paste();
                     break;
             }
         }
@@ -305,7 +305,7 @@ namespace MiriRen
         {
             Microsoft.Office.Interop.PowerPoint.Selection sele = app.ActiveWindow.Selection;
             List<Slide> ls = new List<Slide>();
-            Microsoft.Office.Interop.PowerPoint._Application oldPowerPointApplication = app;
+            Microsoft.Office.Interop.PowerPoint._Application application = app;
             Microsoft.Office.Interop.PowerPoint.Presentation oldPresentation = app.ActivePresentation;
 
 
@@ -325,7 +325,7 @@ namespace MiriRen
                     ls.Add(s);
             }
 
-            Microsoft.Office.Interop.PowerPoint.Presentation newPresentation = oldPowerPointApplication.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
+            Microsoft.Office.Interop.PowerPoint.Presentation newPresentation = application.Presentations.Add(Microsoft.Office.Core.MsoTriState.msoTrue);
             newPresentation.PageSetup.SlideWidth = oldPresentation.PageSetup.SlideWidth;
             newPresentation.PageSetup.SlideHeight = oldPresentation.PageSetup.SlideHeight;
 

@@ -574,17 +574,17 @@ namespace MiriRen {
                 //判断解压文件是否为空
                 if(clipboardZipFile != null) {
                     //获取压缩包中名称为slideFileName的文件对象
-                    var slideFileEntry = clipboardZipFile["clipboard/drawings/drawing1.xml"];
+                    var drawingEntry = clipboardZipFile["clipboard/drawings/drawing1.xml"];
                     //判断解压文件不为空且不是目录文件
-                    if(slideFileEntry != null && !slideFileEntry.IsDirectory) {
+                    if(drawingEntry != null && !drawingEntry.IsDirectory) {
                         //实例化内存流
-                        var slideFileStream = new MemoryStream();
+                        var drawingStream = new MemoryStream();
                         //释放出文件流
-                        slideFileEntry.Extract(slideFileStream);
+                        drawingEntry.Extract(drawingStream);
                         //移动游标到文件起始位置
-                        slideFileStream.Seek(0, System.IO.SeekOrigin.Begin);
+                        drawingStream.Seek(0, System.IO.SeekOrigin.Begin);
                         //查找文件中第一个形状
-                        var document = XDocument.Load(slideFileStream);
+                        var document = XDocument.Load(drawingStream);
                         // Only the first sp element is examined. It is returned only when its
                         // cNvPr id equals shape.Id; otherwise the result is null.
                         var doc = from e in  document.Descendants() where e.Name.LocalName == "sp" select e;

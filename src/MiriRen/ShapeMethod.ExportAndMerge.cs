@@ -217,37 +217,37 @@ namespace MiriRen
             string prename = pre.Name;
             // The file extension is dropped from the presentation name, which is then reused in
             // the folder and image names.
-            int point = prename.LastIndexOf('.');
-            if (point != -1)
+            int dotIndex = prename.LastIndexOf('.');
+            if (dotIndex != -1)
             {
-                prename = prename.Substring(0, point);
+                prename = prename.Substring(0, dotIndex);
             }
             var dt = DateTime.Now;
             var longTime = dt.ToString("yyyy-MM-dd HH-mm-ss");
             var longDir = MyAssembly.GetFolder.GetCacheSubFolder("LongImage");
-            var opath = Path.Combine(longDir, prename + " 长图 " + longTime);
+            var tempFolder = Path.Combine(longDir, prename + " 长图 " + longTime);
             var c = slides.Count;
             var width = Settings.Default.longImageWidth;
-            Directory.CreateDirectory(opath);
-            string[] pngnames = new string[c];
+            Directory.CreateDirectory(tempFolder);
+            string[] slideImagePaths = new string[c];
             // Order numbers are used in the file names so the merge sees the slides in list order.
             var numbers = MyMethod.GetOrderNum(c);
 
             for (int i = 0; i < c; i++)
             {
-                pngnames[i] = Path.Combine(opath, numbers[i] + ".jpg");
-                slides[i].ExportSlide(pngnames[i], ".jpg", 0, 0);
+                slideImagePaths[i] = Path.Combine(tempFolder, numbers[i] + ".jpg");
+                slides[i].ExportSlide(slideImagePaths[i], ".jpg", 0, 0);
             }
 
             // Slides are stitched in array order and scaled to the configured width.
-            var image = JoinImages.Merge(pngnames, width);
+            var image = JoinImages.Merge(slideImagePaths, width);
             // The per-slide temp images and their folder are removed once the merge has produced
             // the image.
-            foreach (var item in pngnames)
+            foreach (var item in slideImagePaths)
             {
                 File.Delete(item);
             }
-            Directory.Delete(opath);
+            Directory.Delete(tempFolder);
 
             string name = $"{prename } 长图 {longTime}.jpg";
             longPicturePath = Path.Combine(longDir, name);

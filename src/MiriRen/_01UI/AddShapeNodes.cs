@@ -50,7 +50,7 @@ namespace MiriRen._01UI
         private List<Shape> _shapes;
         private List<Shape> _marks;
         private List<Shape> _nodeMarks;
-        private float markRadius = 16f;
+        private float markDiameter = 16f;
         private Microsoft.Office.Tools.Ribbon.RibbonButton _button;
 
         public AddShapeNodes(Microsoft.Office.Tools.Ribbon.RibbonButton button)
@@ -409,7 +409,7 @@ namespace MiriRen._01UI
             }
             else
             {
-                Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, 0, 0, markRadius, markRadius);
+                Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, 0, 0, markDiameter, markDiameter);
                 FormatMark("", mark);
 
              }
@@ -529,13 +529,13 @@ namespace MiriRen._01UI
                                     markIndex++;
                                     float x = (float)(((endX * i) + ((_addCount + 1 - i) * startX)) * 1.0 / (_addCount + 1));
                                     float y = (float)(((endY * i) + ((_addCount + 1 - i) * startY)) * 1.0 / (_addCount + 1));
-                                    // markRadius is used as the oval's full width, so subtracting
+                                    // markDiameter is used as the oval's full width, so subtracting
                                     // half of it centres the mark on the point.
-                                    float left = x - markRadius / 2;
-                                    float top = y - markRadius / 2;
+                                    float left = x - markDiameter / 2;
+                                    float top = y - markDiameter / 2;
                                     if (_marks.Count < markIndex)
                                     {
-                                        Microsoft.Office.Interop.PowerPoint.Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, left, top, markRadius, markRadius);
+                                        Microsoft.Office.Interop.PowerPoint.Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, left, top, markDiameter, markDiameter);
                                         FormatMark(markIndex.ToString(), mark);
                                         _marks.Add(mark);
                                     }
@@ -1017,7 +1017,7 @@ namespace MiriRen._01UI
 
         private void btnMark_Click(object sender, EventArgs e)
         {
-            float rad = 12;
+            float markSize = 12;
          
             Microsoft.Office.Interop.PowerPoint.Slide slide = app.ActiveWindow.View.Slide;
             for (int s = 0; s < _shapes.Count; s++)
@@ -1032,7 +1032,7 @@ namespace MiriRen._01UI
                     // This centres a 12-pt oval on each segment's start node. Marks go into the
                     // shared list from MiriRenRibbon, so they outlive this dialog until button3
                     // is pressed.
-                    Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, x1-rad/2, y1 - rad / 2, rad, rad);
+                    Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, x1-markSize/2, y1 - markSize / 2, markSize, markSize);
                     mark.TextFrame2.MarginBottom = 0;
                     mark.TextFrame2.MarginLeft = 0;
                     mark.TextFrame2.MarginRight = 0;

@@ -222,7 +222,7 @@ namespace MiriRen._01UI
 
 
 
-                    List<Shape> markGar = new List<Shape>();
+                    List<Shape> newMarks = new List<Shape>();
 
                     float markShapeWidth = (float)numMarkShapeWidth.Value;
                     float markFontSize = (float)numMarkFontSize.Value;
@@ -254,7 +254,7 @@ namespace MiriRen._01UI
                             markShape.TextFrame2.TextRange.Font.NameAscii = "Arial";
                             markShape.TextFrame2.TextRange.Font.NameOther = "Arial";
                             markShape.TextFrame2.TextRange.Font.Size = markFontSize;
-                            markGar.Add(markShape);
+                            newMarks.Add(markShape);
                         }
                     }
                     else
@@ -276,7 +276,7 @@ namespace MiriRen._01UI
                             markShape.TextFrame2.TextRange.Font.NameAscii = "Arial";
                             markShape.TextFrame2.TextRange.Font.NameOther = "Arial";
                             markShape.TextFrame2.TextRange.Font.Size = markFontSize;
-                            markGar.Add(markShape);
+                            newMarks.Add(markShape);
 
                             // A curve segment uses three nodes, two control handles and the end
                             // point, so when the next node starts a curve, the two handles are
@@ -292,14 +292,14 @@ namespace MiriRen._01UI
 
 
 
-                    if (markGar.Count > 0)
+                    if (newMarks.Count > 0)
                     {
-                        markGar.Select2(MsoTriState.msoTrue);
+                        newMarks.Select2(MsoTriState.msoTrue);
 
 
                         // Marks are added to the list passed in to the constructor, so they can be
                         // resized or deleted later and the list outlives this dialog.
-                        markList.AddRange(markGar);
+                        markList.AddRange(newMarks);
                     }
                 }
 
@@ -523,11 +523,11 @@ namespace MiriRen._01UI
 
 
 
-            var a = Globals.ThisAddIn.Application;
-            var at = a.ActiveWindow.Selection;
-            var sr = at.ShapeRange.Group();
-            sr.Name = "控制柄标记组";
-            at.Unselect();
+            var application = Globals.ThisAddIn.Application;
+            var selection = application.ActiveWindow.Selection;
+            var markGroup = selection.ShapeRange.Group();
+            markGroup.Name = "控制柄标记组";
+            selection.Unselect();
         }
     }
 }

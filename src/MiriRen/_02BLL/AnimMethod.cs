@@ -996,13 +996,13 @@ namespace MiriRen._02BLL
             {
                 return 15;
             }
-            float j = h1 / v1;
-            float i = centerX / centerY;
-            if (((double)(j - i)) > 0.001)
+            float offsetRatio = h1 / v1;
+            float cornerRatio = centerX / centerY;
+            if (((double)(offsetRatio - cornerRatio)) > 0.001)
             {
                 return 16;
             }
-            if (((double)(i - j)) > 0.001)
+            if (((double)(cornerRatio - offsetRatio)) > 0.001)
             {
                 return 2;
             }

@@ -56,7 +56,7 @@ namespace MiriRen._02BLL
                 {
                     int _i = i;
                     PowerPoint.Shape _shape = _selItems[i - 1];
-                    bool _có = false;
+                    bool hasEffect = false;
                     List<PowerPoint.Effect> _effects = new List<PowerPoint.Effect>();
                     _shape.Copy();
                     // The pasted copy takes the original's effects, so a copy's effects are
@@ -67,11 +67,11 @@ namespace MiriRen._02BLL
                     {
                         if (_eachEffect.Shape == _shape)
                         {
-                            _có = true;
+                            hasEffect = true;
                             break;
                         }
                     }
-                    if (_có == true)
+                    if (hasEffect == true)
                     {
                         foreach (PowerPoint.Effect _eachEffect in _sequence)
                         {
@@ -85,7 +85,7 @@ namespace MiriRen._02BLL
                     {
                         _shapeIndex = _i,
                         _shape = _finalShape,
-                        _hasEffect = _có,
+                        _hasEffect = hasEffect,
                         _effects = _effects
                     };
                     _listNewGroup.Add(_newGroupShape);
@@ -97,21 +97,21 @@ namespace MiriRen._02BLL
                 _groupShp.Select();
 
                 // 获取已经组合之后的形状
-                List<PowerPoint.Shape> _items_aft = new List<PowerPoint.Shape>();
-                _items_aft = MyMethod.GetSelItems(_sel);
+                List<PowerPoint.Shape> groupedItems = new List<PowerPoint.Shape>();
+                groupedItems = MyMethod.GetSelItems(_sel);
 
                 // 从列表中移除首个形状
-                _items_aft.RemoveAt(0);
+                groupedItems.RemoveAt(0);
 
                 // 给组合后的形状赋予动效
                 for (int i = 1; i <= _listNewGroup.Count; i++)
                 {
                     if (_listNewGroup[i - 1]._hasEffect == true)
                     {
-                        PowerPoint.Shape _th_aft_shape = _items_aft[i - 1];
+                        PowerPoint.Shape groupedItem = groupedItems[i - 1];
                         foreach (PowerPoint.Effect _eachEffect in _listNewGroup[i - 1]._effects)
                         {
-                            PowerPoint.Effect _newEffect = _sequence.AddEffect(_th_aft_shape, Microsoft.Office.Interop.PowerPoint.MsoAnimEffect.msoAnimEffectCustom, Microsoft.Office.Interop.PowerPoint.MsoAnimateByLevel.msoAnimateLevelNone, Microsoft.Office.Interop.PowerPoint.MsoAnimTriggerType.msoAnimTriggerOnPageClick);
+                            PowerPoint.Effect _newEffect = _sequence.AddEffect(groupedItem, Microsoft.Office.Interop.PowerPoint.MsoAnimEffect.msoAnimEffectCustom, Microsoft.Office.Interop.PowerPoint.MsoAnimateByLevel.msoAnimateLevelNone, Microsoft.Office.Interop.PowerPoint.MsoAnimTriggerType.msoAnimTriggerOnPageClick);
 
                             // 赋予一样的动效
                             AnimMethod.EnSameEffect(_eachEffect, _newEffect);

@@ -254,15 +254,15 @@ namespace MiriRen._02BLL
             // characters, in RRGGBB order; only the first six are read.
             if (html.Contains("#"))
                 html = html.Replace("#", "");
-            int i00 = Hex2Dec(html[0]);
-            int i01 = Hex2Dec(html[1]);
-            int i10 = Hex2Dec(html[2]);
-            int i11 = Hex2Dec(html[3]);
-            int i20 = Hex2Dec(html[4]);
-            int i21 = Hex2Dec(html[5]);
-            int red = i00 * 16 + i01;
-            int green = i10 * 16 + i11;
-            int blue = i20 * 16 + i21;
+            int redHi = Hex2Dec(html[0]);
+            int redLo = Hex2Dec(html[1]);
+            int greenHi = Hex2Dec(html[2]);
+            int greenLo = Hex2Dec(html[3]);
+            int blueHi = Hex2Dec(html[4]);
+            int blueLo = Hex2Dec(html[5]);
+            int red = redHi * 16 + redLo;
+            int green = greenHi * 16 + greenLo;
+            int blue = blueHi * 16 + blueLo;
             return MyConvert.GetRGB(red, green, blue);
         }
 
@@ -378,13 +378,11 @@ namespace MiriRen._02BLL
                 shape.Nodes.Delete(2);
             }
 
-            int p1 = 1;
-            int p2 = 2;
             double[,] arr = new double[shape.Nodes.Count, 2];
             for (int i = 0; i < shape.Nodes.Count; i++)
             {
-                arr[i, 0] = shape.Nodes[i + 1].Points[p1, p1];
-                arr[i, 1] = shape.Nodes[i + 1].Points[p1, p2];
+                arr[i, 0] = shape.Nodes[i + 1].Points[1, 1];
+                arr[i, 1] = shape.Nodes[i + 1].Points[1, 2];
             }
             // Nodes are read in the unrotated frame (see PpExtensions.SetPosition2), so a rotated
             // shape's path is turned by its rotation about its centre, as the shape is seen.
@@ -416,51 +414,51 @@ namespace MiriRen._02BLL
             // start becomes "0.1 0.1".
             double sw = MyMethod.GetApp().ActivePresentation.PageSetup.SlideWidth;
             double sh = MyMethod.GetApp().ActivePresentation.PageSetup.SlideHeight;
-            double subPath1 = 0;
-            double subPath2 = 0;
-            double subPath3 = 0;
-            double subPath4 = 0;
-            double subPath5 = 0;
-            double subPath6 = 0;
-            double prevPath1 = 0;
-            double prevPath2 = 0;
-            // ls is read with the node number i as its index (ls[i], ls[i + 2]), while arr is read
-            // with i - 1, so the two are offset by one; i runs from 2 because node 1 is the
-            // starting point already written as "M 0 0".
-            List<MelviniaSegmentType> ls = PpXml.MelviniaSegmentTypeList(shape);
+            double x1 = 0;
+            double y1 = 0;
+            double x2 = 0;
+            double y2 = 0;
+            double endX = 0;
+            double endY = 0;
+            double moveX = 0;
+            double moveY = 0;
+            // segmentTypes is read with the node number i as its index (segmentTypes[i],
+            // segmentTypes[i + 2]), while arr is read with i - 1, so the two are offset by one; i
+            // runs from 2 because node 1 is the starting point already written as "M 0 0".
+            List<MelviniaSegmentType> segmentTypes = PpXml.MelviniaSegmentTypeList(shape);
             for (int i = 2; i <= shape.Nodes.Count; i++)
             {
                 // MoveTo starts a new subpath at this node, with no line drawn to it.
-                if (ls[i] == MelviniaSegmentType.MoveTo)
+                if (segmentTypes[i] == MelviniaSegmentType.MoveTo)
                 {
-                    prevPath1 = arr[i - 1, 0] / sw;
-                    prevPath2 = arr[i - 1, 1] / sh;
-                    path += string.Format(" {0} {1} {2}", "M", prevPath1, prevPath2);
+                    moveX = arr[i - 1, 0] / sw;
+                    moveY = arr[i - 1, 1] / sh;
+                    path += string.Format(" {0} {1} {2}", "M", moveX, moveY);
                 }
-                else if (ls[i] == MelviniaSegmentType.Line || ls[i] == MelviniaSegmentType.Close)
+                else if (segmentTypes[i] == MelviniaSegmentType.Line || segmentTypes[i] == MelviniaSegmentType.Close)
                 {
-                    subPath1 = arr[i - 1, 0] / sw;
-                    subPath2 = arr[i - 1, 1] / sh;
-                    path += string.Format(" {0} {1} {2}", "L", subPath1, subPath2);
+                    x1 = arr[i - 1, 0] / sw;
+                    y1 = arr[i - 1, 1] / sh;
+                    path += string.Format(" {0} {1} {2}", "L", x1, y1);
                     // A Close segment still draws the line to its node before the subpath is
                     // closed with Z.
-                    if (ls[i] == MelviniaSegmentType.Close)
+                    if (segmentTypes[i] == MelviniaSegmentType.Close)
                         path += string.Format(" {0}", "Z");
                 }
-                else if (ls[i] == MelviniaSegmentType.Control)
+                else if (segmentTypes[i] == MelviniaSegmentType.Control)
                 {
                     // A Control entry consumes three consecutive nodes: the two control points and
                     // the end point, stored at arr[i - 1], arr[i] and arr[i + 1].
-                    subPath1 = arr[i - 1, 0] / sw;
-                    subPath2 = arr[i - 1, 1] / sh;
-                    subPath3 = arr[i, 0] / sw;
-                    subPath4 = arr[i, 1] / sh;
-                    subPath5 = arr[i + 1, 0] / sw;
-                    subPath6 = arr[i + 1, 1] / sh;
-                    path += string.Format(" {0} {1} {2} {3} {4} {5} {6}", "C", subPath1, subPath2, subPath3, subPath4, subPath5, subPath6);
+                    x1 = arr[i - 1, 0] / sw;
+                    y1 = arr[i - 1, 1] / sh;
+                    x2 = arr[i, 0] / sw;
+                    y2 = arr[i, 1] / sh;
+                    endX = arr[i + 1, 0] / sw;
+                    endY = arr[i + 1, 1] / sh;
+                    path += string.Format(" {0} {1} {2} {3} {4} {5} {6}", "C", x1, y1, x2, y2, endX, endY);
                     // The Close check looks at the end point's segment type, two entries past the
                     // first control point.
-                    if (ls[i + 2] == MelviniaSegmentType.Close)
+                    if (segmentTypes[i + 2] == MelviniaSegmentType.Close)
                         path += string.Format(" {0}", "Z");
                     // Together with the loop increment this advances i by three, past both control
                     // points and the end point, onto the next segment.

@@ -30,7 +30,7 @@ namespace MiriRen._02BLL
         {
             Slide sld = Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             Sequence sqn = sld.TimeLine.MainSequence;
-            List<int> effectsIds = new List<int>();
+            List<int> shapeIds = new List<int>();
             MemoryStream ms = new MemoryStream();
             MemoryStream msTeamplate = new MemoryStream();
             MemoryStream msSlideML = new MemoryStream();
@@ -62,7 +62,7 @@ namespace MiriRen._02BLL
                         continue;
                     }
                     st = xe.Attribute("id").Value;
-                    effectsIds.Add(Convert.ToInt32(st));
+                    shapeIds.Add(Convert.ToInt32(st));
                 }
             }
 
@@ -88,7 +88,7 @@ namespace MiriRen._02BLL
                     // Only the first spTgt under an effect is checked. An effect with no spTgt is
                     // never deleted.
                     int effectShapeId = Convert.ToInt32(eleTarget.First().Attribute("spid").Value);
-                    if (!effectsIds.Contains(effectShapeId))
+                    if (!shapeIds.Contains(effectShapeId))
                     {
                         // MainSequence is assumed to list the same effects, in the same order, as
                         // the p:par elements that carry a presetID. The loop runs backwards so
@@ -624,32 +624,32 @@ namespace MiriRen._02BLL
         /// <returns>返回的字符串列表，列表中字符串的数量与整数相等，并且能按照从小到大进行排序；</returns>
         public static string[] GetOrderNum(int max)
         {
-            int count1 = 0;
+            int digitCount = 0;
             double dMax = max;
             do
             {
-                // count1 is the digit count of max. For example, max 100 gives 3, and GetNum then
+                // digitCount is the digit count of max. For example, max 100 gives 3, and GetNum then
                 // turns 7 into "007" so the strings sort correctly as text. max 0 returns an empty
                 // array, and a negative max throws when the array is created.
                 dMax = dMax / 10;
-                count1++;
+                digitCount++;
             } while (dMax >= 1);
 
             string[] str = new string[max];
             for (int i = 1; i <= max; i++)
             {
-                str[i - 1] = GetNum(count1, i);
+                str[i - 1] = GetNum(digitCount, i);
             }
             return str;
         }
 
         /// <summary>
-        /// 根据 <paramref name="count1"/> 和和 <paramref name="num"/> 生成带【0】的字符串
+        /// 根据 <paramref name="digitCount"/> 和和 <paramref name="num"/> 生成带【0】的字符串
         /// </summary>
-        /// <param name="count1">【0】数量的总数</param>
-        /// <param name="num">物理意义的数量，但不一定是【0】的数量，如果和【count1】一样多或是大于的话，直接返回其字符串本身</param>
+        /// <param name="digitCount">【0】数量的总数</param>
+        /// <param name="num">物理意义的数量，但不一定是【0】的数量，如果和【digitCount】一样多或是大于的话，直接返回其字符串本身</param>
         /// <returns></returns>
-        private static string GetNum(int count1, int num)
+        private static string GetNum(int digitCount, int num)
         {
             int count2 = 0;
             double dNum = num;
@@ -661,9 +661,9 @@ namespace MiriRen._02BLL
             } while (dNum >= 1);
 
             string s = string.Empty;
-            if (count1 > count2)
+            if (digitCount > count2)
             {
-                for (int i = 1; i <= count1 - count2; i++)
+                for (int i = 1; i <= digitCount - count2; i++)
                 {
                     s = s + "0";
                 }
@@ -700,8 +700,8 @@ namespace MiriRen._02BLL
                 ox = sn.Points[1, 1];
                 oy = sn.Points[1, 2];
                 // The first node within err is returned, which is not necessarily the nearest one.
-                double minN = Math.Sqrt((x - ox) * (x - ox) + (y - oy) * (y - oy));
-                if (minN <= err)
+                double distance = Math.Sqrt((x - ox) * (x - ox) + (y - oy) * (y - oy));
+                if (distance <= err)
                 {
                     goalNode = sn;
                     return true;
@@ -1208,23 +1208,23 @@ namespace MiriRen._02BLL
             }
             // The prefilter is a square drawn around the circle through the shape's corners. Its
             // half side is half the diagonal, so rotated shapes still fall inside it. For a 30×40
-            // shape, controlr is 25.
-            float controlr = (float)Math.Sqrt(shape.Width * shape.Width + shape.Height * shape.Height) / 2;
-            float x0 = shape.Left + shape.Width / 2 - controlr; float y0 = shape.Top + shape.Height / 2 - controlr;
+            // shape, boundRadius is 25.
+            float boundRadius = (float)Math.Sqrt(shape.Width * shape.Width + shape.Height * shape.Height) / 2;
+            float x0 = shape.Left + shape.Width / 2 - boundRadius; float y0 = shape.Top + shape.Height / 2 - boundRadius;
 
             var lines = new List<MelviniaLineF>();
             int count = sp.Nodes.Count;
-            var ads = PpXml.MelviniaSegmentTypeList(sp);
-            float x1, y1, x2 = 0, y2 = 0, lastX = 0, lastY = 0, startx = 0, starty = 0, endx = 0, endy = 0, controlx1 = 0, controly1 = 0, controlx2 = 0, controly2 = 0;
+            var segmentTypes = PpXml.MelviniaSegmentTypeList(sp);
+            float x1, y1, gapX = 0, gapY = 0, lastX = 0, lastY = 0, startx = 0, starty = 0, endx = 0, endy = 0, controlx1 = 0, controly1 = 0, controlx2 = 0, controly2 = 0;
             x1 = sp.Nodes[1].Points[1, 1];
             y1 = sp.Nodes[1].Points[1, 2];
             for (int i = 1; i < count; i++)     //不用循环弓形的所有点，只需配对一根线段的两个顶点即可
             {
-                if (ads[i + 1] == MelviniaSegmentType.MoveTo)
+                if (segmentTypes[i + 1] == MelviniaSegmentType.MoveTo)
                 {
                     // When a closed subpath ends and the previous end is more than 1 pt from its
                     // start, the gap is closed before the new subpath begins.
-                    if (ads[i] == MelviniaSegmentType.Close && Math.Sqrt(x2 * x2 + y2 * y2) > 1)                  //只有每次新的形状的一开始才会执行此命令，中间的部分自动被划过去了。
+                    if (segmentTypes[i] == MelviniaSegmentType.Close && Math.Sqrt(gapX * gapX + gapY * gapY) > 1)                  //只有每次新的形状的一开始才会执行此命令，中间的部分自动被划过去了。
                     {
                         lines.Add(new MelviniaLineF(lastX, lastY, x1, y1));        //原来的起点和终点连接到了一起
                     }
@@ -1233,12 +1233,12 @@ namespace MiriRen._02BLL
                 }
                 else
                 {
-                    if (ads[i + 1] == MelviniaSegmentType.Line || ads[i + 1] == MelviniaSegmentType.Close)
+                    if (segmentTypes[i + 1] == MelviniaSegmentType.Line || segmentTypes[i + 1] == MelviniaSegmentType.Close)
                     {
                         ShapeMethod.LinePoint(sp, i, ref startx, ref starty, ref endx, ref endy);
                         lines.Add(new MelviniaLineF(startx, starty, endx, endy));
                     }
-                    else if (ads[i + 1] == MelviniaSegmentType.Control)
+                    else if (segmentTypes[i + 1] == MelviniaSegmentType.Control)
                     {
                         Bezier.CurverPoint(sp, i, ref startx, ref starty, ref controlx1, ref controly1, ref controlx2, ref controly2, ref endx, ref endy);
                         float nowX = startx; float nowY = starty;
@@ -1255,18 +1255,18 @@ namespace MiriRen._02BLL
                         i += 2;
                     }
                     lastX = endx; lastY = endy;
-                    x2 = x1 - lastX; y2 = y1 - lastY;
+                    gapX = x1 - lastX; gapY = y1 - lastY;
                 }
             }
             // The last subpath is closed in the same way after the loop ends.
-            if (Math.Sqrt(x2 * x2 + y2 * y2) > 1)
+            if (Math.Sqrt(gapX * gapX + gapY * gapY) > 1)
             {
                 lines.Add(new MelviniaLineF(lastX, lastY, x1, y1)); //把末项与最终点连接起来
             }
 
             for (int i = 0; i < points.Count; i++)
             {
-                if (points[i].X < x0 || points[i].X > x0 + controlr * 2 || points[i].Y < y0 || points[i].Y > y0 + controlr * 2)
+                if (points[i].X < x0 || points[i].X > x0 + boundRadius * 2 || points[i].Y < y0 || points[i].Y > y0 + boundRadius * 2)
                 {
                     res[i] = false;
                 }
