@@ -156,25 +156,53 @@ namespace MiriRen.Tests
             {
                 Poly(host, "A", 0, 0, 100, 0, 100, 100);
                 Poly(host, "B", 0, 200, 250, 200, 250, 350);
+                Curve(host, "C");
                 host.Click("btnNodesDouble", null, "A");
                 Assert.Equal(new[] { "0,0", "50,0", "100,0", "100,50", "100,100" }, Nodes(host.Shape("A")));
 
-                var form = Open<AddShapeNodes>(host, "button6", "B");
+                var form = Open<AddShapeNodes>(host, "button6", "C", "B");
                 Get<RadioButton>(form, "rbSingle").Checked = true;   // shows the segment box and its mark buttons
                 for (int i = 0; i < 2; i++)   // mark, delete the marks, and again
                 {
                     Press(form, "btnMark");
-                    Assert.Equal(4, host.Slide.Shapes.Count);
+                    Assert.Equal(7, host.Slide.Shapes.Count);
                     Press(form, "button3");
-                    Assert.Equal(new[] { "A", "B" }, Names(host));
+                    Assert.Equal(new[] { "A", "B", "C" }, Names(host));
                     Assert.Empty(MiriRenRibbon.markList);
                 }
-                Get<ComboBox>(form, "comboBoxNodes").SelectedIndex = 1;   // the second segment
+                Get<ComboBox>(form, "comboBoxNodes").SelectedIndex = 1;   // the second segment: C's line after its curve
                 Get<RadioButton>(form, "rbCount").Checked = true;
                 Get<NumericUpDown>(form, "updownNumber").Value = 2;
                 Press(form, "button1");
                 Done(form);
                 Assert.Equal(new[] { "0,200", "250,200", "250,250", "250,300", "250,350" }, Nodes(host.Shape("B")));
+                Assert.Equal(new[] { "600,300", "633.3,300", "666.7,300", "700,300" }, Nodes(host.Shape("C")).Skip(3));
+
+                // The range and kind chosen in the dialog drive the preview, not those it opened
+                // with, and every preview mark leaves with the dialog.
+                Settings.Default.addShapeNodeRange = 0;   // Single
+                Settings.Default.addShapeNodeType = 1;    // Percent
+                Settings.Default.addShpaeNodeCount = 1;
+                form = Open<AddShapeNodes>(host, "button6", "A");
+                Get<RadioButton>(form, "rbAll").Checked = true;
+                Get<RadioButton>(form, "rbCount").Checked = true;
+                Get<CheckBox>(form, "cbPreview").Checked = true;
+                Assert.Equal(3 + 8, host.Slide.Shapes.Count);   // a mark at the start and middle of each segment
+                Get<RadioButton>(form, "rbSingle").Checked = true;
+                Get<NumericUpDown>(form, "updownNumber").Value = 2;
+                Get<NumericUpDown>(form, "updownNumber").Value = 3;
+                Get<CheckBox>(form, "cbPreview").Checked = false;
+                Get<RadioButton>(form, "rbAll").Checked = true;
+                Get<NumericUpDown>(form, "updownNumber").Value = 1;
+                Press(form, "button1");
+                Done(form);
+                Assert.Equal(new[] { "A", "B", "C" }, Names(host));
+                Assert.Equal(new[] { "0,0", "25,0", "50,0", "75,0", "100,0", "100,25", "100,50", "100,75", "100,100" }, Nodes(host.Shape("A")));
+
+                form = Open<AddShapeNodes>(host, "button6");   // nothing selected: OK in single mode does nothing
+                Get<RadioButton>(form, "rbSingle").Checked = true;
+                Press(form, "button1");
+                Done(form);
             }
         }
 

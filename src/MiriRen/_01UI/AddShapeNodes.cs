@@ -334,16 +334,19 @@ namespace MiriRen._01UI
         /// </summary>
         private void rbSingle_CheckedChanged(object sender, EventArgs e)
         {
+            if (rbSingle.Checked) _addRange = AddRange.Single;
             ShowPanel();
         }
         private void brAll_CheckedChanged(object sender, EventArgs e)
         {
+            if (rbAll.Checked) _addRange = AddRange.All;
             ShowPanel();
             if (cbPreview.Checked) Preview();
         }
 
         private void rbFull_CheckedChanged(object sender, EventArgs e)
         {
+            if (rbFull.Checked) _addRange = AddRange.Full;
             ShowPanel();
             if (cbPreview.Checked) Preview();
 
@@ -401,8 +404,8 @@ namespace MiriRen._01UI
        
         private void AddMarks(int marksCount)
         {
-            // Extra marks are trimmed down to the requested count. Otherwise this creates only one
-            // unnamed mark, and it is never added to _marks.
+            // Extra marks are trimmed down to the requested count. Otherwise this creates one
+            // unnamed mark and adds it to _marks, so closing the form removes it.
             if(_marks.Count > marksCount)
             {
                 RemoveMarks(marksCount);
@@ -411,6 +414,7 @@ namespace MiriRen._01UI
             {
                 Shape mark = slide.Shapes.AddShape(Core.MsoAutoShapeType.msoShapeOval, 0, 0, markDiameter, markDiameter);
                 FormatMark("", mark);
+                _marks.Add(mark);
 
              }
         }
@@ -588,7 +592,7 @@ namespace MiriRen._01UI
 
         private void rbPercent_CheckedChanged(object sender, EventArgs e)
         {
-           
+            if (rbPercent.Checked) _addType = AddType.Percent;
             updownNumber.Enabled = rbCount.Checked;
             updownPercent.Enabled = rbPercent.Checked;
             if (cbPreview.Checked) Preview();
@@ -596,6 +600,7 @@ namespace MiriRen._01UI
 
         private void rbCount_CheckedChanged(object sender, EventArgs e)
         {
+            if (rbCount.Checked) _addType = AddType.Count;
             updownNumber.Enabled = rbCount.Checked;
             updownPercent.Enabled = rbPercent.Checked;
             if (cbPreview.Checked) Preview();
@@ -700,7 +705,7 @@ namespace MiriRen._01UI
             // Full has no branch that does any work, so OK does nothing in that mode.
             if (rbSingle.Checked)
             {
-                if (!int.TryParse(comboBoxNodes.SelectedItem.ToString(), out index))
+                if (!int.TryParse(comboBoxNodes.SelectedItem?.ToString(), out index))
                 {
                     return;
                 }
@@ -793,13 +798,10 @@ namespace MiriRen._01UI
                                     float _x = x1 + xs * j;
                                     float _y = y1 + ys * j;
 
-                                    // Each point is inserted at targetEditedNodeIndex, which then
-                                    // moves forward, so the points stay in order along the
-                                    // segment. The insert position is the segment number, not the
-                                    // node index i, and the two match only while every earlier
-                                    // segment is a straight line.
-                                    shape.Nodes.Insert(targetEditedNodeIndex, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, _x, _y, 0, 0, 0, 0);
-                                    targetEditedNodeIndex++;
+                                    // Each point is inserted after node i, which then moves
+                                    // forward, so the points stay in order along the segment.
+                                    shape.Nodes.Insert(i, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, _x, _y, 0, 0, 0, 0);
+                                    i++;
                                 }
 
                             }
@@ -810,7 +812,7 @@ namespace MiriRen._01UI
                                 // 0.5 from (0,0) to (10,0) gives (5,0).
                                 float _x = x1 + (x2 - x1) * (float)addValue;
                                 float _y = y1 + (y2 - y1) * (float)addValue;
-                                shape.Nodes.Insert(targetEditedNodeIndex, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, _x, _y, 0, 0, 0, 0);
+                                shape.Nodes.Insert(i, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, _x, _y, 0, 0, 0, 0);
 
                             }
                         }
@@ -883,12 +885,6 @@ namespace MiriRen._01UI
                 Slide slide = app.ActiveWindow.View.Slide;
                 float x0 = shape.Nodes[1].Points[1, 1];
                 float y0 = shape.Nodes[1].Points[1, 2];
-
-
-                // The last node is kept because the builder loop never adds the final segment's
-                // end point. It is appended after ConvertToShape.
-                float x5 = shape.Nodes[shape.Nodes.Count].Points[1, 1];
-                float y5 = shape.Nodes[shape.Nodes.Count].Points[1, 2];
 
                 Microsoft.Office.Interop.PowerPoint.FreeformBuilder frr = slide.Shapes.BuildFreeform(Core.MsoEditingType.msoEditingCorner, x0, y0);
                 for (int i = 1; i < shape.Nodes.Count; i++)
@@ -975,7 +971,6 @@ namespace MiriRen._01UI
                 }
 
                 Shape shapeCon = frr.ConvertToShape();
-                shapeCon.Nodes.Insert(shapeCon.Nodes.Count, Core.MsoSegmentType.msoSegmentLine, Core.MsoEditingType.msoEditingCorner, x5, y5, 0, 0, 0, 0);
 
                 newShapes.Add(shapeCon);
             }
