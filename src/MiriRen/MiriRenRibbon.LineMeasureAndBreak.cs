@@ -83,8 +83,9 @@ namespace MiriRen
                 shapes.Add(item);
             }
             // Collect the originals before this call, because it replaces the selection with the
-            // generated lines and the original shapes could no longer be read from it.
-            btnBreakLines_Click_0(sender, e);
+            // generated lines and the original shapes could no longer be read from it. When it
+            // fails, the originals stay as they are.
+            if (!btnBreakLines_Click_0(sender, e)) return;
             // A stored value that matches no listed option falls to default, which keeps the
             // originals visible.
             switch ((BackupOption)Properties.Settings.Default.breaklineBackupOption)
@@ -101,7 +102,7 @@ namespace MiriRen
             }
         }
 
-        private void btnBreakLines_Click_0(object sender, RibbonControlEventArgs e)
+        private bool btnBreakLines_Click_0(object sender, RibbonControlEventArgs e)
         {
             try
             {
@@ -132,7 +133,9 @@ namespace MiriRen
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
+            return true;
         }
 
         /// <summary>

@@ -131,6 +131,7 @@ namespace MiriRen {
                 for (int i = list.Count - 1; i >= 0; i--) {
                     list[i].Delete();
                 }
+                return;
             }
             // The drawn sub-paths are separate shapes, so removing the copies leaves them on the
             // slide.

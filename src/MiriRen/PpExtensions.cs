@@ -218,11 +218,11 @@ namespace MiriRen
                 f_builder.AddNodes(MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, points[1, 0], points[1, 1], 0f, 0f, 0f, 0f);
                 shp = f_builder.ConvertToShape();
             }
-            // A line's Type is msoLine, not msoAutoShape, so after the branch above a line still
-            // falls into this message. The freeform built above is still returned.
-            if (autoshape.Type != MsoShapeType.msoAutoShape)
+            // Any other shape that is not an autoshape cannot be converted: nothing is returned.
+            else if (autoshape.Type != MsoShapeType.msoAutoShape)
             {
                 System.Windows.Forms.MessageBox.Show("ConvertToFreeform 过程中出错");
+                return null;
             }
             else
             {
@@ -308,9 +308,9 @@ namespace MiriRen
         /// <returns>返回合并后的形状</returns>
         public static Shape MergeShapesEx(this List<Shape> shapes, MsoMergeCmd cmd)
         {
-            // This check uses "<= 15", unlike the ">= 15" of the ShapeRange overload, so version
-            // 15 itself returns null here. A list with fewer than two shapes also returns null.
-            if (MyAssembly.PowerPointVersion() <= 15 || shapes.Count < 2) return null;
+            // Like the ShapeRange overload, this merges from version 15 on; older versions and a
+            // list with fewer than two shapes return null.
+            if (MyAssembly.PowerPointVersion() < 15 || shapes.Count < 2) return null;
             else
             {
                 Shape shp_merge = null;

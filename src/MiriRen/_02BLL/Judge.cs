@@ -101,7 +101,8 @@ namespace MiriRen._02BLL
 
             //获取maj_seq
             XElement timingXE = null;
-            // Only the first timing element is used; the spTgt search below runs under it.
+            // Only the first timing element is used; the spTgt search below runs under it. A slide
+            // without animations has none, and then no target matches.
             foreach (XElement item in xmlShapesDocument.Descendants())
             {
                 if (item.Name.LocalName == "timing")
@@ -113,7 +114,7 @@ namespace MiriRen._02BLL
 
 
             //获取maj_seq下所有的spTgt
-            IEnumerable<XElement> spTgts = from sp in timingXE.Descendants()
+            IEnumerable<XElement> spTgts = from sp in timingXE?.Descendants() ?? Enumerable.Empty<XElement>()
                                            where sp.Name.LocalName == "spTgt"
                                            select sp;
 

@@ -688,7 +688,8 @@ namespace MiriRen._02BLL
             goalNode = null;
             if (shape.Type == MsoShapeType.msoAutoShape)
             {
-                shape = shape.Duplicate()[1];
+                // The shape itself becomes a freeform with the same outline, so the node found is
+                // one of its own and no copy is left on the slide.
                 shape.Nodes.Insert(1, MsoSegmentType.msoSegmentLine, MsoEditingType.msoEditingCorner, 0, 0, 0, 0, 0, 0);
                 shape.Nodes.Delete(2);
             }
